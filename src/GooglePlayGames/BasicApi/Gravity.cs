@@ -1,0 +1,14 @@
+namespace GooglePlayGames.BasicApi
+{
+	public enum Gravity
+	{
+		/// <summary>
+		/// Values mirror Android's Gravity constants; for example, TOP | CENTER_HORIZONTAL is 49.
+		/// </summary>
+		TOP = 48,
+		BOTTOM = 80,
+		LEFT = 3,
+		RIGHT = 5,
+		CENTER_HORIZONTAL = 1
+	}
+}
