@@ -87,7 +87,7 @@ public class ArenaManager : MonoBehaviour
     public void GetChallengeData()
     {
         CTS_GAMECMD_GET_ARENA_INFO_T cmd;
-        cmd.nCmd1 = (ushort)CMDSET.CMD_GAMECMD_ACTIVITY;
+        cmd.nCmd1 = (byte)CMDSET.CMD_GAMECMD_ACTIVITY;
         cmd.nGameCmd2 = (uint)GAMECMDID.ID_CTS_GAMECMD_GET_ARENA_INFO;
 
         TcpMsger.SendLogicData<CTS_GAMECMD_GET_ARENA_INFO_T>(cmd);
@@ -154,7 +154,7 @@ public class ArenaManager : MonoBehaviour
     public void GetRankData(uint page_num, uint page_size)
     {
         CTS_GAMECMD_GET_ARENA_LIST_T cmd;
-        cmd.nCmd1 = (ushort)CMDSET.CMD_GAMECMD_ACTIVITY;
+        cmd.nCmd1 = (byte)CMDSET.CMD_GAMECMD_ACTIVITY;
         cmd.nGameCmd2 = (uint)GAMECMDID.ID_CTS_GAMECMD_GET_ARENA_LIST;
         cmd.nPage3 = page_num;
         cmd.nPageSize4 = page_size;
@@ -201,7 +201,7 @@ public class ArenaManager : MonoBehaviour
     public void GetMirrorData()
     {
         CTS_GAMECMD_GET_ARENA_ARMY_DEPLOY_T cmd;
-        cmd.nCmd1 = (ushort)CMDSET.CMD_GAMECMD_ACTIVITY;
+        cmd.nCmd1 = (byte)CMDSET.CMD_GAMECMD_ACTIVITY;
         cmd.nGameCmd2 = (uint)GAMECMDID.ID_CTS_GAMECMD_GET_ARENA_ARMY_DEPLOY;
 
         TcpMsger.SendLogicData<CTS_GAMECMD_GET_ARENA_ARMY_DEPLOY_T>(cmd);
@@ -246,7 +246,7 @@ public class ArenaManager : MonoBehaviour
     public void UploadMirrorData(ArmyDeploy[] army_array)
     {
         CTS_GAMECMD_UPLOAD_ARENA_T cmd;
-        cmd.nCmd1 = (ushort)CMDSET.CMD_GAMECMD_ACTIVITY;
+        cmd.nCmd1 = (byte)CMDSET.CMD_GAMECMD_ACTIVITY;
         cmd.nGameCmd2 = (uint)GAMECMDID.ID_CTS_GAMECMD_UPLOAD_ARENA;
 
         byte[] temp_array = DataConvert.StructArrayToByte(army_array);
@@ -289,7 +289,7 @@ public class ArenaManager : MonoBehaviour
     public void ChallengeTarget(ulong account_id)
     {
         CTS_GAMECMD_START_COMBAT_ARENA_T cmd;
-        cmd.nCmd1 = (ushort)CMDSET.CMD_GAMECMD_ACTIVITY;
+        cmd.nCmd1 = (byte)CMDSET.CMD_GAMECMD_ACTIVITY;
         cmd.nGameCmd2 = (uint)GAMECMDID.ID_CTS_GAMECMD_START_COMBAT_ARENA;
         cmd.nObjID3 = account_id;
 
@@ -381,7 +381,7 @@ public class ArenaManager : MonoBehaviour
     public void GetChallengeLog()
     {
         CTS_GAMECMD_GET_ARENA_COMBAT_LOG_ALL_T cmd;
-        cmd.nCmd1 = (ushort)CMDSET.CMD_GAMECMD_ACTIVITY;
+        cmd.nCmd1 = (byte)CMDSET.CMD_GAMECMD_ACTIVITY;
         cmd.nGameCmd2 = (uint)GAMECMDID.ID_CTS_GAMECMD_GET_ARENA_COMBAT_LOG_ALL;
 
         TcpMsger.SendLogicData<CTS_GAMECMD_GET_ARENA_COMBAT_LOG_ALL_T>(cmd);
@@ -422,7 +422,7 @@ public class ArenaManager : MonoBehaviour
     public void BuyChallengeTime()
     {
         CTS_GAMECMD_BUY_ARENA_FIGHT_T cmd;
-        cmd.nCmd1 = (ushort)CMDSET.CMD_GAMECMD_ACTIVITY;
+        cmd.nCmd1 = (byte)CMDSET.CMD_GAMECMD_ACTIVITY;
         cmd.nGameCmd2 = (uint)GAMECMDID.ID_CTS_GAMECMD_BUY_ARENA_FIGHT;
 
         TcpMsger.SendLogicData<CTS_GAMECMD_BUY_ARENA_FIGHT_T>(cmd);

@@ -6,6 +6,7 @@ using System.Collections.Generic;
 /// Army overview with three tabs: defence buffs, marches in progress, and healing wounded troops.
 /// </summary>
 public class ArmyInfoWin : MonoBehaviour {
+	public const string WindowDir = "March/ArmyInfoWin";
 	public UICheckbox defense_tab;
 	public UILabel com_label;
 	public UICheckbox situation_tab;

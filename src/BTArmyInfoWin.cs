@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 public class BTArmyInfoWin : MonoBehaviour
 {
+	public const string WindowDir = "BT/BTArmyInfoWin";
 	public GameObject position_obj;
 	public GameObject soldier_item;
 	public UILabel name_label;//总兵力

@@ -7,6 +7,7 @@ using ProtoBuf;
 /// when manager data arrives.
 /// </summary>
 public class BTBattleWin : MonoBehaviour {
+	public const string WindowDir = "BT/BTBattleWin";
 	public static int item_num_max = 5;
 	public static int level_num_max = 5;
 

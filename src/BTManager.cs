@@ -135,10 +135,10 @@ public class BTManager : MonoBehaviour
     public void ReqBTStatus()
     {
         GAMECMD.CTS_GAMECMD_GET_BURIED_TREASURE_STATUS_T pkgdata;
-        pkgdata.nCmd1 = GAMECMD.CLIENT_CMD;
-        pkgdata.nGameCmd2 = GAMECMD.GAMECMD_GET_BURIED_TREASURE_STATUS;
+        pkgdata.nCmd1 = GAMECMD.GameCmd.CLIENT_CMD;
+        pkgdata.nGameCmd2 = GAMECMD.GameCmd.GAMECMD_GET_BURIED_TREASURE_STATUS;
         TcpMsger.SendLogicData(pkgdata);
-        LoadingManager.instance.AddLoadingCmd(GAMECMD.GAMECMD_GET_BURIED_TREASURE_STATUS);
+        LoadingManager.instance.AddLoadingCmd(GAMECMD.GameCmd.GAMECMD_GET_BURIED_TREASURE_STATUS);
     }
 
     /// <summary>
@@ -200,11 +200,11 @@ public class BTManager : MonoBehaviour
     public void ReqTeamList()
     {
         GAMECMD.CTS_GAMECMD_GET_BURIED_TREASURE_LIST_T pkgdata;
-        pkgdata.nCmd1 = GAMECMD.CLIENT_CMD;
-        pkgdata.nGameCmd2 = GAMECMD.GAMECMD_GET_BURIED_TREASURE_LIST;
+        pkgdata.nCmd1 = GAMECMD.GameCmd.CLIENT_CMD;
+        pkgdata.nGameCmd2 = GAMECMD.GameCmd.GAMECMD_GET_BURIED_TREASURE_LIST;
         pkgdata.nStage3 = this.now_stage;
         TcpMsger.SendLogicData(pkgdata);
-        LoadingManager.instance.AddLoadingCmd(GAMECMD.GAMECMD_GET_BURIED_TREASURE_LIST);
+        LoadingManager.instance.AddLoadingCmd(GAMECMD.GameCmd.GAMECMD_GET_BURIED_TREASURE_LIST);
     }
 
     /// <summary>
@@ -237,11 +237,11 @@ public class BTManager : MonoBehaviour
     public void CreateTeam()
     {
         GAMECMD.CTS_GAMECMD_CREATE_BURIED_TREASURE_T pkgdata;
-        pkgdata.nCmd1 = GAMECMD.CLIENT_CMD;
-        pkgdata.nGameCmd2 = GAMECMD.GAMECMD_CREATE_BURIED_TREASURE;
+        pkgdata.nCmd1 = GAMECMD.GameCmd.CLIENT_CMD;
+        pkgdata.nGameCmd2 = GAMECMD.GameCmd.GAMECMD_CREATE_BURIED_TREASURE;
         pkgdata.nStage3 = this.now_stage;
         TcpMsger.SendLogicData(pkgdata);
-        LoadingManager.instance.AddLoadingCmd(GAMECMD.GAMECMD_CREATE_BURIED_TREASURE);
+        LoadingManager.instance.AddLoadingCmd(GAMECMD.GameCmd.GAMECMD_CREATE_BURIED_TREASURE);
     }
 
     public void CreateTeamRst(byte[] buff)
@@ -267,11 +267,11 @@ public class BTManager : MonoBehaviour
     public void JoinTeam(ulong instance_id)
     {
         GAMECMD.CTS_GAMECMD_JOIN_BURIED_TREASURE_T pkgdata;
-        pkgdata.nCmd1 = GAMECMD.CLIENT_CMD;
-        pkgdata.nGameCmd2 = GAMECMD.GAMECMD_JOIN_BURIED_TREASURE;
+        pkgdata.nCmd1 = GAMECMD.GameCmd.CLIENT_CMD;
+        pkgdata.nGameCmd2 = GAMECMD.GameCmd.GAMECMD_JOIN_BURIED_TREASURE;
         pkgdata.nInstanceID3 = instance_id;
         TcpMsger.SendLogicData(pkgdata);
-        LoadingManager.instance.AddLoadingCmd(GAMECMD.GAMECMD_JOIN_BURIED_TREASURE);
+        LoadingManager.instance.AddLoadingCmd(GAMECMD.GameCmd.GAMECMD_JOIN_BURIED_TREASURE);
     }
 
     public void JoinTeamRst(byte[] buff)
@@ -337,11 +337,11 @@ public class BTManager : MonoBehaviour
     public void ResetTryNum(byte buy_use)
     {
         GAMECMD.CTS_GAMECMD_RESET_BURIED_TREASURE_T pkgdata;
-        pkgdata.nCmd1 = GAMECMD.CLIENT_CMD;
-        pkgdata.nGameCmd2 = GAMECMD.GAMECMD_RESET_BURIED_TREASURE;
+        pkgdata.nCmd1 = GAMECMD.GameCmd.CLIENT_CMD;
+        pkgdata.nGameCmd2 = GAMECMD.GameCmd.GAMECMD_RESET_BURIED_TREASURE;
         pkgdata.bUseDiamond3 = buy_use;
         TcpMsger.SendLogicData(pkgdata);
-        LoadingManager.instance.AddLoadingCmd(GAMECMD.GAMECMD_RESET_BURIED_TREASURE);
+        LoadingManager.instance.AddLoadingCmd(GAMECMD.GameCmd.GAMECMD_RESET_BURIED_TREASURE);
     }
 
     public void ResetTryNumRst(byte[] buff)
@@ -397,13 +397,13 @@ public class BTManager : MonoBehaviour
     public void ReqTeamInfo(bool open_room, ulong instance, bool show_loading)
     {
         GAMECMD.CTS_GAMECMD_GET_BURIED_TREASURE_TEAM_DATA_T pkgdata;
-        pkgdata.nCmd1 = GAMECMD.CLIENT_CMD;
-        pkgdata.nGameCmd2 = GAMECMD.GAMECMD_GET_BURIED_TREASURE_TEAM_DATA;
+        pkgdata.nCmd1 = GAMECMD.GameCmd.CLIENT_CMD;
+        pkgdata.nGameCmd2 = GAMECMD.GameCmd.GAMECMD_GET_BURIED_TREASURE_TEAM_DATA;
         pkgdata.nInstanceID3 = instance;
         TcpMsger.SendLogicData(pkgdata);
         if (show_loading == true)
         {
-            LoadingManager.instance.AddLoadingCmd(GAMECMD.GAMECMD_GET_BURIED_TREASURE_TEAM_DATA);
+            LoadingManager.instance.AddLoadingCmd(GAMECMD.GameCmd.GAMECMD_GET_BURIED_TREASURE_TEAM_DATA);
         }
         // Only raises the flag, never lowers it: a pending request to open the room is kept even
         // if a background refresh with open_room false is sent before the reply.
@@ -466,14 +466,14 @@ public class BTManager : MonoBehaviour
     public void ReqDeployTroops(GAMECMD.ArmyDeploy[] army_array)
     {
         GAMECMD.CTS_GAMECMD_BURIED_TREASURE_CONFIG_ARMY_T pkgdata;
-        pkgdata.nCmd1 = GAMECMD.CLIENT_CMD;
-        pkgdata.nGameCmd2 = GAMECMD.GAMECMD_BURIED_TREASURE_CONFIG_ARMY;
+        pkgdata.nCmd1 = GAMECMD.GameCmd.CLIENT_CMD;
+        pkgdata.nGameCmd2 = GAMECMD.GameCmd.GAMECMD_BURIED_TREASURE_CONFIG_ARMY;
         // The troop layout goes as a byte blob with its length in nSize3.
         byte[] dst = DataConvert.StructArrayToByte<GAMECMD.ArmyDeploy>(army_array);
         pkgdata.ArmyBuff4 = dst;
         pkgdata.nSize3 = dst.Length;
         TcpMsger.SendLogicData(pkgdata);
-        LoadingManager.instance.AddLoadingCmd(GAMECMD.GAMECMD_BURIED_TREASURE_CONFIG_ARMY);
+        LoadingManager.instance.AddLoadingCmd(GAMECMD.GameCmd.GAMECMD_BURIED_TREASURE_CONFIG_ARMY);
     }
 
     public void ReqDeployTroopsRst(byte[] buff)
@@ -551,10 +551,10 @@ public class BTManager : MonoBehaviour
     public void ReqStartBT()
     {
         GAMECMD.CTS_GAMECMD_START_BURIED_TREASURE_T pkgdata;
-        pkgdata.nCmd1 = GAMECMD.CLIENT_CMD;
-        pkgdata.nGameCmd2 = GAMECMD.GAMECMD_START_BURIED_TREASURE;
+        pkgdata.nCmd1 = GAMECMD.GameCmd.CLIENT_CMD;
+        pkgdata.nGameCmd2 = GAMECMD.GameCmd.GAMECMD_START_BURIED_TREASURE;
         TcpMsger.SendLogicData(pkgdata);
-        LoadingManager.instance.AddLoadingCmd(GAMECMD.GAMECMD_START_BURIED_TREASURE);
+        LoadingManager.instance.AddLoadingCmd(GAMECMD.GameCmd.GAMECMD_START_BURIED_TREASURE);
     }
 
     public void ReqStartBTRst(byte[] buff)
@@ -579,10 +579,10 @@ public class BTManager : MonoBehaviour
     public void ReqLevelData()
     {
         GAMECMD.CTS_GAMECMD_GET_BURIED_TREASURE_LEVEL_STATUS_T pkgdata;
-        pkgdata.nCmd1 = GAMECMD.CLIENT_CMD;
-        pkgdata.nGameCmd2 = GAMECMD.GAMECMD_GET_BURIED_TREASURE_LEVEL_STATUS;
+        pkgdata.nCmd1 = GAMECMD.GameCmd.CLIENT_CMD;
+        pkgdata.nGameCmd2 = GAMECMD.GameCmd.GAMECMD_GET_BURIED_TREASURE_LEVEL_STATUS;
         TcpMsger.SendLogicData(pkgdata);
-        LoadingManager.instance.AddLoadingCmd(GAMECMD.GAMECMD_GET_BURIED_TREASURE_LEVEL_STATUS);
+        LoadingManager.instance.AddLoadingCmd(GAMECMD.GameCmd.GAMECMD_GET_BURIED_TREASURE_LEVEL_STATUS);
     }
 
     public void ReqLevelDataRst(byte[] buff)
@@ -613,8 +613,8 @@ public class BTManager : MonoBehaviour
     public void AttackBT(ulong account_id)
     {
         GAMECMD.CTS_GAMECMD_START_COMBAT_BURIED_TREASURE_T pkgdata;
-        pkgdata.nCmd1 = GAMECMD.CLIENT_CMD;
-        pkgdata.nGameCmd2 = GAMECMD.GAMECMD_START_COMBAT_BURIED_TREASURE;
+        pkgdata.nCmd1 = GAMECMD.GameCmd.CLIENT_CMD;
+        pkgdata.nGameCmd2 = GAMECMD.GameCmd.GAMECMD_START_COMBAT_BURIED_TREASURE;
         pkgdata.nObjID3 = account_id;
         TcpMsger.SendLogicData(pkgdata);
         // Uses ShowLoading directly rather than a command-tracked loading, so it must be hidden by
@@ -660,10 +660,10 @@ public class BTManager : MonoBehaviour
     public void GetBattleLog()
     {
         GAMECMD.CTS_GAMECMD_GET_COMBAT_LOG_BURIED_TREASURE_T pkgdata;
-        pkgdata.nCmd1 = GAMECMD.CLIENT_CMD;
-        pkgdata.nGameCmd2 = GAMECMD.GAMECMD_GET_COMBAT_LOG_BURIED_TREASURE;
+        pkgdata.nCmd1 = GAMECMD.GameCmd.CLIENT_CMD;
+        pkgdata.nGameCmd2 = GAMECMD.GameCmd.GAMECMD_GET_COMBAT_LOG_BURIED_TREASURE;
         TcpMsger.SendLogicData(pkgdata);
-        LoadingManager.instance.AddLoadingCmd(GAMECMD.GAMECMD_GET_COMBAT_LOG_BURIED_TREASURE);
+        LoadingManager.instance.AddLoadingCmd(GAMECMD.GameCmd.GAMECMD_GET_COMBAT_LOG_BURIED_TREASURE);
     }
 
     public void GetBattleLogRst(byte[] buff)
@@ -684,11 +684,11 @@ public class BTManager : MonoBehaviour
         // deploying.
         this.check_or_deploy = check;
         GAMECMD.CTS_GAMECMD_GET_BURIED_TREASURE_MEMBER_ARMY_T pkgdata;
-        pkgdata.nCmd1 = GAMECMD.CLIENT_CMD;
-        pkgdata.nGameCmd2 = GAMECMD.GAMECMD_GET_BURIED_TREASURE_MEMBER_ARMY;
+        pkgdata.nCmd1 = GAMECMD.GameCmd.CLIENT_CMD;
+        pkgdata.nGameCmd2 = GAMECMD.GameCmd.GAMECMD_GET_BURIED_TREASURE_MEMBER_ARMY;
         pkgdata.nObjID3 = account_id;
         TcpMsger.SendLogicData(pkgdata);
-        LoadingManager.instance.AddLoadingCmd(GAMECMD.GAMECMD_GET_BURIED_TREASURE_MEMBER_ARMY);
+        LoadingManager.instance.AddLoadingCmd(GAMECMD.GameCmd.GAMECMD_GET_BURIED_TREASURE_MEMBER_ARMY);
     }
 
     public void ReqArmyInfoRst(byte[] buff)
@@ -788,11 +788,11 @@ public class BTManager : MonoBehaviour
     public void QuitBT(byte ForceExit)
     {
         GAMECMD.CTS_GAMECMD_EXIT_BURIED_TREASURE_T pkgdata;
-        pkgdata.nCmd1 = GAMECMD.CLIENT_CMD;
-        pkgdata.nGameCmd2 = GAMECMD.GAMECMD_EXIT_BURIED_TREASURE;
+        pkgdata.nCmd1 = GAMECMD.GameCmd.CLIENT_CMD;
+        pkgdata.nGameCmd2 = GAMECMD.GameCmd.GAMECMD_EXIT_BURIED_TREASURE;
         pkgdata.bForceExit3 = ForceExit;
         TcpMsger.SendLogicData(pkgdata);
-        LoadingManager.instance.AddLoadingCmd(GAMECMD.GAMECMD_EXIT_BURIED_TREASURE);
+        LoadingManager.instance.AddLoadingCmd(GAMECMD.GameCmd.GAMECMD_EXIT_BURIED_TREASURE);
     }
 
     public void QuitBTRst(byte[] buff)
@@ -857,11 +857,11 @@ public class BTManager : MonoBehaviour
     public void FireMember(ulong account_id)
     {
         GAMECMD.CTS_GAMECMD_BURIED_TREASURE_KICK_PLAYER_T pkgdata;
-        pkgdata.nCmd1 = GAMECMD.CLIENT_CMD;
-        pkgdata.nGameCmd2 = GAMECMD.GAMECMD_BURIED_TREASURE_KICK_PLAYER;
+        pkgdata.nCmd1 = GAMECMD.GameCmd.CLIENT_CMD;
+        pkgdata.nGameCmd2 = GAMECMD.GameCmd.GAMECMD_BURIED_TREASURE_KICK_PLAYER;
         pkgdata.nObjID3 = account_id;
         TcpMsger.SendLogicData(pkgdata);
-        LoadingManager.instance.AddLoadingCmd(GAMECMD.GAMECMD_BURIED_TREASURE_KICK_PLAYER);
+        LoadingManager.instance.AddLoadingCmd(GAMECMD.GameCmd.GAMECMD_BURIED_TREASURE_KICK_PLAYER);
     }
 
     public void FireMemberRst(byte[] buff)
@@ -896,10 +896,10 @@ public class BTManager : MonoBehaviour
     public void CheckLevelTroops()
     {
         GAMECMD.CTS_GAMECMD_GET_BURIED_TREASURE_DEFENDER_ARMY_T pkgdata;
-        pkgdata.nCmd1 = GAMECMD.CLIENT_CMD;
-        pkgdata.nGameCmd2 = GAMECMD.GAMECMD_GET_BURIED_TREASURE_DEFENDER_ARMY;
+        pkgdata.nCmd1 = GAMECMD.GameCmd.CLIENT_CMD;
+        pkgdata.nGameCmd2 = GAMECMD.GameCmd.GAMECMD_GET_BURIED_TREASURE_DEFENDER_ARMY;
         TcpMsger.SendLogicData(pkgdata);
-        LoadingManager.instance.AddLoadingCmd(GAMECMD.GAMECMD_GET_BURIED_TREASURE_DEFENDER_ARMY);
+        LoadingManager.instance.AddLoadingCmd(GAMECMD.GameCmd.GAMECMD_GET_BURIED_TREASURE_DEFENDER_ARMY);
     }
 
     public void CheckLevelTroopsRst(byte[] buff)

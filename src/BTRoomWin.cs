@@ -7,6 +7,7 @@ using System;
 /// start.
 /// </summary>
 public class BTRoomWin : MonoBehaviour {
+    public const string WindowDir = "BT/BTRoomWin";
 
     public static int item_num_max =5;
     

@@ -6,6 +6,7 @@ using System;
 /// Stage map that scrolls horizontally with one-finger drags between xmin and xstart.
 /// </summary>
 public class BTStageWin : MonoBehaviour {
+    public const string WindowDir = "BT/BTStageWin";
     //顶部
     //上方
     public Transform top_bar;

@@ -4,6 +4,7 @@ using UnityEngine;
 /// Popup that shows a team's members before joining, with at most five rows.
 /// </summary>
 public class BTTeamInfoWin : MonoBehaviour {
+    public const string WindowDir = "BT/BTTeamInfoWin";
     
     public const int item_num_max = 5;
 

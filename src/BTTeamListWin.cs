@@ -4,6 +4,7 @@ using UnityEngine;
 /// Paged team list for the selected stage, five teams per page.
 /// </summary>
 public class BTTeamListWin : MonoBehaviour {
+    public const string WindowDir = "BT/BTTeamListWin";
 
     public static int item_num_max = 5;
     

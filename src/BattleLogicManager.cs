@@ -45,26 +45,26 @@ public class BattleLogicManager
         try
         {
 
-            if (DataProcesser.GetSizeofSimpleStructure<SoldierCounterData>() * 4 != counter_data.Length)
+            if (U3dCmn.GetSizeofSimpleStructure<SoldierCounterData>() * 4 != counter_data.Length)
             {
                 return -1;
             }
             CounterList.Clear();
-            SoldierCounterData[] counters = DataProcesser.ByteToStructArray<SoldierCounterData>(counter_data, 4);
+            SoldierCounterData[] counters = DataConvert.ByteToStructArray<SoldierCounterData>(counter_data, 4);
             for (int i = 0; i < counters.Length; i++)
             {
                 CounterList.Add(counters[i]);
             }
 
-            ServerBattleParam server_param = DataProcesser.ByteToStruct<ServerBattleParam>(soldier_data);
-            int param_len = DataProcesser.GetSizeofSimpleStructure<ServerBattleParam>();
+            ServerBattleParam server_param = DataConvert.ByteToStruct<ServerBattleParam>(soldier_data);
+            int param_len = U3dCmn.GetSizeofSimpleStructure<ServerBattleParam>();
             int soldier_data_len = soldier_data.Length - param_len;
 
             byte[] matrix_data = new byte[soldier_data_len];
             Array.Copy(soldier_data, param_len, matrix_data, 0, soldier_data_len);
 
-            int attacker_len = DataProcesser.GetSizeofSimpleStructure<ServerBattleMatrixData>() * server_param.AttackNum27;
-            int defender_len = DataProcesser.GetSizeofSimpleStructure<ServerBattleMatrixData>() * server_param.DefenseNum28;
+            int attacker_len = U3dCmn.GetSizeofSimpleStructure<ServerBattleMatrixData>() * server_param.AttackNum27;
+            int defender_len = U3dCmn.GetSizeofSimpleStructure<ServerBattleMatrixData>() * server_param.DefenseNum28;
 
             if (attacker_len + defender_len == soldier_data_len)
             {
@@ -78,7 +78,7 @@ public class BattleLogicManager
                 byte[] attacker = new byte[attacker_len];
                 Array.Copy(matrix_data, 0, attacker, 0, attacker_len);
 
-                ServerBattleMatrixData[] attak_matrix = DataProcesser.ByteToStructArray<ServerBattleMatrixData>(attacker, server_param.AttackNum27);
+                ServerBattleMatrixData[] attak_matrix = DataConvert.ByteToStructArray<ServerBattleMatrixData>(attacker, server_param.AttackNum27);
                 BattleMatrixData[] attacker_soldier_matrix = new BattleMatrixData[attak_matrix.Length];
                 for (int i = 0; i < attak_matrix.Length; i++)
                 {
@@ -118,7 +118,7 @@ public class BattleLogicManager
 
                 byte[] defender = new byte[defender_len];
                 Array.Copy(matrix_data, attacker_len, defender, 0, defender_len);
-                ServerBattleMatrixData[] defend_matrix = DataProcesser.ByteToStructArray<ServerBattleMatrixData>(defender, server_param.DefenseNum28);
+                ServerBattleMatrixData[] defend_matrix = DataConvert.ByteToStructArray<ServerBattleMatrixData>(defender, server_param.DefenseNum28);
                 BattleMatrixData[] defender_soldier_matrix = new BattleMatrixData[defend_matrix.Length];
                 for (int i = 0; i < defend_matrix.Length; i++)
                 {
@@ -213,9 +213,9 @@ public class BattleLogicManager
         main_rst.BattleResult1 = battle_rst;
         main_rst.AttackResultNum2 = attack_rsts.Count;
         main_rst.DefenseResultNum3 = def_rsts.Count;
-        byte[] main_rsts = DataProcesser.StructToByte<ServerBattleRst>(main_rst);
-        byte[] attack_bytes = DataProcesser.StructArrayToByte<ServerBattleResultData>(attack_rsts.ToArray());
-        byte[] defense_bytes = DataProcesser.StructArrayToByte<ServerBattleResultData>(def_rsts.ToArray());
+        byte[] main_rsts = DataConvert.StructToByte<ServerBattleRst>(main_rst);
+        byte[] attack_bytes = DataConvert.StructArrayToByte<ServerBattleResultData>(attack_rsts.ToArray());
+        byte[] defense_bytes = DataConvert.StructArrayToByte<ServerBattleResultData>(def_rsts.ToArray());
 
         byte[] rst = new byte[main_rsts.Length + attack_bytes.Length + defense_bytes.Length];
         System.Array.Copy(main_rsts, 0, rst, 0, main_rsts.Length);

@@ -1,6 +1,5 @@
 using System;
 using GAMECMD;
-using DataConvert;
 using CMNCMD;
 
 using UnityEngine;

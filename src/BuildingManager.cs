@@ -147,7 +147,7 @@ public class BuildingManager : MonoBehaviour
 	public void GetBuildingList()
 	{
 		CTS_GAMECMD_GET_BUILDING_LIST_T c2sdata;
-		c2sdata.nCmd1 = (uint)ConstDefineGM2.CMD_PLAYER;
+		c2sdata.nCmd1 = (byte)ConstDefineGM2.CMD_PLAYER;
 		c2sdata.nGameCmd2 = (uint)CTS_GAMECMD_GAMECMD.CTS_GAMECMD_GET_BUILDING_LIST;
 		
 		TcpMsger.SendLogicData<CTS_GAMECMD_GET_BUILDING_LIST_T>(c2sdata);
@@ -156,7 +156,7 @@ public class BuildingManager : MonoBehaviour
 	public void GetBuildingTEList()
 	{
 		CTS_GAMECMD_GET_BUILDING_TE_LIST_T c2sdata;
-		c2sdata.nCmd1 = (uint)ConstDefineGM2.CMD_PLAYER;
+		c2sdata.nCmd1 = (byte)ConstDefineGM2.CMD_PLAYER;
 		c2sdata.nGameCmd2 = (uint)CTS_GAMECMD_GAMECMD.CTS_GAMECMD_GET_BUILDING_TE_LIST;
 		
 		TcpMsger.SendLogicData<CTS_GAMECMD_GET_BUILDING_TE_LIST_T>(c2sdata);
@@ -489,7 +489,7 @@ public class BuildingManager : MonoBehaviour
 		byte[] buffer = new byte[buff_size];
 		Array.Copy(buff,tdata_size,buffer,0,buff_size);
 		
-		BuildingUnit[] building_list = DataConvert.ByteToStructArray<BuildingUnit>(buffer,tdata.nNum2);
+		STCCMD.BuildingUnit[] building_list = DataConvert.ByteToStructArray<STCCMD.BuildingUnit>(buffer,tdata.nNum2);
 		
 		for(int i = 0; i < building_list.Length; i ++)
 		{
@@ -714,7 +714,7 @@ public class BuildingManager : MonoBehaviour
 	public void ReqBuild(uint building_type, uint auto_id)
 	{
 		CTS_GAMECMD_BUILD_BUILDING_T c2sdata;
-		c2sdata.nCmd1 = (uint)ConstDefineGM2.CMD_PLAYER;
+		c2sdata.nCmd1 = (byte)ConstDefineGM2.CMD_PLAYER;
 		c2sdata.nGameCmd2 = (uint)CTS_GAMECMD_GAMECMD.CTS_GAMECMD_BUILD_BUILDING;
 		c2sdata.nExcelID3 = building_type;
 		c2sdata.nAutoID4 = auto_id;
@@ -836,7 +836,7 @@ public class BuildingManager : MonoBehaviour
 	public void SureInstantBuild(GameObject obj)
 	{
 		CTS_GAMECMD_DIRECT_BUILD_BUILDING_T c2sdata;
-		c2sdata.nCmd1 = (uint)ConstDefineGM2.CMD_PLAYER;
+		c2sdata.nCmd1 = (byte)ConstDefineGM2.CMD_PLAYER;
 		c2sdata.nGameCmd2 = (uint)CTS_GAMECMD_GAMECMD.CTS_GAMECMD_DIRECT_BUILD_BUILDING;
 		c2sdata.nExcelID3 = now_building_type;
 		c2sdata.nAutoID4 = now_build_auto_id;
@@ -938,7 +938,7 @@ public class BuildingManager : MonoBehaviour
 	public void CancelBuild(ulong event_id)
 	{
 		CTS_GAMECMD_CANCEL_BUILD_BUILDING_T c2sdata;
-		c2sdata.nCmd1 = (uint)ConstDefineGM2.CMD_PLAYER;
+		c2sdata.nCmd1 = (byte)ConstDefineGM2.CMD_PLAYER;
 		c2sdata.nGameCmd2 = (uint)CTS_GAMECMD_GAMECMD.CTS_GAMECMD_CANCEL_BUILD_BUILDING;
 		c2sdata.nEventID3 = event_id;
 		
@@ -1013,7 +1013,7 @@ public class BuildingManager : MonoBehaviour
 	public void DestroyBuilding(uint auto_id)
 	{
 		CTS_GAMECMD_DESTROY_BUILDING_T c2sdata;
-		c2sdata.nCmd1 = (uint)ConstDefineGM2.CMD_PLAYER;
+		c2sdata.nCmd1 = (byte)ConstDefineGM2.CMD_PLAYER;
 		c2sdata.nGameCmd2 = (uint)CTS_GAMECMD_GAMECMD.CTS_GAMECMD_DESTROY_BUILDING;
 		c2sdata.nAutoID3 = auto_id;
 		
@@ -1251,7 +1251,7 @@ public class BuildingManager : MonoBehaviour
 	public void GetWorldTime()
 	{
 		CTS_GAMECMD_GET_SERVER_TIME_T c2sdata;
-		c2sdata.nCmd1 = (uint)ConstDefineGM2.CMD_PLAYER;
+		c2sdata.nCmd1 = (byte)ConstDefineGM2.CMD_PLAYER;
 		c2sdata.nGameCmd2 = (uint)CTS_GAMECMD_GAMECMD.CTS_GAMECMD_GET_SERVER_TIME;
 		
 		TcpMsger.SendLogicData<CTS_GAMECMD_GET_SERVER_TIME_T>(c2sdata);
@@ -1556,7 +1556,7 @@ public class BuildingManager : MonoBehaviour
 	public void SureBuyBuildQueue(GameObject obj)
 	{
 		CTS_GAMECMD_BUY_BUILD_QUEUE_T c2sdata;
-		c2sdata.nCmd1 = (uint)ConstDefineGM2.CMD_PLAYER;
+		c2sdata.nCmd1 = (byte)ConstDefineGM2.CMD_PLAYER;
 		c2sdata.nGameCmd2 = (uint)CTS_GAMECMD_GAMECMD.CTS_GAMECMD_BUY_BUILD_QUEUE;
 
 		TcpMsger.SendLogicData<CTS_GAMECMD_BUY_BUILD_QUEUE_T>(c2sdata);
@@ -1593,7 +1593,7 @@ public class BuildingManager : MonoBehaviour
 	public void ChangeResBuildingType(uint auto_id, uint to_res_type)
 	{
 		CTS_GAMECMD_TRANSFER_RESOURCE_BUILDING_T c2sdata;
-		c2sdata.nCmd1 = (uint)ConstDefineGM2.CMD_PLAYER;
+		c2sdata.nCmd1 = (byte)ConstDefineGM2.CMD_PLAYER;
 		c2sdata.nGameCmd2 = (uint)CTS_GAMECMD_GAMECMD.CTS_GAMECMD_TRANSFER_RESOURCE_BUILDING;
 		c2sdata.nAutoID3 = auto_id;
 		c2sdata.nDstExcelID4 = to_res_type;

@@ -53,10 +53,10 @@ public class DefenseManager : MonoBehaviour
         show_march_ui = march_detail;
         GAMECMD.CTS_GAMECMD_GET_WALL_T cgwt = new GAMECMD.CTS_GAMECMD_GET_WALL_T();
         cgwt.nCmd1 = 6;
-        cgwt.nGameCmd2 = GAMECMD.GAMECMD_GET_WALL;
+        cgwt.nGameCmd2 = GAMECMD.GameCmd.GAMECMD_GET_WALL;
 
         TcpMsger.SendLogicData(cgwt);
-        LoadingManager.instance.AddLoadingCmd(GAMECMD.GAMECMD_GET_WALL);
+        LoadingManager.instance.AddLoadingCmd(GAMECMD.GameCmd.GAMECMD_GET_WALL);
     }
 
     //接收打开驻防信息
@@ -90,7 +90,7 @@ public class DefenseManager : MonoBehaviour
 
                 // Three columns per row, so row 1, column 2 gives slot 5. Hashtable.Add throws if
                 // the slot is already present.
-                int index = arr_army_depoy[i].nRow1 * 3 + arr_army_depoy[i].nCol2;
+                int index = (int)(arr_army_depoy[i].nRow1 * 3 + arr_army_depoy[i].nCol2);
 
                 defense_soldier_map.Add(index, unit);
                 select_soldier_map.Add(index, unit);
@@ -135,7 +135,7 @@ public class DefenseManager : MonoBehaviour
         GAMECMD.CTS_GAMECMD_CONFIG_WALL_T cgwt = new GAMECMD.CTS_GAMECMD_CONFIG_WALL_T();
 
         cgwt.nCmd1 = 6;
-        cgwt.nGameCmd2 = GAMECMD.GAMECMD_CONFIG_WALL;
+        cgwt.nGameCmd2 = GAMECMD.GameCmd.GAMECMD_CONFIG_WALL;
         cgwt.bAutoSupply3 = 0;
 
         byte[] buff = DataConvert.StructArrayToByte(arr_army_depoy);
@@ -144,7 +144,7 @@ public class DefenseManager : MonoBehaviour
         cgwt.nArmyData5 = buff;
 
         TcpMsger.SendLogicData(cgwt);
-        LoadingManager.instance.AddLoadingCmd(GAMECMD.GAMECMD_CONFIG_WALL);
+        LoadingManager.instance.AddLoadingCmd(GAMECMD.GameCmd.GAMECMD_CONFIG_WALL);
     }
 
     //驻防队伍回调
@@ -174,12 +174,12 @@ public class DefenseManager : MonoBehaviour
         GAMECMD.CTS_GAMECMD_ASSIST_DEFENDER_SET_AUTO_ASSIST_T cgadsaat = new GAMECMD.CTS_GAMECMD_ASSIST_DEFENDER_SET_AUTO_ASSIST_T();
 
         cgadsaat.nCmd1 = 6;
-        cgadsaat.nGameCmd2 = GAMECMD.GAMECMD_ASSIST_DEFENDER_SET_AUTO_ASSIST;
+        cgadsaat.nGameCmd2 = GAMECMD.GameCmd.GAMECMD_ASSIST_DEFENDER_SET_AUTO_ASSIST;
         // auto_accept_assist stays unchanged until the server replies.
         cgadsaat.bAutoAssist3 = accept;
 
         TcpMsger.SendLogicData(cgadsaat);
-        LoadingManager.instance.AddLoadingCmd(GAMECMD.GAMECMD_ASSIST_DEFENDER_SET_AUTO_ASSIST);
+        LoadingManager.instance.AddLoadingCmd(GAMECMD.GameCmd.GAMECMD_ASSIST_DEFENDER_SET_AUTO_ASSIST);
     }
 
     //设置驻防协助自动响应回调

@@ -6,6 +6,7 @@ using System.Collections;
 /// and reply messages.
 /// </summary>
 public class EventManager : MonoBehaviour {
+    public enum SERVER_EVENT_TYPE { CHAMPIONSHIP = (int)CMNCMD.SERVER_EVENT_TYPE.CAMPAIGNSHIP }
     public Hashtable EventStatusMap = new Hashtable();			// 单条数据
     private static EventManager _instance = null;
 
@@ -52,7 +53,7 @@ public class EventManager : MonoBehaviour {
         System.Array.Copy(buff, size, buff_copy, 0, return_length);
         GAMECMD.ItemUnit[] Items = DataConvert.ByteToStructArray<GAMECMD.ItemUnit>(buff_copy, (int)data.nItemUnitNum2);
         ItemsManager.instance.AddItemArray(Items);
-        string reward_str = QuestManager.Instance.GetRewardDiamondStr(Items, (int)data.nAwardDiamond1);
+        string reward_str = QuestManager.Instance.GetRewardDiamondStr(Items, (uint)data.nAwardDiamond1);
         QuestManager.Instance.ShowRewardWin(reward_str, false);
     }
 
@@ -67,7 +68,7 @@ public class EventManager : MonoBehaviour {
         System.Array.Copy(buff, size, buff_copy, 0, return_length);
         GAMECMD.ItemUnit[] Items = DataConvert.ByteToStructArray<GAMECMD.ItemUnit>(buff_copy, (int)data.nItemUnitNum3);
         ItemsManager.instance.AddItemArray(Items);
-        string reward_str = QuestManager.Instance.GetRewardDiamondStr(Items, (int)data.nAwardDiamond2);
+        string reward_str = QuestManager.Instance.GetRewardDiamondStr(Items, (uint)data.nAwardDiamond2);
         QuestManager.Instance.ShowRewardWin(reward_str, false);
     }
 
@@ -75,7 +76,7 @@ public class EventManager : MonoBehaviour {
     public void GetEventStatusArray(bool StartGame)
     {
         GAMECMD.CTS_GAMECMD_ACTIVITY_GET_STATUS_T data;
-        data.nCmd1 = (uint)CMNCMD.CMD_ENUM.CMD_GAME;
+        data.nCmd1 = (byte)CMNCMD.CMD_ENUM.CMD_GAME;
         data.nGameCmd2 = (ushort)GAMECMD.GAME_CMD_TYPE.GC_ACTIVITY_GET_STATUS;
 
         TcpMsger.SendLogicData<GAMECMD.CTS_GAMECMD_ACTIVITY_GET_STATUS_T>(data);
@@ -133,7 +134,7 @@ public class EventManager : MonoBehaviour {
     public void GetEventWinner(uint excel_id)
     {
         GAMECMD.CTS_GAMECMD_ACTIVITY_GET_CHAMPION_T data;
-        data.nCmd1 = (uint)CMNCMD.CMD_ENUM.CMD_GAME;
+        data.nCmd1 = (byte)CMNCMD.CMD_ENUM.CMD_GAME;
         data.nGameCmd2 = (ushort)GAMECMD.GAME_CMD_TYPE.GC_ACTIVITY_GET_CHAMPION;
         data.nExcelID3 = excel_id;
 

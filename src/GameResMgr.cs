@@ -44,7 +44,7 @@ public class CityBuilding : MonoBehaviour {
 
 	}
 
-	public void InitialData(GAMECMD.BuildingUnit build_unit)
+	public void InitialData(STCCMD.BuildingUnit build_unit)
 	{
 		// A building still under states 1 or 2 keeps its state and its visible slider, so a level
 		// refresh during a timer does not hide the running countdown.
@@ -105,7 +105,7 @@ public class CityBuilding : MonoBehaviour {
 		{
 			// A server control value of 0 hides the level display here; OpenMechPlantWin checks
 			// the same value and shows a warning instead of opening the window.
-			LetterInt letter_info = U3dCmn.GetServerControl(8);
+			ServerControl letter_info = U3dCmn.GetServerControl(8);
 			
 			uint value = letter_info.Value;
 			
@@ -260,7 +260,7 @@ public class CityBuilding : MonoBehaviour {
 
 	public void OpenMechPlantWin()
 	{
-		LetterInt letter_info = U3dCmn.GetServerControl(8);
+		ServerControl letter_info = U3dCmn.GetServerControl(8);
 		
 		uint value = letter_info.Value;
 		
@@ -322,7 +322,7 @@ public class CityBuilding : MonoBehaviour {
 	{
 		build_state = 0;
 		
-		GAMECMD.BuildingUnit build_unit_data;
+		STCCMD.BuildingUnit build_unit_data;
 		build_unit_data.nAutoID1 = auto_id;
 		build_unit_data.nExcelID2 = excel_id;
 		// The level is raised in place before InitialData runs, so InitialData and
@@ -673,7 +673,7 @@ public class ResBuilding : MonoBehaviour
 	}
 
 
-	public void InitialBuilding(GAMECMD.BuildingUnit build_unit)
+	public void InitialBuilding(STCCMD.BuildingUnit build_unit)
 	{
 		// States 1 and 2 survive a refresh so the running countdown and its slider stay visible;
 		// any other state is reset to 0.
@@ -788,7 +788,7 @@ public class ResBuilding : MonoBehaviour
 	{
 		build_state = 0;
 		
-		GAMECMD.BuildingUnit build_unit_data;
+		STCCMD.BuildingUnit build_unit_data;
 		build_unit_data.nAutoID1 = auto_id;
 		build_unit_data.nExcelID2 = ExcelID;
 		// now_level is incremented here; a plot built from level 0 becomes level 1 and is then

@@ -144,7 +144,7 @@ public class GuildManager : MonoBehaviour
     public void ReqMyGuildData()
     {
         GAMECMD.CTS_GAMECMD_GET_GUILD_INFO_T req = new GAMECMD.CTS_GAMECMD_GET_GUILD_INFO_T();
-        req.nCmd1 = (ushort)GAMECMD.CommandType.CMD_GUILD;
+        req.nCmd1 = (byte)GAMECMD.CommandType.CMD_GUILD;
         req.nGameCmd2 = (uint)GAMECMD.CMD_GUILD.GET_GUILD_INFO;
 
         TcpMsger.SendLogicData<GAMECMD.CTS_GAMECMD_GET_GUILD_INFO_T>(req);
@@ -189,7 +189,7 @@ public class GuildManager : MonoBehaviour
     public void ReqMyGuildMemberData()
     {
         GAMECMD.CTS_GAMECMD_GET_GUILD_MEMBER_T req = new GAMECMD.CTS_GAMECMD_GET_GUILD_MEMBER_T();
-        req.nCmd1 = (ushort)GAMECMD.CommandType.CMD_GUILD;
+        req.nCmd1 = (byte)GAMECMD.CommandType.CMD_GUILD;
         req.nGameCmd2 = (uint)GAMECMD.CMD_GUILD.GET_GUILD_MEMBER;
 
         TcpMsger.SendLogicData<GAMECMD.CTS_GAMECMD_GET_GUILD_MEMBER_T>(req);
@@ -232,7 +232,7 @@ public class GuildManager : MonoBehaviour
     public void ReqGuildList(uint page, uint page_size, bool show_loading)
     {
         GAMECMD.CTS_GAMECMD_GET_GUILD_LIST_T req = new GAMECMD.CTS_GAMECMD_GET_GUILD_LIST_T();
-        req.nCmd1 = (ushort)GAMECMD.CommandType.CMD_GUILD;
+        req.nCmd1 = (byte)GAMECMD.CommandType.CMD_GUILD;
         req.nGameCmd2 = (uint)GAMECMD.CMD_GUILD.GET_GUILD_LIST;
         req.nPage3 = page;
         req.nPageSize4 = page_size;
@@ -301,7 +301,7 @@ public class GuildManager : MonoBehaviour
     public void ReqGuildEvent(uint type, uint page, uint page_size, bool show_loading)
     {
         GAMECMD.CTS_GAMECMD_GET_GUILD_EVENT_T req = new GAMECMD.CTS_GAMECMD_GET_GUILD_EVENT_T();
-        req.nCmd1 = (ushort)GAMECMD.CommandType.CMD_GUILD;
+        req.nCmd1 = (byte)GAMECMD.CommandType.CMD_GUILD;
         req.nGameCmd2 = (uint)GAMECMD.CMD_GUILD.GET_GUILD_EVENT;
         req.nEventType3 = type;
         req.nPage4 = page;
@@ -352,7 +352,7 @@ public class GuildManager : MonoBehaviour
     public void CreateGuild(string guild_name)
     {
         GAMECMD.CTS_GAMECMD_CREATE_GUILD_T req = new GAMECMD.CTS_GAMECMD_CREATE_GUILD_T();
-        req.nCmd1 = (ushort)GAMECMD.CommandType.CMD_GUILD;
+        req.nCmd1 = (byte)GAMECMD.CommandType.CMD_GUILD;
         req.nGameCmd2 = (uint)GAMECMD.CMD_GUILD.CREATE_GUILD;
         // A name the server rejects comes back as one of the error codes below. Any other non-zero
         // code shows nothing.
@@ -399,7 +399,7 @@ public class GuildManager : MonoBehaviour
     public void SearchGuild(string guild_name)
     {
         GAMECMD.CTS_GAMECMD_SEARCH_GUILD_T req = new GAMECMD.CTS_GAMECMD_SEARCH_GUILD_T();
-        req.nCmd1 = (ushort)GAMECMD.CommandType.CMD_GUILD;
+        req.nCmd1 = (byte)GAMECMD.CommandType.CMD_GUILD;
         req.nGameCmd2 = (uint)GAMECMD.CMD_GUILD.SEARCH_GUILD;
         req.szName4 = DataConvert.StrToBytes(guild_name);
 
@@ -439,7 +439,7 @@ public class GuildManager : MonoBehaviour
     public void ShowGuildDetailWin(UInt64 guild_id)
     {
         GAMECMD.CTS_GAMECMD_GET_GUILD_CARD_T req = new GAMECMD.CTS_GAMECMD_GET_GUILD_CARD_T();
-        req.nCmd1 = (ushort)GAMECMD.CommandType.CMD_GUILD;
+        req.nCmd1 = (byte)GAMECMD.CommandType.CMD_GUILD;
         req.nGameCmd2 = (uint)GAMECMD.CMD_GUILD.GET_GUILD_CARD;
         req.nGuildID3 = guild_id;
 
@@ -478,7 +478,7 @@ public class GuildManager : MonoBehaviour
     public void ApplyJoinGuild(UInt64 guild_id)
     {
         GAMECMD.CTS_GAMECMD_JOIN_GUILD_T req = new GAMECMD.CTS_GAMECMD_JOIN_GUILD_T();
-        req.nCmd1 = (ushort)GAMECMD.CommandType.CMD_GUILD;
+        req.nCmd1 = (byte)GAMECMD.CommandType.CMD_GUILD;
         req.nGameCmd2 = (uint)GAMECMD.CMD_GUILD.JOIN_GUILD;
         req.nGuildID3 = guild_id;
 
@@ -510,7 +510,7 @@ public class GuildManager : MonoBehaviour
     public void CancelApplyJoinGuild(UInt64 guild_id)
     {
         GAMECMD.CTS_GAMECMD_CANCEL_JOIN_GUILD_T req = new GAMECMD.CTS_GAMECMD_CANCEL_JOIN_GUILD_T();
-        req.nCmd1 = (ushort)GAMECMD.CommandType.CMD_GUILD;
+        req.nCmd1 = (byte)GAMECMD.CommandType.CMD_GUILD;
         req.nGameCmd2 = (uint)GAMECMD.CMD_GUILD.CANCEL_JOIN_GUILD;
         req.nGuildID3 = guild_id;
 
@@ -575,7 +575,7 @@ public class GuildManager : MonoBehaviour
     public void ShowApplyData(bool open_win)
     {
         GAMECMD.CTS_GAMECMD_GET_GUILD_JOIN_EVENT_T req = new GAMECMD.CTS_GAMECMD_GET_GUILD_JOIN_EVENT_T();
-        req.nCmd1 = (ushort)GAMECMD.CommandType.CMD_GUILD;
+        req.nCmd1 = (byte)GAMECMD.CommandType.CMD_GUILD;
         req.nGameCmd2 = (uint)GAMECMD.CMD_GUILD.GET_GUILD_JOIN_EVENT;
 
         TcpMsger.SendLogicData<GAMECMD.CTS_GAMECMD_GET_GUILD_JOIN_EVENT_T>(req);
@@ -629,7 +629,7 @@ public class GuildManager : MonoBehaviour
     public void AgreeJoinGuild(UInt64 account_id)
     {
         GAMECMD.CTS_GAMECMD_ACCEPT_GUILD_MEMBER_T req = new GAMECMD.CTS_GAMECMD_ACCEPT_GUILD_MEMBER_T();
-        req.nCmd1 = (ushort)GAMECMD.CommandType.CMD_GUILD;
+        req.nCmd1 = (byte)GAMECMD.CommandType.CMD_GUILD;
         req.nGameCmd2 = (uint)GAMECMD.CMD_GUILD.ACCEPT_GUILD_MEMBER;
         req.nMemberID3 = account_id;
 
@@ -664,7 +664,7 @@ public class GuildManager : MonoBehaviour
     public void RefuseJoinGuild(UInt64 account_id)
     {
         GAMECMD.CTS_GAMECMD_REFUSE_JOIN_GUILD_T req = new GAMECMD.CTS_GAMECMD_REFUSE_JOIN_GUILD_T();
-        req.nCmd1 = (ushort)GAMECMD.CommandType.CMD_GUILD;
+        req.nCmd1 = (byte)GAMECMD.CommandType.CMD_GUILD;
         req.nGameCmd2 = (uint)GAMECMD.CMD_GUILD.REFUSE_JOIN_GUILD;
         req.nAccountID3 = account_id;
 
@@ -709,7 +709,7 @@ public class GuildManager : MonoBehaviour
     public void FireFromGuild(UInt64 account_id)
     {
         GAMECMD.CTS_GAMECMD_EXPEL_GUILD_MEMBER_T req = new GAMECMD.CTS_GAMECMD_EXPEL_GUILD_MEMBER_T();
-        req.nCmd1 = (ushort)GAMECMD.CommandType.CMD_GUILD;
+        req.nCmd1 = (byte)GAMECMD.CommandType.CMD_GUILD;
         req.nGameCmd2 = (uint)GAMECMD.CMD_GUILD.EXPEL_GUILD_MEMBER;
         req.nMemberID3 = account_id;
 
@@ -819,7 +819,7 @@ public class GuildManager : MonoBehaviour
     public void SureQuitGuild(GameObject obj)
     {
         GAMECMD.CTS_GAMECMD_EXIT_GUILD_T req = new GAMECMD.CTS_GAMECMD_EXIT_GUILD_T();
-        req.nCmd1 = (ushort)GAMECMD.CommandType.CMD_GUILD;
+        req.nCmd1 = (byte)GAMECMD.CommandType.CMD_GUILD;
         req.nGameCmd2 = (uint)GAMECMD.CMD_GUILD.EXIT_GUILD;
 
         TcpMsger.SendLogicData<GAMECMD.CTS_GAMECMD_EXIT_GUILD_T>(req);
@@ -912,7 +912,7 @@ public class GuildManager : MonoBehaviour
     public void SureDismissGuild(GameObject obj)
     {
         GAMECMD.CTS_GAMECMD_DISMISS_GUILD_T req = new GAMECMD.CTS_GAMECMD_DISMISS_GUILD_T();
-        req.nCmd1 = (ushort)GAMECMD.CommandType.CMD_GUILD;
+        req.nCmd1 = (byte)GAMECMD.CommandType.CMD_GUILD;
         req.nGameCmd2 = (uint)GAMECMD.CMD_GUILD.DISMISS_GUILD;
 
         TcpMsger.SendLogicData<GAMECMD.CTS_GAMECMD_DISMISS_GUILD_T>(req);
@@ -947,7 +947,7 @@ public class GuildManager : MonoBehaviour
     public void AbdicateChief(byte[] szname)
     {
         GAMECMD.CTS_GAMECMD_ABDICATE_GUILD_T req = new GAMECMD.CTS_GAMECMD_ABDICATE_GUILD_T();
-        req.nCmd1 = (ushort)GAMECMD.CommandType.CMD_GUILD;
+        req.nCmd1 = (byte)GAMECMD.CommandType.CMD_GUILD;
         req.nGameCmd2 = (uint)GAMECMD.CMD_GUILD.ABDICATE_GUILD;
         // The target is sent by name as raw bytes already encoded by the caller, not by account
         // id.
@@ -984,7 +984,7 @@ public class GuildManager : MonoBehaviour
     public void SetPost(UInt64 member_id,uint post)
     {
         GAMECMD.CTS_GAMECMD_SET_GUILD_POSITION_T req = new GAMECMD.CTS_GAMECMD_SET_GUILD_POSITION_T();
-        req.nCmd1 = (ushort)GAMECMD.CommandType.CMD_GUILD;
+        req.nCmd1 = (byte)GAMECMD.CommandType.CMD_GUILD;
         req.nGameCmd2 = (uint)GAMECMD.CMD_GUILD.SET_GUILD_POSITION;
         req.nMemberID3 = member_id;
         req.nPosition4 = post;
@@ -1042,7 +1042,7 @@ public class GuildManager : MonoBehaviour
         // copies this value into my_guild_info only when the save succeeds.
         GuildIntro = content;
         GAMECMD.CTS_GAMECMD_SET_GUILD_INTRO_T req = new GAMECMD.CTS_GAMECMD_SET_GUILD_INTRO_T();
-        req.nCmd1 = (ushort)GAMECMD.CommandType.CMD_GUILD;
+        req.nCmd1 = (byte)GAMECMD.CommandType.CMD_GUILD;
         req.nGameCmd2 = (uint)GAMECMD.CMD_GUILD.SET_GUILD_INTRO;
         req.szIntroduction4 = DataConvert.StrToBytes(content);
         // The length sent is the encoded byte count, not the character count.
@@ -1073,7 +1073,7 @@ public class GuildManager : MonoBehaviour
         // Set before sending. The reply opens the donate window only if this request asked for it.
         OpenDonateWin = open_donate_win;
         GAMECMD.CTS_GAMECMD_GET_GUILD_TECH_T req = new GAMECMD.CTS_GAMECMD_GET_GUILD_TECH_T();
-        req.nCmd1 = (ushort)GAMECMD.CommandType.CMD_GUILD;
+        req.nCmd1 = (byte)GAMECMD.CommandType.CMD_GUILD;
         req.nGameCmd2 = (uint)GAMECMD.CMD_GUILD.GET_GUILD_TECH;
 
         TcpMsger.SendLogicData<GAMECMD.CTS_GAMECMD_GET_GUILD_TECH_T>(req);
@@ -1151,7 +1151,7 @@ public class GuildManager : MonoBehaviour
     public void DonateGuildUpgrade(uint res_type, byte use_diamond)
     {
         GAMECMD.CTS_GAMECMD_GUILD_DONATE_T req = new GAMECMD.CTS_GAMECMD_GUILD_DONATE_T();
-        req.nCmd1 = (ushort)GAMECMD.CommandType.CMD_GUILD;
+        req.nCmd1 = (byte)GAMECMD.CommandType.CMD_GUILD;
         req.nGameCmd2 = (uint)GAMECMD.CMD_GUILD.GUILD_DONATE;
         req.nResType3 = res_type;
         req.bUseDiamond4 = use_diamond;
@@ -1249,7 +1249,7 @@ public class GuildManager : MonoBehaviour
     public void DonateGuildTech(UInt32 tech_id, uint res_type, byte use_diamond)
     {
         GAMECMD.CTS_GAMECMD_GUILD_DONATE_TECH_T req = new GAMECMD.CTS_GAMECMD_GUILD_DONATE_TECH_T();
-        req.nCmd1 = (ushort)GAMECMD.CommandType.CMD_GUILD;
+        req.nCmd1 = (byte)GAMECMD.CommandType.CMD_GUILD;
         req.nGameCmd2 = (uint)GAMECMD.CMD_GUILD.GUILD_DONATE_TECH;
         req.nResType3 = res_type;
         req.nExcelID4 = tech_id;
@@ -1363,7 +1363,7 @@ public class GuildManager : MonoBehaviour
     public void GetCommentMaxID()
     {
         GAMECMD.CTS_GAMECMD_GET_GUILD_COMMENT_MAX_ID_T req = new GAMECMD.CTS_GAMECMD_GET_GUILD_COMMENT_MAX_ID_T();
-        req.nCmd1 = (ushort)GAMECMD.CommandType.CMD_GUILD;
+        req.nCmd1 = (byte)GAMECMD.CommandType.CMD_GUILD;
         req.nGameCmd2 = (uint)GAMECMD.CMD_GUILD.GET_GUILD_COMMENT_MAX_ID;
 
         TcpMsger.SendLogicData<GAMECMD.CTS_GAMECMD_GET_GUILD_COMMENT_MAX_ID_T>(req);
@@ -1392,7 +1392,7 @@ public class GuildManager : MonoBehaviour
     public void GetComment(uint page, uint pagesize)
     {
         GAMECMD.CTS_GAMECMD_GET_GUILD_COMMENT_T req = new GAMECMD.CTS_GAMECMD_GET_GUILD_COMMENT_T();
-        req.nCmd1 = (ushort)GAMECMD.CommandType.CMD_GUILD;
+        req.nCmd1 = (byte)GAMECMD.CommandType.CMD_GUILD;
         req.nGameCmd2 = (uint)GAMECMD.CMD_GUILD.GET_GUILD_COMMENT;
         req.nPage3 = page;
         req.nPageSize4 = pagesize;
@@ -1451,7 +1451,7 @@ public class GuildManager : MonoBehaviour
     public void AddComment(string comment)
     {
         GAMECMD.CTS_GAMECMD_ADD_GUILD_COMMENT_T req = new GAMECMD.CTS_GAMECMD_ADD_GUILD_COMMENT_T();
-        req.nCmd1 = (ushort)GAMECMD.CommandType.CMD_GUILD;
+        req.nCmd1 = (byte)GAMECMD.CommandType.CMD_GUILD;
         req.nGameCmd2 = (uint)GAMECMD.CMD_GUILD.ADD_GUILD_COMMENT;
         req.szText4 = DataConvert.StrToBytes(comment);
         req.nTextLen3 = req.szText4.Length;
@@ -1482,7 +1482,7 @@ public class GuildManager : MonoBehaviour
     public void DeleteComment(uint ID)
     {
         GAMECMD.CTS_GAMECMD_DEL_GUILD_COMMENT_T req = new GAMECMD.CTS_GAMECMD_DEL_GUILD_COMMENT_T();
-        req.nCmd1 = (ushort)GAMECMD.CommandType.CMD_GUILD;
+        req.nCmd1 = (byte)GAMECMD.CommandType.CMD_GUILD;
         req.nGameCmd2 = (uint)GAMECMD.CMD_GUILD.DEL_GUILD_COMMENT;
         req.nID3 = ID;
 
@@ -1511,7 +1511,7 @@ public class GuildManager : MonoBehaviour
     public void GetAllianceWarSitutation()
     {
         GAMECMD.CTS_GAMECMD_GET_GUILD_COMBAT_STATUS_T req = new GAMECMD.CTS_GAMECMD_GET_GUILD_COMBAT_STATUS_T();
-        req.nCmd1 = (ushort)GAMECMD.CommandType.CMD_GUILD;
+        req.nCmd1 = (byte)GAMECMD.CommandType.CMD_GUILD;
         req.nGameCmd2 = (uint)GAMECMD.CMD_GUILD.GET_GUILD_COMBAT_STATUS;
 
         TcpMsger.SendLogicData<GAMECMD.CTS_GAMECMD_GET_GUILD_COMBAT_STATUS_T>(req);
@@ -1555,7 +1555,7 @@ public class GuildManager : MonoBehaviour
     public void GetWarSituationStatus()
     {
         GAMECMD.CTS_GAMECMD_IS_GUILD_MEMBER_IN_COMBAT_T req = new GAMECMD.CTS_GAMECMD_IS_GUILD_MEMBER_IN_COMBAT_T();
-        req.nCmd1 = (ushort)GAMECMD.CommandType.CMD_GUILD;
+        req.nCmd1 = (byte)GAMECMD.CommandType.CMD_GUILD;
         req.nGameCmd2 = (uint)GAMECMD.CMD_GUILD.IS_GUILD_MEMBER_IN_COMBAT;
 
         TcpMsger.SendLogicData<GAMECMD.CTS_GAMECMD_IS_GUILD_MEMBER_IN_COMBAT_T>(req);
@@ -1595,7 +1595,7 @@ public class GuildManager : MonoBehaviour
     public void GetGiftStatus()
     {
         GAMECMD.CTS_GAMECMD_CAN_FETCH_RECHARGE_GUILD_AWARD_T req = new GAMECMD.CTS_GAMECMD_CAN_FETCH_RECHARGE_GUILD_AWARD_T();
-        req.nCmd1 = (ushort)GAMECMD.CommandType.CMD_GUILD;
+        req.nCmd1 = (byte)GAMECMD.CommandType.CMD_GUILD;
         req.nGameCmd2 = (uint)GAMECMD.CMD_GUILD.CAN_FETCH_RECHARGE_GUILD_AWARD;
 
         TcpMsger.SendLogicData<GAMECMD.CTS_GAMECMD_CAN_FETCH_RECHARGE_GUILD_AWARD_T>(req);
@@ -1626,7 +1626,7 @@ public class GuildManager : MonoBehaviour
     public void GetGiftList(bool openwin)
     {
         GAMECMD.CTS_GAMECMD_GET_RECHARGE_GUILD_AWARD_T req = new GAMECMD.CTS_GAMECMD_GET_RECHARGE_GUILD_AWARD_T();
-        req.nCmd1 = (ushort)GAMECMD.CommandType.CMD_GUILD;
+        req.nCmd1 = (byte)GAMECMD.CommandType.CMD_GUILD;
         req.nGameCmd2 = (uint)GAMECMD.CMD_GUILD.GET_RECHARGE_GUILD_AWARD;
 
         TcpMsger.SendLogicData<GAMECMD.CTS_GAMECMD_GET_RECHARGE_GUILD_AWARD_T>(req);
@@ -1678,7 +1678,7 @@ public class GuildManager : MonoBehaviour
     public void ClaimAllianceGift(UInt64 event_id)
     {
         GAMECMD.CTS_GAMECMD_FETCH_RECHARGE_GUILD_AWARD_T req = new GAMECMD.CTS_GAMECMD_FETCH_RECHARGE_GUILD_AWARD_T();
-        req.nCmd1 = (ushort)GAMECMD.CommandType.CMD_GUILD;
+        req.nCmd1 = (byte)GAMECMD.CommandType.CMD_GUILD;
         req.nGameCmd2 = (uint)GAMECMD.CMD_GUILD.FETCH_RECHARGE_GUILD_AWARD;
         req.nEventID3 = event_id;
 
@@ -1755,7 +1755,7 @@ public class GuildManager : MonoBehaviour
     public void SetAllianceGift(byte send_gift)
     {
         GAMECMD.CTS_GAMECMD_SET_IS_RECHARGE_GUILD_AWARD_T req = new GAMECMD.CTS_GAMECMD_SET_IS_RECHARGE_GUILD_AWARD_T();
-        req.nCmd1 = (ushort)GAMECMD.CommandType.CMD_GUILD;
+        req.nCmd1 = (byte)GAMECMD.CommandType.CMD_GUILD;
         req.nGameCmd2 = (uint)GAMECMD.CMD_GUILD.SET_IS_RECHARGE_GUILD_AWARD;
         req.bIsRechageGuildAward3 = send_gift;
 
@@ -1789,7 +1789,7 @@ public class GuildManager : MonoBehaviour
     public void ReqControlAllianceGift()
     {
         GAMECMD.CTS_GAMECMD_GET_IS_RECHARGE_GUILD_AWARD_T req = new GAMECMD.CTS_GAMECMD_GET_IS_RECHARGE_GUILD_AWARD_T();
-        req.nCmd1 = (ushort)GAMECMD.CommandType.CMD_GUILD;
+        req.nCmd1 = (byte)GAMECMD.CommandType.CMD_GUILD;
         req.nGameCmd2 = (uint)GAMECMD.CMD_GUILD.GET_IS_RECHARGE_GUILD_AWARD;
 
         TcpMsger.SendLogicData<GAMECMD.CTS_GAMECMD_GET_IS_RECHARGE_GUILD_AWARD_T>(req);

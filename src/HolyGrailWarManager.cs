@@ -60,9 +60,9 @@ public class HolyGrailWarManager : MonoBehaviour {
     {
         GAMECMD.CTS_GAMECMD_CUP_WAR_GET_STATUS_T arg_data = new GAMECMD.CTS_GAMECMD_CUP_WAR_GET_STATUS_T();
         arg_data.nCmd1 = (int)CMDGameMBCMD.CMDGameMBCMD_GAMECMD;
-        arg_data.nGameCmd2 = (uint)GAMECMD.CMD_GAMECMD_CUP_WAR_GET_STATUS;
+        arg_data.nGameCmd2 = (uint)GAMECMD.GameCmd.CMD_GAMECMD_CUP_WAR_GET_STATUS;
         TcpMsger.SendLogicData<GAMECMD.CTS_GAMECMD_CUP_WAR_GET_STATUS_T>(arg_data);
-        LoadingManager.instance.AddLoadingCmd(GAMECMD.CMD_GAMECMD_CUP_WAR_GET_STATUS);
+        LoadingManager.instance.AddLoadingCmd(GAMECMD.GameCmd.CMD_GAMECMD_CUP_WAR_GET_STATUS);
     }
     public void GetStatusRst(byte[] buff)
     {
@@ -87,11 +87,11 @@ public class HolyGrailWarManager : MonoBehaviour {
     {
         GAMECMD.CTS_GAMECMD_CUP_WAR_GET_CITY_LIST_T arg_data = new GAMECMD.CTS_GAMECMD_CUP_WAR_GET_CITY_LIST_T();
         arg_data.nCmd1 = (int)CMDGameMBCMD.CMDGameMBCMD_GAMECMD;
-        arg_data.nGameCmd2 = (uint)GAMECMD.CMD_GAMECMD_CUP_WAR_GET_CITY_LIST;
+        arg_data.nGameCmd2 = (uint)GAMECMD.GameCmd.CMD_GAMECMD_CUP_WAR_GET_CITY_LIST;
         arg_data.nPage3 = page;
         arg_data.nPageSize4 = pagesize;
         TcpMsger.SendLogicData<GAMECMD.CTS_GAMECMD_CUP_WAR_GET_CITY_LIST_T>(arg_data);
-        LoadingManager.instance.AddLoadingCmd(GAMECMD.CMD_GAMECMD_CUP_WAR_GET_CITY_LIST);
+        LoadingManager.instance.AddLoadingCmd(GAMECMD.GameCmd.CMD_GAMECMD_CUP_WAR_GET_CITY_LIST);
     }
     public void GetGrailListRst(byte[] buff)
     {
@@ -124,11 +124,11 @@ public class HolyGrailWarManager : MonoBehaviour {
     {
         GAMECMD.CTS_GAMECMD_CUP_WAR_GET_CITY_T arg_data = new GAMECMD.CTS_GAMECMD_CUP_WAR_GET_CITY_T();
         arg_data.nCmd1 = (int)CMDGameMBCMD.CMDGameMBCMD_GAMECMD;
-        arg_data.nGameCmd2 = (uint)GAMECMD.CMD_GAMECMD_CUP_WAR_GET_CITY;
+        arg_data.nGameCmd2 = (uint)GAMECMD.GameCmd.CMD_GAMECMD_CUP_WAR_GET_CITY;
         arg_data.nPosX3 = posx;
         arg_data.nPosY4 = posy;
         TcpMsger.SendLogicData<GAMECMD.CTS_GAMECMD_CUP_WAR_GET_CITY_T>(arg_data);
-        LoadingManager.instance.AddLoadingCmd(GAMECMD.CMD_GAMECMD_CUP_WAR_GET_CITY);
+        LoadingManager.instance.AddLoadingCmd(GAMECMD.GameCmd.CMD_GAMECMD_CUP_WAR_GET_CITY);
     }
     public void GetHolyCityDetailInfoRst(byte[] buff)
     {
@@ -160,11 +160,11 @@ public class HolyGrailWarManager : MonoBehaviour {
     {
         GAMECMD.CTS_GAMECMD_CUP_WAR_GET_RANK_PLAYER_T arg_data = new GAMECMD.CTS_GAMECMD_CUP_WAR_GET_RANK_PLAYER_T();
         arg_data.nCmd1 = (int)CMDGameMBCMD.CMDGameMBCMD_GAMECMD;
-        arg_data.nGameCmd2 = (uint)GAMECMD.CMD_GAMECMD_CUP_WAR_GET_RANK_PLAYER;
+        arg_data.nGameCmd2 = (uint)GAMECMD.GameCmd.CMD_GAMECMD_CUP_WAR_GET_RANK_PLAYER;
         arg_data.nPage3 = page_num;
         arg_data.nPageSize4 = page_size;
         TcpMsger.SendLogicData<GAMECMD.CTS_GAMECMD_CUP_WAR_GET_RANK_PLAYER_T>(arg_data);
-        LoadingManager.instance.AddLoadingCmd(GAMECMD.CMD_GAMECMD_CUP_WAR_GET_RANK_PLAYER);
+        LoadingManager.instance.AddLoadingCmd(GAMECMD.GameCmd.CMD_GAMECMD_CUP_WAR_GET_RANK_PLAYER);
     }
     public void GetCurrentPersonalRankRst(byte[] buff)
     {
@@ -204,11 +204,11 @@ public class HolyGrailWarManager : MonoBehaviour {
     {
         GAMECMD.CTS_GAMECMD_CUP_WAR_GET_RANK_PLAYER_LAST_T arg_data = new GAMECMD.CTS_GAMECMD_CUP_WAR_GET_RANK_PLAYER_LAST_T();
         arg_data.nCmd1 = (int)CMDGameMBCMD.CMDGameMBCMD_GAMECMD;
-        arg_data.nGameCmd2 = (uint)GAMECMD.CMD_GAMECMD_CUP_WAR_GET_RANK_PLAYER_LAST;
+        arg_data.nGameCmd2 = (uint)GAMECMD.GameCmd.CMD_GAMECMD_CUP_WAR_GET_RANK_PLAYER_LAST;
         arg_data.nPage3 = page_num;
         arg_data.nPageSize4 = page_size;
         TcpMsger.SendLogicData<GAMECMD.CTS_GAMECMD_CUP_WAR_GET_RANK_PLAYER_LAST_T>(arg_data);
-        LoadingManager.instance.AddLoadingCmd(GAMECMD.CMD_GAMECMD_CUP_WAR_GET_RANK_PLAYER_LAST);
+        LoadingManager.instance.AddLoadingCmd(GAMECMD.GameCmd.CMD_GAMECMD_CUP_WAR_GET_RANK_PLAYER_LAST);
     }
     public void GetHistoryPersonalRankRst(byte[] buff)
     {
@@ -241,11 +241,11 @@ public class HolyGrailWarManager : MonoBehaviour {
     {
         GAMECMD.CTS_GAMECMD_CUP_WAR_GET_RANK_GUILD_T arg_data = new GAMECMD.CTS_GAMECMD_CUP_WAR_GET_RANK_GUILD_T();
         arg_data.nCmd1 = (int)CMDGameMBCMD.CMDGameMBCMD_GAMECMD;
-        arg_data.nGameCmd2 = (uint)GAMECMD.CMD_GAMECMD_CUP_WAR_GET_RANK_GUILD;
+        arg_data.nGameCmd2 = (uint)GAMECMD.GameCmd.CMD_GAMECMD_CUP_WAR_GET_RANK_GUILD;
         arg_data.nPage3 = page_num;
         arg_data.nPageSize4 = page_size;
         TcpMsger.SendLogicData<GAMECMD.CTS_GAMECMD_CUP_WAR_GET_RANK_GUILD_T>(arg_data);
-        LoadingManager.instance.AddLoadingCmd(GAMECMD.CMD_GAMECMD_CUP_WAR_GET_RANK_GUILD);
+        LoadingManager.instance.AddLoadingCmd(GAMECMD.GameCmd.CMD_GAMECMD_CUP_WAR_GET_RANK_GUILD);
     }
     public void GetCurrentAllianceRankRst(byte[] buff)
     {
@@ -280,11 +280,11 @@ public class HolyGrailWarManager : MonoBehaviour {
     {
         GAMECMD.CTS_GAMECMD_CUP_WAR_GET_RANK_GUILD_LAST_T arg_data = new GAMECMD.CTS_GAMECMD_CUP_WAR_GET_RANK_GUILD_LAST_T();
         arg_data.nCmd1 = (int)CMDGameMBCMD.CMDGameMBCMD_GAMECMD;
-        arg_data.nGameCmd2 = (uint)GAMECMD.CMD_GAMECMD_CUP_WAR_GET_RANK_GUILD_LAST;
+        arg_data.nGameCmd2 = (uint)GAMECMD.GameCmd.CMD_GAMECMD_CUP_WAR_GET_RANK_GUILD_LAST;
         arg_data.nPage3 = page_num;
         arg_data.nPageSize4 = page_size;
         TcpMsger.SendLogicData<GAMECMD.CTS_GAMECMD_CUP_WAR_GET_RANK_GUILD_LAST_T>(arg_data);
-        LoadingManager.instance.AddLoadingCmd(GAMECMD.CMD_GAMECMD_CUP_WAR_GET_RANK_GUILD_LAST);
+        LoadingManager.instance.AddLoadingCmd(GAMECMD.GameCmd.CMD_GAMECMD_CUP_WAR_GET_RANK_GUILD_LAST);
     }
     public void GetHistoryAllianceRankRst(byte[] buff)
     {

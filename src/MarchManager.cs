@@ -69,7 +69,7 @@ public class MarchManager : MonoBehaviour
     public void GetAtkWarSituation ()
     {
         GAMECMD.CTS_GAMECMD_GET_ATTACK_MARCH_STATUS_T cmd;
-        cmd.nCmd1 = (uint)CTOS_CMD.CTOS_CMD_GAME;
+        cmd.nCmd1 = (byte)CTOS_CMD.CTOS_CMD_GAME;
         cmd.nGameCmd2 = (uint)GAMECMD.GAMECMD_ENUM.CTS_GAMECMD_GET_ATTACK_MARCH_STATUS;
         TcpMsger.SendLogicData(cmd);
     }
@@ -113,7 +113,7 @@ public class MarchManager : MonoBehaviour
     public void GetDefWarSituation ()
     {
         GAMECMD.CTS_GAMECMD_GET_DEFEND_MARCH_STATUS_T cmd;
-        cmd.nCmd1 = (uint)CTOS_CMD.CTOS_CMD_GAME;
+        cmd.nCmd1 = (byte)CTOS_CMD.CTOS_CMD_GAME;
         cmd.nGameCmd2 = (uint)GAMECMD.GAMECMD_ENUM.CTS_GAMECMD_GET_DEFEND_MARCH_STATUS;
         TcpMsger.SendLogicData(cmd);
     }
@@ -144,7 +144,7 @@ public class MarchManager : MonoBehaviour
     public void GetSentAssistSituation ()
     {
         GAMECMD.CTS_GAMECMD_GET_SENT_ASSIST_DEFENDER_T packet;
-        packet.nCmd1 = (uint)CTOS_CMD.CTOS_CMD_GAME;
+        packet.nCmd1 = (byte)CTOS_CMD.CTOS_CMD_GAME;
         packet.nGameCmd2 = (uint)GAMECMD.GAMECMD_ENUM.CTS_GAMECMD_GET_SENT_ASSIST_DEFENDER;
         TcpMsger.SendLogicData(packet);
     }
@@ -176,7 +176,7 @@ public class MarchManager : MonoBehaviour
     public void GetReceiveAssistSituation()
     {
         GAMECMD.CTS_GAMECMD_GET_RECEIVED_ASSIST_DEFENDER_T packet;
-        packet.nCmd1 = (uint)CTOS_CMD.CTOS_CMD_GAME;
+        packet.nCmd1 = (byte)CTOS_CMD.CTOS_CMD_GAME;
         packet.nGameCmd2 = (uint)GAMECMD.GAMECMD_ENUM.CTS_GAMECMD_GET_RECEIVED_ASSIST_DEFENDER;
         TcpMsger.SendLogicData(packet);
     }
@@ -208,7 +208,7 @@ public class MarchManager : MonoBehaviour
     public void GetSiegeSituation()
     {
         GAMECMD.CTS_GAMECMD_CITY_OCCUPY_GET_SELF_OCCUPY_T packet;
-        packet.nCmd1 = (uint)CTOS_CMD.CTOS_CMD_GAME;
+        packet.nCmd1 = (byte)CTOS_CMD.CTOS_CMD_GAME;
         packet.nGameCmd2 = (uint)GAMECMD.GAMECMD_ENUM.CTS_GAMECMD_CITY_OCCUPY_GET_SELF_OCCUPY;
         TcpMsger.SendLogicData(packet);
     }
@@ -248,7 +248,7 @@ public class MarchManager : MonoBehaviour
     public void GetBesiegedSitutation()
     {
         GAMECMD.CTS_GAMECMD_CITY_OCCUPY_GET_OCCUPIED_STATUS_T packet;
-        packet.nCmd1 = (uint)CTOS_CMD.CTOS_CMD_GAME;
+        packet.nCmd1 = (byte)CTOS_CMD.CTOS_CMD_GAME;
         packet.nGameCmd2 = (uint)GAMECMD.GAMECMD_ENUM.CTS_GAMECMD_CITY_OCCUPY_GET_OCCUPIED_STATUS;
         TcpMsger.SendLogicData(packet);
     }
@@ -303,7 +303,7 @@ public class MarchManager : MonoBehaviour
     public void GetCollectSituation ()
     {
         GAMECMD.CTS_GAMECMD_GET_COLLECT_MARCH_STATUS_T cmd;
-        cmd.nCmd1 = (uint)CTOS_CMD.CTOS_CMD_GAME;
+        cmd.nCmd1 = (byte)CTOS_CMD.CTOS_CMD_GAME;
         cmd.nGameCmd2 = (uint)GAMECMD.GAMECMD_ENUM.CTS_GAMECMD_GET_COLLECT_MARCH_STATUS;
         TcpMsger.SendLogicData(cmd);
     }
@@ -349,7 +349,7 @@ public class MarchManager : MonoBehaviour
         // once the server accepts the march; every *Rst clears it again.
         now_march_soldier = army_array;
         GAMECMD.CTS_GAMECMD_START_COMBAT_PVP_T packet;
-        packet.nCmd1 = (uint)CTOS_CMD.CTOS_CMD_GAME;
+        packet.nCmd1 = (byte)CTOS_CMD.CTOS_CMD_GAME;
         packet.nGameCmd2 = (uint)GAMECMD.GAMECMD_ENUM.CTS_GAMECMD_START_COMBAT_PVP;
         packet.nPosX3 = PosX;
         packet.nPosY4 = PosY;
@@ -554,7 +554,7 @@ public class MarchManager : MonoBehaviour
     {
         now_march_soldier = army_array;
         GAMECMD.CTS_GAMECMD_START_COMBAT_WORLDRES_T packet;
-        packet.nCmd1 = (uint)CTOS_CMD.CTOS_CMD_GAME;
+        packet.nCmd1 = (byte)CTOS_CMD.CTOS_CMD_GAME;
         packet.nGameCmd2 = (uint)GAMECMD.GAMECMD_ENUM.CTS_GAMECMD_START_COMBAT_WORLDRES;
         packet.nPosX3 = PosX;
         packet.nPosY4 = PosY;
@@ -664,7 +664,7 @@ public class MarchManager : MonoBehaviour
     {
         now_march_soldier = army_array;
         GAMECMD.CTS_GAMECMD_START_COMBAT_CUP_WAR_T packet;
-        packet.nCmd1 = (uint)CTOS_CMD.CTOS_CMD_GAME;
+        packet.nCmd1 = (byte)CTOS_CMD.CTOS_CMD_GAME;
         packet.nGameCmd2 = (uint)GAMECMD.GAMECMD_ENUM.CTS_GAMECMD_START_COMBAT_CUP_WAR;
         packet.nPosX3 = PosX;
         packet.nPosY4 = PosY;
@@ -752,7 +752,7 @@ public class MarchManager : MonoBehaviour
     {
         now_march_soldier = army_array;
         GAMECMD.CTS_GAMECMD_START_COMBAT_DIAMOND_ORE_T packet;
-        packet.nCmd1 = (uint)CTOS_CMD.CTOS_CMD_GAME;
+        packet.nCmd1 = (byte)CTOS_CMD.CTOS_CMD_GAME;
         packet.nGameCmd2 = (uint)GAMECMD.GAMECMD_ENUM.CTS_GAMECMD_START_COMBAT_DIAMOND_ORE;
         packet.nPosX3 = PosX;
         packet.nPosY4 = PosY;
@@ -868,7 +868,7 @@ public class MarchManager : MonoBehaviour
     {
         now_march_soldier = army_array;
         GAMECMD.CTS_GAMECMD_START_COMBAT_ASSIST_DEFENDER_T packet;
-        packet.nCmd1 = (uint)CTOS_CMD.CTOS_CMD_GAME;
+        packet.nCmd1 = (byte)CTOS_CMD.CTOS_CMD_GAME;
         packet.nGameCmd2 = (uint)GAMECMD.GAMECMD_ENUM.CTS_GAMECMD_START_COMBAT_ASSIST_DEFENDER;
         packet.nObjID3 = account_id;
         byte[] army_buff = DataConvert.StructArrayToByte<GAMECMD.ArmyDeploy>(army_array);
@@ -960,7 +960,7 @@ public class MarchManager : MonoBehaviour
     public void SetAssistTroops(uint ID, byte is_defender)
     {
         GAMECMD.CTS_GAMECMD_ASSIST_DEFENDER_SET_STATUS_T packet;
-        packet.nCmd1 = (uint)CTOS_CMD.CTOS_CMD_GAME;
+        packet.nCmd1 = (byte)CTOS_CMD.CTOS_CMD_GAME;
         packet.nGameCmd2 = (uint)GAMECMD.GAMECMD_ENUM.CTS_GAMECMD_ASSIST_DEFENDER_SET_STATUS; // 13106
         packet.nID3 = ID;
         packet.nStatus4 = is_defender;
@@ -1011,7 +1011,7 @@ public class MarchManager : MonoBehaviour
     public void ReturnAssistTroops(ulong account_id, uint ID)
     {
         GAMECMD.CTS_GAMECMD_RETURN_ARMY_ASSIST_DEFENDER_T packet;
-        packet.nCmd1 = (uint)CTOS_CMD.CTOS_CMD_GAME;
+        packet.nCmd1 = (byte)CTOS_CMD.CTOS_CMD_GAME;
         packet.nGameCmd2 = (uint)GAMECMD.GAMECMD_ENUM.CTS_GAMECMD_RETURN_ARMY_ASSIST_DEFENDER;
         packet.nDefenderID3 = account_id;
         packet.nID4 = ID;
@@ -1049,7 +1049,7 @@ public class MarchManager : MonoBehaviour
 
     public void RecallCollectArmy (uint PosX, uint PosY) {
         GAMECMD.CTS_GAMECMD_RECALL_ARMY_COLLECT_T packet;
-        packet.nCmd1 = (uint)CTOS_CMD.CTOS_CMD_GAME;
+        packet.nCmd1 = (byte)CTOS_CMD.CTOS_CMD_GAME;
         packet.nGameCmd2 = (uint)GAMECMD.GAMECMD_ENUM.CTS_GAMECMD_RECALL_ARMY_COLLECT;
         packet.nPosX3 = PosX;
         packet.nPosY4 = PosY;
@@ -1071,7 +1071,7 @@ public class MarchManager : MonoBehaviour
     public void RecallCrystalCollectArmy(uint PosX, uint PosY)
     {
         GAMECMD.CTS_GAMECMD_RECALL_ARMY_COLLECT_DIAMOND_ORE_T packet;
-        packet.nCmd1 = (uint)CTOS_CMD.CTOS_CMD_GAME;
+        packet.nCmd1 = (byte)CTOS_CMD.CTOS_CMD_GAME;
         packet.nGameCmd2 = (uint)GAMECMD.GAMECMD_ENUM.CTS_GAMECMD_RECALL_ARMY_COLLECT_DIAMOND_ORE;
         packet.nPosX3 = PosX;
         packet.nPosY4 = PosY;
@@ -1091,7 +1091,7 @@ public class MarchManager : MonoBehaviour
     public void RecallAssistArmy(ulong account_id, uint id)
     {
         GAMECMD.CTS_GAMECMD_RECALL_ARMY_ASSIST_DEFENDER_T packet;
-        packet.nCmd1 = (uint)CTOS_CMD.CTOS_CMD_GAME;
+        packet.nCmd1 = (byte)CTOS_CMD.CTOS_CMD_GAME;
         packet.nGameCmd2 = (uint)GAMECMD.GAMECMD_ENUM.CTS_GAMECMD_RECALL_ARMY_ASSIST_DEFENDER;
         packet.nObjID3 = account_id;
         packet.nID4 = id;
@@ -1114,7 +1114,7 @@ public class MarchManager : MonoBehaviour
     public void RecallSiegeArmy(ulong char_id)
     {
         GAMECMD.CTS_GAMECMD_CITY_OCCUPY_RECALL_ARMY_T packet;
-        packet.nCmd1 = (uint)CTOS_CMD.CTOS_CMD_GAME;
+        packet.nCmd1 = (byte)CTOS_CMD.CTOS_CMD_GAME;
         packet.nGameCmd2 = (uint)GAMECMD.GAMECMD_ENUM.CTS_GAMECMD_CITY_OCCUPY_RECALL_ARMY;
         packet.nObjID3 = char_id;
         TcpMsger.SendLogicData(packet);
@@ -1166,7 +1166,7 @@ public class MarchManager : MonoBehaviour
         GAMECMD.CTS_GAMECMD_START_COMBAT_COUNTER_T packet;
         // The packet is created with new so ArmyData6 is set even when no army is given.
         packet = new GAMECMD.CTS_GAMECMD_START_COMBAT_COUNTER_T();
-        packet.nCmd1 = (uint)CTOS_CMD.CTOS_CMD_GAME;
+        packet.nCmd1 = (byte)CTOS_CMD.CTOS_CMD_GAME;
         packet.nGameCmd2 = (uint)GAMECMD.GAMECMD_ENUM.CTS_GAMECMD_START_COMBAT_COUNTER;
         packet.nID3 = assist_id;
         packet.nAssistID4 = assist_char_id;
@@ -1281,7 +1281,7 @@ public class MarchManager : MonoBehaviour
     public void ReqMarchArmyInfo(ulong event_id)
     {
         GAMECMD.CTS_GAMECMD_GET_ARMY_DEPLOY_IN_MARCH_T packet;
-        packet.nCmd1 = (uint)CTOS_CMD.CTOS_CMD_GAME;
+        packet.nCmd1 = (byte)CTOS_CMD.CTOS_CMD_GAME;
         packet.nGameCmd2 = (uint)GAMECMD.GAMECMD_ENUM.CTS_GAMECMD_GET_ARMY_DEPLOY_IN_MARCH;
         packet.nEventID3 = event_id;
         TcpMsger.SendLogicData(packet);
@@ -1311,7 +1311,7 @@ public class MarchManager : MonoBehaviour
     public void ReqCollectArmyInfo(uint posx, uint posy, uint combat_type)
     {
         GAMECMD.CTS_GAMECMD_GET_ARMY_DEPLOY_IN_COLLECT_T packet;
-        packet.nCmd1 = (uint)CTOS_CMD.CTOS_CMD_GAME;
+        packet.nCmd1 = (byte)CTOS_CMD.CTOS_CMD_GAME;
         packet.nGameCmd2 = (uint)GAMECMD.GAMECMD_ENUM.CTS_GAMECMD_GET_ARMY_DEPLOY_IN_COLLECT;
         packet.nPosX3 = posx;
         packet.nPosY4 = posy;
@@ -1343,7 +1343,7 @@ public class MarchManager : MonoBehaviour
     public void ReqAssistArmyInfo(ulong account_id, uint id)
     {
         GAMECMD.CTS_GAMECMD_GET_SENT_ASSIST_DEFENDER_ARMY_DEPLOY_T packet;
-        packet.nCmd1 = (uint)CTOS_CMD.CTOS_CMD_GAME;
+        packet.nCmd1 = (byte)CTOS_CMD.CTOS_CMD_GAME;
         packet.nGameCmd2 = (uint)GAMECMD.GAMECMD_ENUM.CTS_GAMECMD_GET_SENT_ASSIST_DEFENDER_ARMY_DEPLOY;
         packet.nObjID3 = account_id;
         packet.nID4 = id;
@@ -1373,7 +1373,7 @@ public class MarchManager : MonoBehaviour
 	public void ReqReceiveAssistArmyInfo(ulong account_id, uint id)
 	{
 		GAMECMD.CTS_GAMECMD_GET_RECEIVED_ASSIST_DEFENDER_ARMY_DEPLOY_T packet;
-		packet.nCmd1 = (uint)CTOS_CMD.CTOS_CMD_GAME;
+		packet.nCmd1 = (byte)CTOS_CMD.CTOS_CMD_GAME;
 		packet.nGameCmd2 = (uint)GAMECMD.GAMECMD_ENUM.CTS_GAMECMD_GET_RECEIVED_ASSIST_DEFENDER_ARMY_DEPLOY;
 		packet.nDefenderID3 = account_id;
 		packet.nID4 = id;
@@ -1403,7 +1403,7 @@ public class MarchManager : MonoBehaviour
     public void ReqSiegeArmyInfo(ulong char_id, bool self)
     {
         GAMECMD.CTS_GAMECMD_CITY_OCCUPY_GET_ARMY_DEPLOY_T packet;
-        packet.nCmd1 = (uint)CTOS_CMD.CTOS_CMD_GAME;
+        packet.nCmd1 = (byte)CTOS_CMD.CTOS_CMD_GAME;
         packet.nGameCmd2 = (uint)GAMECMD.GAMECMD_ENUM.CTS_GAMECMD_CITY_OCCUPY_GET_ARMY_DEPLOY;
         packet.nObjID3 = char_id;
         TcpMsger.SendLogicData(packet);
@@ -1449,7 +1449,7 @@ public class MarchManager : MonoBehaviour
     public void DetectPlayer(uint posx, uint posy)
     {
         GAMECMD.CTS_GAMECMD_SCOUT_PLAYER_T packet;
-        packet.nCmd1 = (uint)CTOS_CMD.CTOS_CMD_GAME;
+        packet.nCmd1 = (byte)CTOS_CMD.CTOS_CMD_GAME;
         packet.nGameCmd2 = (uint)GAMECMD.GAMECMD_ENUM.CTS_GAMECMD_SCOUT_PLAYER;
         packet.nPosX3 = posx;
         packet.nPosY4 = posy;
@@ -1491,7 +1491,7 @@ public class MarchManager : MonoBehaviour
     public void DetectWorldRes(uint posx, uint posy)
     {
         GAMECMD.CTS_GAMECMD_SCOUT_WORLDRES_T packet;
-        packet.nCmd1 = (uint)CTOS_CMD.CTOS_CMD_GAME;
+        packet.nCmd1 = (byte)CTOS_CMD.CTOS_CMD_GAME;
         packet.nGameCmd2 = (uint)GAMECMD.GAMECMD_ENUM.CTS_GAMECMD_SCOUT_WORLDRES;
         packet.nPosX3 = posx;
         packet.nPosY4 = posy;
@@ -1525,7 +1525,7 @@ public class MarchManager : MonoBehaviour
     public void DetectCrystalMine(uint posx, uint posy)
     {
         GAMECMD.CTS_GAMECMD_SCOUT_DIAMOND_ORE_T packet;
-        packet.nCmd1 = (uint)CTOS_CMD.CTOS_CMD_GAME;
+        packet.nCmd1 = (byte)CTOS_CMD.CTOS_CMD_GAME;
         packet.nGameCmd2 = (uint)GAMECMD.GAMECMD_ENUM.CTS_GAMECMD_SCOUT_DIAMOND_ORE;
         packet.nPosX3 = posx;
         packet.nPosY4 = posy;
@@ -1574,7 +1574,7 @@ public class MarchManager : MonoBehaviour
     public void RecallMarchTroops(ulong event_id)
     {
         GAMECMD.CTS_GAMECMD_RECALL_ARMY_T packet;
-        packet.nCmd1 = (uint)CTOS_CMD.CTOS_CMD_GAME;
+        packet.nCmd1 = (byte)CTOS_CMD.CTOS_CMD_GAME;
         packet.nGameCmd2 = (uint)GAMECMD.GAMECMD_ENUM.CTS_GAMECMD_RECALL_ARMY;
         packet.nEventID3 = event_id;
         TcpMsger.SendLogicData(packet);
@@ -1604,7 +1604,7 @@ public class MarchManager : MonoBehaviour
     {
         now_march_soldier = army_array;
         GAMECMD.CTS_GAMECMD_START_COMBAT_RESCUE_T packet;
-        packet.nCmd1 = (uint)CTOS_CMD.CTOS_CMD_GAME;
+        packet.nCmd1 = (byte)CTOS_CMD.CTOS_CMD_GAME;
         packet.nGameCmd2 = (uint)GAMECMD.GAMECMD_ENUM.CTS_GAMECMD_START_COMBAT_RESCUE;
         packet.nPosX3 = PosX;
         packet.nPosY4 = PosY;
@@ -1682,7 +1682,7 @@ public class MarchManager : MonoBehaviour
     {
         now_march_soldier = army_array;
         GAMECMD.CTS_GAMECMD_START_COMBAT_WORLD_BOSS_T packet;
-        packet.nCmd1 = (uint)CTOS_CMD.CTOS_CMD_GAME;
+        packet.nCmd1 = (byte)CTOS_CMD.CTOS_CMD_GAME;
         packet.nGameCmd2 = (uint)GAMECMD.GAMECMD_ENUM.CTS_GAMECMD_START_COMBAT_WORLD_BOSS;
         packet.nPosX3 = PosX;
         packet.nPosY4 = PosY;
@@ -1763,7 +1763,7 @@ public class MarchManager : MonoBehaviour
     {
         now_march_soldier = army_array;
         GAMECMD.CTS_GAMECMD_START_COMBAT_CALL_BOSS_T packet;
-        packet.nCmd1 = (uint)CTOS_CMD.CTOS_CMD_GAME;
+        packet.nCmd1 = (byte)CTOS_CMD.CTOS_CMD_GAME;
         packet.nGameCmd2 = (uint)GAMECMD.GAMECMD_ENUM.CTS_GAMECMD_START_COMBAT_CALL_BOSS;
         packet.nPosX3 = PosX;
         packet.nPosY4 = PosY;
@@ -1848,7 +1848,7 @@ public class MarchManager : MonoBehaviour
     public void GetEnemyTroops(ulong event_id)
     {
         GAMECMD.CTS_GAMECMD_GET_ATTACKER_ARMY_DEPLOY_IN_MARCH_T packet;
-        packet.nCmd1 = (uint)CTOS_CMD.CTOS_CMD_GAME;
+        packet.nCmd1 = (byte)CTOS_CMD.CTOS_CMD_GAME;
         packet.nGameCmd2 = (uint)GAMECMD.GAMECMD_ENUM.CTS_GAMECMD_GET_ATTACKER_ARMY_DEPLOY_IN_MARCH;
         packet.nEventID3 = event_id;
         TcpMsger.SendLogicData(packet);

@@ -87,7 +87,7 @@ public class MarketManager : MonoBehaviour {
 
 		CTS_GAMECMD_MARKET_RESOURCE_BROWSE_T param;
 
-		param.nCmd1 = (uint)GAME_PROTOCAL.GAME_CMD;
+		param.nCmd1 = (byte)GAME_PROTOCAL.GAME_CMD;
 
 		param.nGameCmd2 = (ushort)GAMECMD._GAME_CMD.GAMECMD_MARKET_RESOURCE_BROWSE;
 
@@ -146,7 +146,7 @@ public class MarketManager : MonoBehaviour {
 	public void GetAllianceTradeResourceData(uint req_type,uint page, uint page_num, byte my_offer)
 	{
 		CTS_GAMECMD_GUILD_MARKET_RESOURCE_BROWSE_T param;
-        param.nCmd1 = (uint)GAME_PROTOCAL.GAME_CMD;
+        param.nCmd1 = (byte)GAME_PROTOCAL.GAME_CMD;
 		param.nGameCmd2 = (ushort)GAMECMD._GAME_CMD.GAMECMD_GUILD_MARKET_RESOURCE_BROWSE;
 
 		param.nRequireResType3 = req_type;
@@ -194,7 +194,7 @@ public class MarketManager : MonoBehaviour {
 	{
 		CTS_GAMECMD_MARKET_RESOURCE_GET_TRADE_T param;
 		
-		param.nCmd1 = (uint)GAME_PROTOCAL.GAME_CMD;
+		param.nCmd1 = (byte)GAME_PROTOCAL.GAME_CMD;
 
         param.nGameCmd2 = (ushort)_GAME_CMD.GAMECMD_MARKET_RESOURCE_GET_TRADE;
 		
@@ -310,7 +310,7 @@ public class MarketManager : MonoBehaviour {
 	{
 		CTS_GAMECMD_MARKET_RESOURCE_ADD_DEAL_T param;
 		
-		param.nCmd1 = (uint)GAME_PROTOCAL.GAME_CMD;
+		param.nCmd1 = (byte)GAME_PROTOCAL.GAME_CMD;
 
         param.nGameCmd2 = (ushort)_GAME_CMD.GAMECMD_MARKET_RESOURCE_ADD_DEAL;
 
@@ -346,7 +346,7 @@ public class MarketManager : MonoBehaviour {
 	{
 		CTS_GAMECMD_MARKET_RESOURCE_CANCEL_DEAL_T param;
 		
-		param.nCmd1 = (uint)GAME_PROTOCAL.GAME_CMD;
+		param.nCmd1 = (byte)GAME_PROTOCAL.GAME_CMD;
 
         param.nGameCmd2 = (ushort)_GAME_CMD.GAMECMD_MARKET_RESOURCE_CANCEL_DEAL;
 
@@ -385,7 +385,7 @@ public class MarketManager : MonoBehaviour {
 	{
 		CTS_GAMECMD_MARKET_RESOURCE_TRADE_T param;
 		
-		param.nCmd1 = (uint)GAME_PROTOCAL.GAME_CMD;
+		param.nCmd1 = (byte)GAME_PROTOCAL.GAME_CMD;
 
         param.nGameCmd2 = (ushort)_GAME_CMD.GAMECMD_MARKET_RESOURCE_TRADE;
 
@@ -414,7 +414,7 @@ public class MarketManager : MonoBehaviour {
 	{
 		CTS_GAMECMD_GUILD_MARKET_RESOURCE_ADD_DEAL_T param;
 		
-		param.nCmd1 = (uint)GAME_PROTOCAL.GAME_CMD;
+		param.nCmd1 = (byte)GAME_PROTOCAL.GAME_CMD;
         param.nGameCmd2 = (ushort)_GAME_CMD.GAMECMD_GUILD_MARKET_RESOURCE_ADD_DEAL;
 		
 		param.nRequireResType3 = res_type;
@@ -454,7 +454,7 @@ public class MarketManager : MonoBehaviour {
     {
         CTS_GAMECMD_GUILD_MARKET_RESOURCE_CANCEL_DEAL_T param;
 
-        param.nCmd1 = (uint)GAME_PROTOCAL.GAME_CMD;
+        param.nCmd1 = (byte)GAME_PROTOCAL.GAME_CMD;
 
         param.nGameCmd2 = (ushort)_GAME_CMD.GAMECMD_GUILD_MARKET_RESOURCE_CANCEL_DEAL;
 
@@ -483,7 +483,7 @@ public class MarketManager : MonoBehaviour {
     {
         CTS_GAMECMD_GUILD_MARKET_RESOURCE_TRADE_T param;
 
-        param.nCmd1 = (uint)GAME_PROTOCAL.GAME_CMD;
+        param.nCmd1 = (byte)GAME_PROTOCAL.GAME_CMD;
 
         param.nGameCmd2 = (ushort)_GAME_CMD.GAMECMD_GUILD_MARKET_RESOURCE_TRADE;
 
@@ -512,7 +512,7 @@ public class MarketManager : MonoBehaviour {
 	{
 		CTS_GAMECMD_GUILD_MARKET_RESOURCE_GET_TRADE_T param;
 		
-		param.nCmd1 = (uint)GAME_PROTOCAL.GAME_CMD;
+		param.nCmd1 = (byte)GAME_PROTOCAL.GAME_CMD;
         param.nGameCmd2 = (ushort)_GAME_CMD.GAMECMD_GUILD_MARKET_RESOURCE_GET_TRADE;
 		
 		TcpMsger.SendLogicData<CTS_GAMECMD_GUILD_MARKET_RESOURCE_GET_TRADE_T>(param);

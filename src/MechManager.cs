@@ -48,7 +48,7 @@ public class MechManager : MonoBehaviour {
     public void GetTrainMechTE()
     {
         CTS_GAMECMD_GET_HATCH_ARMY_QUEUE_T ctg;
-        ctg.nCmd1 = (uint)GAME_CMD_CMD.GAME_CMD_CMD_LOGIC_CMD;
+        ctg.nCmd1 = (byte)GAME_CMD_CMD.GAME_CMD_CMD_LOGIC_CMD;
         ctg.nGameCmd2 = (uint)LOGIC_CMD.LOGIC_CMD_CTS_GET_HATCH_ARMY_QUEUE;
         TcpMsger.SendLogicData(ctg);
     }
@@ -90,7 +90,7 @@ public class MechManager : MonoBehaviour {
     public void TrainMech(uint mech_type, uint level, uint num)
     {
         CTS_GAMECMD_HATCH_ARMY_T cta;
-        cta.nCmd1 = (uint)GAME_CMD_CMD.GAME_CMD_CMD_LOGIC_CMD;
+        cta.nCmd1 = (byte)GAME_CMD_CMD.GAME_CMD_CMD_LOGIC_CMD;
         cta.nGameCmd2 = (uint)LOGIC_CMD.LOGIC_CMD_CTS_HATCH_ARMY;
         cta.nExcelID3 = mech_type;
         cta.nLevel4 = level;
@@ -149,7 +149,7 @@ public class MechManager : MonoBehaviour {
     public void UpgradeMech(uint mech_type, uint level, uint num)
     {
         CTS_GAMECMD_HATCH_ARMY_UPGRADE_T ctu;
-        ctu.nCmd1 = (uint)GAME_CMD_CMD.GAME_CMD_CMD_LOGIC_CMD;
+        ctu.nCmd1 = (byte)GAME_CMD_CMD.GAME_CMD_CMD_LOGIC_CMD;
         ctu.nGameCmd2 = (uint)LOGIC_CMD.LOGIC_CMD_CTS_HATCH_ARMY_UPGRADE;
         ctu.nExcelID3 = mech_type;
         ctu.nToLevel4 = level;
@@ -211,7 +211,7 @@ public class MechManager : MonoBehaviour {
     public void CancelTrainMech(ulong event_id)
     {
         CTS_GAMECMD_CANCEL_TE_HATCH_ARMY_T ctc;
-        ctc.nCmd1 = (uint)GAME_CMD_CMD.GAME_CMD_CMD_LOGIC_CMD;
+        ctc.nCmd1 = (byte)GAME_CMD_CMD.GAME_CMD_CMD_LOGIC_CMD;
         ctc.nGameCmd2 = (uint)LOGIC_CMD.LOGIC_CMD_CTS_CANCEL_TE_HATCH_ARMY;
         ctc.nEventID3 = event_id;
         TcpMsger.SendLogicData(ctc);

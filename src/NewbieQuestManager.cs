@@ -7,6 +7,7 @@ using UnityEngine;
 /// </summary>
 public class NewbieQuestManager : MonoBehaviour
 {
+	public enum HelpWindowType { UnitBlock = (int)BuildingDefine.BUILDING_UNIVERSITY }
 	/// <summary>
 	/// Key templates; {0} is filled with the account name, giving each account on a device its own
 	/// PlayerPrefs flag.

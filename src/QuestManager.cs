@@ -130,7 +130,7 @@ public class QuestManager : MonoBehaviour {
     public void ReqCharQuest(bool show_loading)
     {
         GAMECMD.CTS_GAMECMD_GET_CHAR_QUEST_T ReqMsg;
-        ReqMsg.nCmd1 = (ushort)GAMECMD.CLIENT_REQUEST_COMMAND.C_GAMECMD_STATE_START;
+        ReqMsg.nCmd1 = (byte)GAMECMD.CLIENT_REQUEST_COMMAND.C_GAMECMD_STATE_START;
         ReqMsg.nGameCmd2 = (uint)GAMECMD.GAME_REQUEST_COMMAND.GAMECMD_GET_CHAR_QUEST;
         TcpMsger.SendLogicData(ReqMsg);
         if (show_loading)
@@ -221,7 +221,7 @@ public class QuestManager : MonoBehaviour {
     public void ClaimCharQuest(GAMECMD.CharQuest quest, bool show_loading)
     {
         GAMECMD.CTS_GAMECMD_FINISH_CHAR_QUEST_T ReqMsg;
-        ReqMsg.nCmd1 = (ushort)GAMECMD.CLIENT_REQUEST_COMMAND.C_GAMECMD_STATE_START;
+        ReqMsg.nCmd1 = (byte)GAMECMD.CLIENT_REQUEST_COMMAND.C_GAMECMD_STATE_START;
         ReqMsg.nGameCmd2 = (uint)GAMECMD.GAME_REQUEST_COMMAND.GAMECMD_FINISH_CHAR_QUEST;
         ReqMsg.nType3 = quest.nType1;
         TcpMsger.SendLogicData(ReqMsg);
@@ -271,7 +271,7 @@ public class QuestManager : MonoBehaviour {
     public void ReqBuildQuest(bool show_loading)
     {
         GAMECMD.CTS_GAMECMD_GET_BUILDING_QUEST_T ReqMsg;
-        ReqMsg.nCmd1 = (ushort)GAMECMD.CLIENT_REQUEST_COMMAND.C_GAMECMD_STATE_START;
+        ReqMsg.nCmd1 = (byte)GAMECMD.CLIENT_REQUEST_COMMAND.C_GAMECMD_STATE_START;
         ReqMsg.nGameCmd2 = (uint)GAMECMD.GAME_REQUEST_COMMAND.GAMECMD_GET_BUILDING_QUEST;
         TcpMsger.SendLogicData(ReqMsg);
         if (show_loading)
@@ -347,7 +347,7 @@ public class QuestManager : MonoBehaviour {
     public void ClaimBuildQuest(GAMECMD.BuildingQuest quest)
     {
         GAMECMD.CTS_GAMECMD_FINISH_BUILDING_QUEST_T ReqMsg;
-        ReqMsg.nCmd1 = (ushort)GAMECMD.CLIENT_REQUEST_COMMAND.C_GAMECMD_STATE_START;
+        ReqMsg.nCmd1 = (byte)GAMECMD.CLIENT_REQUEST_COMMAND.C_GAMECMD_STATE_START;
         ReqMsg.nGameCmd2 = (uint)GAMECMD.GAME_REQUEST_COMMAND.GAMECMD_FINISH_BUILDING_QUEST;
         ReqMsg.nBuildingID3 = quest.nBuildingID1;
         TcpMsger.SendLogicData(ReqMsg);
@@ -393,7 +393,7 @@ public class QuestManager : MonoBehaviour {
     public void ReqDailyQuest(bool show_loading)
     {
         GAMECMD.CTS_GAMECMD_GET_DAILY_QUEST_T ReqMsg;
-        ReqMsg.nCmd1 = (ushort)GAMECMD.CLIENT_REQUEST_COMMAND.C_GAMECMD_STATE_START;
+        ReqMsg.nCmd1 = (byte)GAMECMD.CLIENT_REQUEST_COMMAND.C_GAMECMD_STATE_START;
         ReqMsg.nGameCmd2 = (uint)GAMECMD.GAME_REQUEST_COMMAND.GAMECMD_GET_DAILY_QUEST;
         TcpMsger.SendLogicData(ReqMsg);
         if (show_loading)
@@ -458,7 +458,7 @@ public class QuestManager : MonoBehaviour {
     public void ClaimDailyQuest(GAMECMD.DailyQuest quest)
     {
         GAMECMD.CTS_GAMECMD_FINISH_DAILY_QUEST_T ReqMsg;
-        ReqMsg.nCmd1 = (ushort)GAMECMD.CLIENT_REQUEST_COMMAND.C_GAMECMD_STATE_START;
+        ReqMsg.nCmd1 = (byte)GAMECMD.CLIENT_REQUEST_COMMAND.C_GAMECMD_STATE_START;
         ReqMsg.nGameCmd2 = (uint)GAMECMD.GAME_REQUEST_COMMAND.GAMECMD_FINISH_DAILY_QUEST;
         TcpMsger.SendLogicData(ReqMsg);
         LoadingManager.instance.AddLoadingCmd((int)GAMECMD.GAME_REQUEST_COMMAND.GAMECMD_FINISH_DAILY_QUEST);
@@ -521,7 +521,7 @@ public class QuestManager : MonoBehaviour {
 		else
 		{
 			GAMECMD.CTS_GAMECMD_DIRECT_FINISH_DAILY_QUEST_T ReqMsg1;
-			ReqMsg1.nCmd1 = (ushort)GAMECMD.CLIENT_REQUEST_COMMAND.C_GAMECMD_STATE_START;
+			ReqMsg1.nCmd1 = (byte)GAMECMD.CLIENT_REQUEST_COMMAND.C_GAMECMD_STATE_START;
 			ReqMsg1.nGameCmd2 = (uint)GAMECMD.GAME_REQUEST_COMMAND.GAMECMD_DIRECT_FINISH_DAILY_QUEST;
 			TcpMsger.SendLogicData(ReqMsg1);
 			LoadingManager.instance.AddLoadingCmd((int)GAMECMD.GAME_REQUEST_COMMAND.GAMECMD_DIRECT_FINISH_DAILY_QUEST);
@@ -578,8 +578,8 @@ public class QuestManager : MonoBehaviour {
 
 	public void AcceptDailyQuest(GAMECMD.DailyQuest quest)
 	{
-		GAMECMD.CTS_GAMECMD_ACCEPT_DAILY_QUEST_T ReqMsg;
-		ReqMsg.nCmd1 = (ushort)GAMECMD.CLIENT_REQUEST_COMMAND.C_GAMECMD_STATE_START;
+		CTSCMD.CTS_GAMECMD_ACCEPT_DAILY_QUEST_T ReqMsg;
+		ReqMsg.nCmd1 = (byte)GAMECMD.CLIENT_REQUEST_COMMAND.C_GAMECMD_STATE_START;
 		ReqMsg.nGameCmd2 = (uint)GAMECMD.GAME_REQUEST_COMMAND.GAMECMD_ACCEPT_DAILY_QUEST;
 		ReqMsg.nType3 = quest.nType1;
 		TcpMsger.SendLogicData(ReqMsg);
@@ -601,8 +601,8 @@ public class QuestManager : MonoBehaviour {
 
 	public void GiveUpDailyQuest()
 	{
-		GAMECMD.CTS_GAMECMD_ABANDON_DAILY_QUEST_T ReqMsg;
-		ReqMsg.nCmd1 = (ushort)GAMECMD.CLIENT_REQUEST_COMMAND.C_GAMECMD_STATE_START;
+		CTSCMD.CTS_GAMECMD_ABANDON_DAILY_QUEST_T ReqMsg;
+		ReqMsg.nCmd1 = (byte)GAMECMD.CLIENT_REQUEST_COMMAND.C_GAMECMD_STATE_START;
 		ReqMsg.nGameCmd2 = (uint)GAMECMD.GAME_REQUEST_COMMAND.GAMECMD_ABANDON_DAILY_QUEST;
 		TcpMsger.SendLogicData(ReqMsg);
 		LoadingManager.instance.AddLoadingCmd((int)GAMECMD.GAME_REQUEST_COMMAND.GAMECMD_ABANDON_DAILY_QUEST);
@@ -624,7 +624,7 @@ public class QuestManager : MonoBehaviour {
 	public void RefreshDailyQuest()
 	{
 		GAMECMD.CTS_GAMECMD_REFRESH_DAILY_QUEST_T ReqMsg;
-		ReqMsg.nCmd1 = (ushort)GAMECMD.CLIENT_REQUEST_COMMAND.C_GAMECMD_STATE_START;
+		ReqMsg.nCmd1 = (byte)GAMECMD.CLIENT_REQUEST_COMMAND.C_GAMECMD_STATE_START;
 		ReqMsg.nGameCmd2 = (uint)GAMECMD.GAME_REQUEST_COMMAND.GAMECMD_REFRESH_DAILY_QUEST;
 		TcpMsger.SendLogicData(ReqMsg);
 		LoadingManager.instance.AddLoadingCmd((int)GAMECMD.GAME_REQUEST_COMMAND.GAMECMD_REFRESH_DAILY_QUEST);
@@ -653,7 +653,7 @@ public class QuestManager : MonoBehaviour {
 	public void ResetDailyQuest()
 	{
 		GAMECMD.CTS_GAMECMD_RESET_DAILY_QUEST_T ReqMsg;
-		ReqMsg.nCmd1 = (ushort)GAMECMD.CLIENT_REQUEST_COMMAND.C_GAMECMD_STATE_START;
+		ReqMsg.nCmd1 = (byte)GAMECMD.CLIENT_REQUEST_COMMAND.C_GAMECMD_STATE_START;
 		ReqMsg.nGameCmd2 = (uint)GAMECMD.GAME_REQUEST_COMMAND.GAMECMD_RESET_DAILY_QUEST;
 		TcpMsger.SendLogicData(ReqMsg);
 		LoadingManager.instance.AddLoadingCmd((int)GAMECMD.GAME_REQUEST_COMMAND.GAMECMD_RESET_DAILY_QUEST);
@@ -801,7 +801,7 @@ public class QuestManager : MonoBehaviour {
 
 	public void ReqContinuesLoginReward(bool openwin){
 		GAMECMD.CTS_GAMECMD_GET_ONLINE_QUEST_T ReqMsg;
-		ReqMsg.nCmd1 = (ushort)GAMECMD.CLIENT_REQUEST_COMMAND.C_GAMECMD_STATE_START;
+		ReqMsg.nCmd1 = (byte)GAMECMD.CLIENT_REQUEST_COMMAND.C_GAMECMD_STATE_START;
 		ReqMsg.nGameCmd2 = (uint)GAMECMD.GAME_REQUEST_COMMAND.GAMECMD_GET_ONLINE_QUEST;
 		TcpMsger.SendLogicData(ReqMsg);
 
@@ -898,7 +898,7 @@ public class QuestManager : MonoBehaviour {
 	public void ClaimContinuesLoginReward(uint index)
 	{
 		GAMECMD.CTS_GAMECMD_FINISH_ONLINE_QUEST_T ReqMsg;
-		ReqMsg.nCmd1 = (ushort)GAMECMD.CLIENT_REQUEST_COMMAND.C_GAMECMD_STATE_START;
+		ReqMsg.nCmd1 = (byte)GAMECMD.CLIENT_REQUEST_COMMAND.C_GAMECMD_STATE_START;
 		ReqMsg.nGameCmd2 = (uint)GAMECMD.GAME_REQUEST_COMMAND.GAMECMD_FINISH_ONLINE_QUEST;
 		// The type comes from the last stored LoginQuestStatus, so a login-reward reply must have
 		// arrived before this call.
@@ -1025,7 +1025,7 @@ public class QuestManager : MonoBehaviour {
         if (CommonData.player_online_info.UIGuideID == 0)
         {
             GAMECMD.CTS_GAMECMD_GET_NEXT_GUIDE_QUEST_T ReqMsg;
-            ReqMsg.nCmd1 = (ushort)GAMECMD.CLIENT_REQUEST_COMMAND.C_GAMECMD_STATE_START;
+            ReqMsg.nCmd1 = (byte)GAMECMD.CLIENT_REQUEST_COMMAND.C_GAMECMD_STATE_START;
             ReqMsg.nGameCmd2 = (uint)GAMECMD.GAME_REQUEST_COMMAND.GAMECMD_GET_NEXT_GUIDE_QUEST;
             TcpMsger.SendLogicData(ReqMsg);
         }

@@ -113,7 +113,7 @@ public class RechargeManager : MonoBehaviour
     public void CheckReceipt(string receipt)
     {
         GAMECMD.CTS_GAMECMD_STORE_BILL_T data = new GAMECMD.CTS_GAMECMD_STORE_BILL_T();
-        data.nCmd1 = (ushort)CMNCMD.BASECMD.CMD_CTS_GAME;
+        data.nCmd1 = (byte)CMNCMD.BASECMD.CMD_CTS_GAME;
         data.nGameCmd2 = (ushort)GAMECMD.GAMECMD_T_S.GAMECMD_STORE_BILL_CHECK_S;
         data.nClientTime3 = (uint)DataConvert.DateTimeToInt(DateTime.Now);
         data.szBill5 = DataConvert.StrToBytes(receipt);
@@ -127,7 +127,7 @@ public class RechargeManager : MonoBehaviour
     public void CheckNewReceipt(string receipt)
     {
         GAMECMD.CTS_GAMECMD_STORE_RECEIPT_T data = new GAMECMD.CTS_GAMECMD_STORE_RECEIPT_T();
-        data.nCmd1 = (ushort)CMNCMD.BASECMD.CMD_CTS_GAME;
+        data.nCmd1 = (byte)CMNCMD.BASECMD.CMD_CTS_GAME;
         data.nGameCmd2 = (ushort)GAMECMD.GAMECMD_T_S.GAMECMD_STORE_RECEIPT_CHECK_S;
         data.nClientTime3 = (uint)DataConvert.DateTimeToInt(DateTime.Now);
         data.szBill5 = DataConvert.StrToBytes(receipt);
@@ -237,7 +237,7 @@ public class RechargePackageItem : MonoBehaviour
         // The attempt is logged to the server before the store purchase starts, so it is sent even
         // if the purchase fails or is cancelled.
         GAMECMD.CTS_GAMECMD_LOG_RECHARGE_TRY_T LogRechargeTryT;
-        LogRechargeTryT.nCmd1 = (ushort)BASECMD.CMD_CTS_GAME;
+        LogRechargeTryT.nCmd1 = (byte)BASECMD.CMD_CTS_GAME;
         LogRechargeTryT.nGameCmd2 = (ushort)GAMECMD.GAMECMD_T_S.GAMECMD_LOG_RECHARGE_TRY_S;
         LogRechargeTryT.nDiamond3 = recharge_info.DiamondNum;
         TcpMsger.SendLogicData<GAMECMD.CTS_GAMECMD_LOG_RECHARGE_TRY_T>(LogRechargeTryT);

@@ -44,7 +44,7 @@ public class RiseofEmpireManager : MonoBehaviour
 	{
 		CTS_GAMECMD_ACTIVITY_DEVELOP_GET_STATUS_T send_info;
 		
-		send_info.nCmd1 = (uint)GameCmdType.CMD_ACTIVITY_REQUEST;
+		send_info.nCmd1 = (byte)GameCmdType.CMD_ACTIVITY_REQUEST;
 		send_info.nGameCmd2 = (uint)ACTIVITY_GAMECMD.GAMECMD_ACTIVITY_DEVELOP_GET_STATUS_C;
 		
 		TcpMsger.SendLogicData<CTS_GAMECMD_ACTIVITY_DEVELOP_GET_STATUS_T> (send_info);
@@ -77,7 +77,7 @@ public class RiseofEmpireManager : MonoBehaviour
 	{
 		CTS_GAMECMD_ACTIVITY_DEVELOP_GET_RANK_PLAYER_T send_info;
 		
-		send_info.nCmd1 = (uint)GameCmdType.CMD_ACTIVITY_REQUEST;
+		send_info.nCmd1 = (byte)GameCmdType.CMD_ACTIVITY_REQUEST;
 		send_info.nGameCmd2 = (uint)ACTIVITY_GAMECMD.GAMECMD_ACTIVITY_DEVELOP_GET_RANK_PLAYER_C;
 		send_info.nPage3 = page;
 		send_info.nPageSize4 = pagesize;
@@ -125,7 +125,7 @@ public class RiseofEmpireManager : MonoBehaviour
 	{
 		CTS_GAMECMD_ACTIVITY_DEVELOP_GET_RANK_PLAYER_LAST_T send_info;
 		
-		send_info.nCmd1 = (uint)GameCmdType.CMD_ACTIVITY_REQUEST;
+		send_info.nCmd1 = (byte)GameCmdType.CMD_ACTIVITY_REQUEST;
 		send_info.nGameCmd2 = (uint)ACTIVITY_GAMECMD.GAMECMD_ACTIVITY_DEVELOP_GET_RANK_PLAYER_LAST_C;
 		send_info.nPage3 = page;
 		send_info.nPageSize4 = pagesize;

@@ -38,7 +38,7 @@ public class SoldierClass : MonoBehaviour {
 			now_info = soldier_info;
 			soldier_icon.spriteName = U3dCmn.GetIconFromSoldierID(soldier_info.ExcelID, soldier_info.Level);
 			soldier_name.text = soldier_info.Name;
-			SoldierDescMBInfo desc_info = U3dCmn.GetSoldierDescFromMb(soldier_info.ExcelID, soldier_info.Level);
+			SoldierDescInfo desc_info = U3dCmn.GetSoldierDescFromMb(soldier_info.ExcelID, soldier_info.Level);
 			soldier_desc.text = desc_info.Desc;
 			// Owned count uses the "ExcelID_Level" key; a type the player doesn't own shows 0.
 			string key = soldier_info.ExcelID + "_" + soldier_info.Level;

@@ -9,6 +9,7 @@ using System.Collections.Generic;
 /// tables, so only one window's data is valid at a time.
 /// </summary>
 public class SoldierDeployWin : MonoBehaviour {
+  public const string WindowDir = "March/SoldierDeployWin";
   public delegate void StartBattleDelegate();
   public static StartBattleDelegate StartBattleCallBack;
   public UICheckbox deploy_tab;

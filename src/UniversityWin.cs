@@ -64,7 +64,7 @@ public class UniversityWin : MonoBehaviour
 		{
 			window.transform.localPosition = new Vector3(0,0,CommonData.GetDepth());
 		}
-		NewbieQuestManager.Instance.HidePromptArrow((uint)NewbieQuestManager.HelpWindowType.UnitBlock);
+		NewbieQuestManager.Instance.HidePromptArrow((int)NewbieQuestManager.HelpWindowType.UnitBlock);
 		NewbieQuestManager.Instance.GuideTechTab();
 		return window;
 	}

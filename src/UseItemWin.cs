@@ -6,6 +6,7 @@ using GAMECMD;
 /// the action in UseItem and BuyUseItem.
 /// </summary>
 public class UseItemWin : MonoBehaviour {
+    public const string WindowDir = "Items/UseItemWin";
 
     public UISprite item_icon;
     public UILabel item_name_label;

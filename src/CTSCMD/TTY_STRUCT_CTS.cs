@@ -211,13 +211,7 @@ namespace CTSCMD
         public UInt64 nHeroID3;
     };
 
-    unsafe struct CTS_GAMECMD_OPERATE_MOVE_CITY_T
-    {
-        public Byte nCmd1;
-        public UInt32 nGameCmd2;
-        public UInt32 nPosX3;
-        public UInt32 nPosY4;
-    };
+    // CTS_GAMECMD_OPERATE_MOVE_CITY_T stands once, in CMNCMD/CTSCommand.cs (with nNum5).
 
     unsafe struct CTS_GAMECMD_OPERATE_PRODUCE_GOLD_T
     {

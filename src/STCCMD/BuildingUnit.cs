@@ -1,6 +1,6 @@
 namespace STCCMD
 {
-    internal struct BuildingUnit
+    public struct BuildingUnit
     {
         /// <summary>
         /// Unsigned fields; a zero nAutoID1 should not be taken as a real building.

@@ -1,0 +1,9 @@
+namespace STCCMD
+{
+    /// <summary>
+    /// A ranking row as RankItem keeps it; nothing reads its fields.
+    /// </summary>
+    public struct CharRankInfo
+    {
+    }
+}
