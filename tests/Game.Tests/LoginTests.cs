@@ -19,8 +19,7 @@ public class LoginTests
 		GameHost host = new GameHost { Out = TextWriter.Null };
 		host.Start(new Dictionary<string, string> {
 			{ "server_port", server.Port.ToString() }, { "account", "ann@example.com" }, { "password", "pw1234" } });
-		for (int i = 0; i < 200 && host.Scene == "Login" && server.Requests.Count == 0; i++) host.Step(1);
-		host.Step(20);
+		host.StepUntil(() => host.Scene != "Login" || !LoadingManager.instance.IsLoading, 10);
 		return host;
 	}
 
