@@ -56,13 +56,24 @@ public static partial class U3dCmn
 	/// </summary>
 	public static GameObject GetChildObjByName(GameObject obj, string name)
 	{
+		GameObject found = FindChildObj(obj, name);
+		if (found == null)
+		{
+			Transform t = obj.transform.Find(name);
+			found = t == null ? null : t.gameObject;
+		}
+		return found;
+	}
+
+	static GameObject FindChildObj(GameObject obj, string name)
+	{
 		foreach (Transform child in obj.transform)
 		{
 			if (child.gameObject.name == name)
 			{
 				return child.gameObject;
 			}
-			GameObject found = GetChildObjByName(child.gameObject, name);
+			GameObject found = FindChildObj(child.gameObject, name);
 			if (found != null)
 			{
 				return found;

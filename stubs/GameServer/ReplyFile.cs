@@ -11,6 +11,7 @@ namespace GameServer
 {
 	/// <summary>
 	/// Reply file format, one item a line ('#' starts a comment):
+	///   include FILE               reads another reply file (relative to this one) here
 	///   on KEY                     the replies to the request KEY follow ("login", or a game command number)
 	///   CODE Type f=v f=v [+ Type f=v ...]   one reply packet: for a game CODE a header (nCmd1 6, nGameCmd2
 	///                              CODE) then the structs in order; for "login" the struct alone. A value is a
@@ -29,6 +30,7 @@ namespace GameServer
 				string line = raw.Trim();
 				if (line.Length == 0 || line.StartsWith("#")) continue;
 				List<string> tok = Tokens(line);
+				if (tok[0] == "include") { Load(server, Path.Combine(Path.GetDirectoryName(Path.GetFullPath(path)), tok[1])); key = null; continue; }
 				if (tok[0] == "on") { key = tok[1]; server.On(key); continue; }
 				if (key == null) throw new FormatException(path + ":" + n + ": a reply before any 'on' line");
 				try { server.Replies[key].Add(Packet(tok)); }
@@ -89,7 +91,7 @@ namespace GameServer
 			return a;
 		}
 
-		static List<string> Tokens(string line)
+		public static List<string> Tokens(string line)
 		{
 			List<string> tok = new List<string>();
 			StringBuilder cur = new StringBuilder();

@@ -111,7 +111,11 @@ namespace UnityEngine
 		public Transform Find(string name)
 		{
 			foreach (Transform k in kids) { Transform t = Match(k, name, false); if (t != null) return t; }
-			return null;
+			// A placeholder takes on a child it is asked for and lacks: the real prefab would have held it.
+			if (!go.placeholder || name.Contains("/")) return null;
+			var child = new GameObject(name) { placeholder = true };
+			child.transform.SetParent(this, false);
+			return child.transform;
 		}
 		public Transform FindChild(string name) => Find(name);
 
