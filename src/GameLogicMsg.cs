@@ -937,6 +937,9 @@ public class GameLogicMsg : MonoBehaviour {
 		case 20101: //取消资源交易列表
 			MarketManager.Instance.CancelResourceDealRst( subdata );
 			break;
+		case 20102:
+			MarketManager.Instance.SystemCancelResourceDeal( subdata );
+			break;
 		case 20108: //正在交易资源信息，以及交易记录
 			MarketManager.Instance.GetResourceTradingDataRst( subdata );
 			break;
@@ -1020,6 +1023,7 @@ public class GameLogicMsg : MonoBehaviour {
 			break;
 		case 13301:
 			MarchManager.instance.CounterSiegeCombatLog( subdata );
+			MarchManager.instance.BesiegeMarchResult( subdata );
 			break;
 		case 13303:
 			MarchManager.instance.AssistCounterSiegeBack( subdata );
