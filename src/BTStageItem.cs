@@ -48,5 +48,6 @@ public class BTStageItem : MonoBehaviour {
 	
 	void SureResetTryNum(GameObject obj)
 	{
+		BTManager.instance.OpenResetTryNumWin();
 	}
 }

@@ -160,7 +160,7 @@ public class BuildingInfoPanel : MonoBehaviour
 				StopCoroutine("Countdown");
 				StartCoroutine("Countdown",unit.BuildEndTime);
 				// Speed-up cost is charged per started time unit, e.g. 250 s left with UnitTime 60
-				// and UnitCost 2 gives 4 × 2 = 8 before the discount.
+				// and UnitCost 2 gives 5 × 2 = 10 before the discount.
 				int second = unit.BuildEndTime - DataConvert.DateTimeToInt(System.DateTime.Now);
                 int tmp_m = Mathf.CeilToInt(second / CommonMB.Accelerate_Info.UnitTime);
                 int tmp_sum_m = tmp_m * CommonMB.Accelerate_Info.UnitCost;

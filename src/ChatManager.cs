@@ -9,9 +9,20 @@ public class ChatManager : MonoBehaviour
 {
 	public static int chat_max = 50;
 
-	public List<string> world_list = new List<string>();
-	public List<string> alliance_list = new List<string>();
-	public List<string> private_list = new List<string>();
+	/// <summary>
+	/// One line: its sender (0 for the system) and the attachment it carries, such as a forwarded
+	/// battle report's mail.
+	/// </summary>
+	public class ChatLine
+	{
+		public ulong account_id;
+		public string text;
+		public byte[] ext_data;
+	}
+
+	public List<ChatLine> world_list = new List<ChatLine>();
+	public List<ChatLine> alliance_list = new List<ChatLine>();
+	public List<ChatLine> private_list = new List<ChatLine>();
 
 	/// <summary>
 	/// Target of the private channel, set before ChatWin is told to switch to it.
@@ -101,13 +112,13 @@ public class ChatManager : MonoBehaviour
 	public void ProcessWorldData(byte[] buff)
 	{
 		GAMECMD.STC_GAMECMD_CHAT_WORLD_T rst = DataConvert.ByteToStruct<GAMECMD.STC_GAMECMD_CHAT_WORLD_T>(buff);
-		AddLine(world_list, DataConvert.BytesToStr(rst.szFrom3) + ": " + DataConvert.BytesToStr(rst.szText10));
+		AddLine(world_list, rst.nAccountID6, DataConvert.BytesToStr(rst.szFrom3) + ": " + DataConvert.BytesToStr(rst.szText10), rst.szExtData12);
 	}
 
 	public void ProcessAllanceData(byte[] buff)
 	{
 		GAMECMD.STC_GAMECMD_CHAT_GUILD_T rst = DataConvert.ByteToStruct<GAMECMD.STC_GAMECMD_CHAT_GUILD_T>(buff);
-		AddLine(alliance_list, DataConvert.BytesToStr(rst.szFrom3) + ": " + DataConvert.BytesToStr(rst.szText10));
+		AddLine(alliance_list, rst.nAccountID6, DataConvert.BytesToStr(rst.szFrom3) + ": " + DataConvert.BytesToStr(rst.szText10), rst.szExtData12);
 	}
 
 	/// <summary>
@@ -116,7 +127,7 @@ public class ChatManager : MonoBehaviour
 	public void ProcessPrivateData(byte[] buff)
 	{
 		GAMECMD.STC_GAMECMD_CHAT_PRIVATE_T rst = DataConvert.ByteToStruct<GAMECMD.STC_GAMECMD_CHAT_PRIVATE_T>(buff);
-		AddLine(private_list, DataConvert.BytesToStr(rst.szFrom3) + " > " + DataConvert.BytesToStr(rst.szTo8) + ": " + DataConvert.BytesToStr(rst.szText13));
+		AddLine(private_list, rst.nFromAccountID6, DataConvert.BytesToStr(rst.szFrom3) + " > " + DataConvert.BytesToStr(rst.szTo8) + ": " + DataConvert.BytesToStr(rst.szText13), null);
 	}
 
 	/// <summary>
@@ -125,7 +136,7 @@ public class ChatManager : MonoBehaviour
 	public void ProcessSysData(byte[] buff)
 	{
 		GAMECMD.STC_GAMECMD_WORLD_NOTIFY_T rst = DataConvert.ByteToStruct<GAMECMD.STC_GAMECMD_WORLD_NOTIFY_T>(buff);
-		AddLine(world_list, "[FFFF00]" + DataConvert.BytesToStr(rst.szText4) + "[-]");
+		AddLine(world_list, 0, "[FFFF00]" + DataConvert.BytesToStr(rst.szText4) + "[-]", null);
 	}
 
 	/// <summary>
@@ -140,9 +151,16 @@ public class ChatManager : MonoBehaviour
 		}
 	}
 
-	void AddLine(List<string> list, string line)
+	/// <summary>
+	/// Lines from players on the black list are dropped.
+	/// </summary>
+	void AddLine(List<ChatLine> list, ulong account_id, string text, byte[] ext_data)
 	{
-		list.Add(line);
+		if (FriendManager.instance.CheckBlackList(account_id))
+		{
+			return;
+		}
+		list.Add(new ChatLine { account_id = account_id, text = text, ext_data = ext_data });
 		if (list.Count > chat_max)
 		{
 			list.RemoveAt(0);

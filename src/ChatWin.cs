@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// 聊天窗口: one channel at a time (world, alliance or private) from ChatManager's lines, and an
-/// input that sends to that channel.
+/// input that sends to that channel. A line opens its battle report, or its sender's card.
 /// </summary>
 public class ChatWin : MonoBehaviour
 {
@@ -15,7 +15,8 @@ public class ChatWin : MonoBehaviour
 	}
 
 	public UILabel chanel_label;
-	public UILabel chat_label;
+	public UIGrid chat_grid;
+	public GameObject chat_item;
 	public UIInput chat_input;
 
 	public Chanel now_chanel = Chanel.World;
@@ -74,21 +75,46 @@ public class ChatWin : MonoBehaviour
 		InitialData();
 	}
 
+	List<ChatManager.ChatLine> Lines()
+	{
+		if (now_chanel == Chanel.Alliance)
+			return ChatManager.Instance.alliance_list;
+		if (now_chanel == Chanel.Private)
+			return ChatManager.Instance.private_list;
+		return ChatManager.Instance.world_list;
+	}
+
 	void InitialData()
 	{
-		List<string> lines = ChatManager.Instance.world_list;
-		chanel_label.text = U3dCmn.GetWarnErrTipFromMB(204);
-		if (now_chanel == Chanel.Alliance)
+		chanel_label.text = now_chanel == Chanel.Alliance ? U3dCmn.GetWarnErrTipFromMB(205)
+			: now_chanel == Chanel.Private ? ChatManager.Instance.to_char_name : U3dCmn.GetWarnErrTipFromMB(204);
+		U3dCmn.DeleteChildObj(chat_grid.gameObject);
+		List<ChatManager.ChatLine> lines = Lines();
+		for (int i = 0; i < lines.Count; i++)
 		{
-			lines = ChatManager.Instance.alliance_list;
-			chanel_label.text = U3dCmn.GetWarnErrTipFromMB(205);
+			GameObject item = NGUITools.AddChild(chat_grid.gameObject, chat_item);
+			item.name = string.Format("item{0:D2}", i);
+			item.GetComponentInChildren<UILabel>().text = lines[i].text;
+			UIEventListener.Get(item).onClick = OpenLine;
 		}
-		else if (now_chanel == Chanel.Private)
+		chat_grid.Reposition();
+	}
+
+	void OpenLine(GameObject item)
+	{
+		ChatManager.ChatLine line = Lines()[int.Parse(item.name.Substring(4))];
+		if (line.ext_data != null && line.ext_data.Length > 0)
 		{
-			lines = ChatManager.Instance.private_list;
-			chanel_label.text = ChatManager.Instance.to_char_name;
+			GameObject win = BattleLogWin.OpenWindow();
+			if (win != null)
+			{
+				win.GetComponent<BattleLogWin>().InitialByChatData(DataConvert.ByteToStruct<GAMECMD.MailUnit>(line.ext_data));
+			}
 		}
-		chat_label.text = string.Join("\n", lines.ToArray());
+		else if (line.account_id != 0)
+		{
+			PlayerInfoManager.instance.OpenPlayerCardWin(line.account_id, false);
+		}
 	}
 
 	void SendChat()

@@ -238,6 +238,9 @@ public class CityBuilding : MonoBehaviour {
 	
 	void OpenCityWallWin()
 	{
+		GameObject obj = CityWallWin.OpenWindow();
+		obj.GetComponent<CityWallWin>().InitialData (GetBuildingStateInfo ());
+		RefreshBuildingLevel();
 	}
 
 	public void OpenWorkShopWin()

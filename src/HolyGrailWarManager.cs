@@ -76,7 +76,7 @@ public class HolyGrailWarManager : MonoBehaviour {
             endtime = (int)data.nEndLeftTime3 + DataConvert.DateTimeToInt(DateTime.Now);
             // Only a zero result updates the fields; on failure grail_num and endtime keep their
             // previous values and no window is told to refresh.
-            U3dCmn.SendMessage("Champion/ChampionWin", "InitialData", null);
+            U3dCmn.SendMessage("HolyGrailWar/HolyGrailWarWin", "InitialData", null);
         }
     }
 
@@ -114,8 +114,7 @@ public class HolyGrailWarManager : MonoBehaviour {
             {
                 CupWarCityList.Add(city_data[n]);
             }
-            // The city list refreshes the grail war window, while the status reply refreshes the
-            // champion window path instead.
+            // The city list refreshes the grail war window, as the status reply does.
             U3dCmn.SendMessage("HolyGrailWar/HolyGrailWarWin", "InitialData", null);
         }
     }

@@ -426,7 +426,7 @@ public class DetectInfo
 }
 
 // Single-row settings.
-public class AccelerateInfo { public int UnitTime; public int UnitCost; public float Discount; }
+public class AccelerateInfo { public float UnitTime; public int UnitCost; public float Discount; }
 public class AllianceCrystalCfg { public uint RewardTime; }
 public class ArenaInfo { public uint ChallengeNum; public uint AddPrice; public uint BasicPrice; }
 public class BTCfg { public uint MaxPlayerNum; }

@@ -47,6 +47,7 @@ public class MailDetailPanel : MonoBehaviour
 		// Hidden by default. It is shown again only by InitialAwardUI or InitialLootUnitUI, which
 		// run when nFlag4 is 3 or 5.
 		award_obj.SetActive(false);
+		delete_obj.SetActive(true);
 		
 		// Static flag stays true until ClosePanel clears it.
 		MessageWin.ShowMailDeatialPanel = true;

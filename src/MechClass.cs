@@ -55,7 +55,7 @@ public class MechClass : MonoBehaviour {
 		// the description is blanked.
 		if(mech_info.MechPlantLevel > BuildingManager.MechPlantLevel)
 		{
-			lock_icon.SetActive(false);
+			lock_icon.SetActive(true);
 			can_train = false;
 			unlock_label.text = string.Format(U3dCmn.GetWarnErrTipFromMB(484), mech_info.MechPlantLevel);
 			soldier_desc.text = string.Empty;

@@ -144,6 +144,7 @@ public class PlayerInfoManager : MonoBehaviour {
 			// The flag is cleared before the SDK calls, so they run once per GetPlayerInfo
 			// request.
 			showad = false;
+			TaskManager.instance.CheckNewbie();
 			int velua = U3dCmn.GetCmnDefNum((UInt32)GameDefine_Globle_WORDPARAM.GD_APPSFLYER);
 			if(velua == 1)
 			{

@@ -59,7 +59,7 @@ public class PropsItem : MonoBehaviour
 			else
 			{
 				props_desc.text = string.Format(U3dCmn.GetWarnErrTipFromMB(320), equip_list[0].WorkShopLevel);
-				lock_icon.SetActive(false);
+				lock_icon.SetActive(true);
 			}
 
 			U3dCmn.ShowEquipStar(star_obj, star_item, (int) star);

@@ -58,7 +58,14 @@ public class RechargeManager : MonoBehaviour
             // Inventory is queried right after init so product data is ready before the first
             // purchase.
             GoogleIAB.queryInventory(androidproduct);
+            // A paid purchase goes to the server, whose push 2 (PurchaseSuccess) adds the diamonds.
+            GoogleIAB.purchaseSucceededEvent -= OnPurchaseSucceeded;
+            GoogleIAB.purchaseSucceededEvent += OnPurchaseSucceeded;
         }
+    }
+    static void OnPurchaseSucceeded(string receipt)
+    {
+        instance.CheckReceipt(receipt);
     }
     // Use this for initialization
     void Start()
@@ -144,6 +151,7 @@ public class RechargeManager : MonoBehaviour
             // The total grows by paid plus gift diamonds. For example, 100 added and 20 gift add
             // 120.
             CommonData.player_online_info.TotalDiamond += (res.nAddedDiamond2 + res.nGiftDiamond3);
+            CommonData.player_online_info.Diamond += (res.nAddedDiamond2 + res.nGiftDiamond3);
 
             // VIP level is replaced by the server's value, while VIP points are added to.
             CommonData.player_online_info.Vip = res.nVip4;

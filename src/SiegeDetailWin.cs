@@ -148,5 +148,6 @@ public class SiegeDetailWin : MonoBehaviour
 	/// </summary>
 	private void SureRecallTroops(GameObject obj)
 	{
+		MarchManager.instance.RecallSiegeArmy(siege_data.nCharID1);
 	}
 }

@@ -53,7 +53,7 @@ public class SoldierClass : MonoBehaviour {
 		// The lock check runs even for invalid info, and clears the description while locked.
 		if (soldier_info.BarrackLevel > BuildingManager.BarrackLevel)
 		{
-			lock_icon.SetActive(false);
+			lock_icon.SetActive(true);
 			can_train = false;
 			unlock_label.text = string.Format(U3dCmn.GetWarnErrTipFromMB(156), soldier_info.BarrackLevel);
 			soldier_desc.text = string.Empty;

@@ -93,12 +93,12 @@ public class TrainMechPanel : MonoBehaviour
         now_mechplant_info = U3dCmn.GetMechPlantInfo(BuildingManager.MechPlantLevel);
         SoldierDescInfo soldier_desc = U3dCmn.GetSoldierDescFromMb(now_army_info.ExcelID, now_army_info.Level);
 
-        // Set before the panels are swapped so the barrack window knows this panel is the one
+        // Set before the panels are swapped so the plant window knows this panel is the one
         // showing.
-        BarrackWin.ShowTrainSoldierUI = true;
+        MechPlantWin.ShowMakeMechUI = true;
         ArmyUnit soldier_info = SoldierManager.instance.GetMySoldierInfo((uint)now_army_info.ExcelID, (uint)now_army_info.Level);
 
-        //BarrackWin.ShowTrainSoldierUI 为真时，若兵种隐藏，则显生产兵UI
+        //MechPlantWin.ShowMakeMechUI 为真时，若兵种隐藏，则显生产兵UI
         soldier_panel.gameObject.SetActive(false);
         tab_obj.SetActive(false);
         train_soldier_panel.gameObject.SetActive(true);
@@ -229,16 +229,16 @@ public class TrainMechPanel : MonoBehaviour
 
     /// <summary>
     /// Undoes RevealPanel. The tween is reset before deactivating so the next Play starts from the
-    /// beginning, and the barrack window is told to reload its data.
+    /// beginning, and the plant window is told to reload its data.
     /// </summary>
     void CloseTrainSoldierWin()
     {
-        BarrackWin.ShowTrainSoldierUI = false;
+        MechPlantWin.ShowMakeMechUI = false;
         tab_obj.SetActive(true);
         soldier_panel.gameObject.SetActive(true);
         train_soldier_panel.GetComponent<UITweener>().Reset();
         train_soldier_panel.gameObject.SetActive(false);
-        U3dCmn.SendMessage("Army/BarrackWin", "RefreshData", null);
+        U3dCmn.SendMessage("Mech/MechPlantWin", "RefreshData", null);
 
         NewbieQuestManager.Instance.HideUIPromptArrow();
     }

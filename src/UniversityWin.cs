@@ -215,7 +215,7 @@ public class UniversityWin : MonoBehaviour
 	void RefreshTechPanel()
 	{
 		RefreshData();
-		research_tech_panel.GetComponent<TrainSoldierPanel>().RefreshUI();
+		research_tech_panel.GetComponent<ResearchTechPanel>().RefreshData();
 	}
 
 	void UpgradeBuilding()

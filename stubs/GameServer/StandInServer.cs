@@ -18,6 +18,8 @@ namespace GameServer
 		public readonly List<byte[]> Requests = new List<byte[]>();
 		public TextWriter Log = Console.Out;
 		public int Port { get; private set; }
+		/// <summary>When the server last got a request or sent a packet.</summary>
+		public DateTime LastActivity { get; private set; } = DateTime.Now;
 
 		TcpListener listener;
 		readonly List<NetworkStream> clients = new List<NetworkStream>();
@@ -52,6 +54,7 @@ namespace GameServer
 		public void Push(byte[] packet)
 		{
 			lock (clients) foreach (NetworkStream s in clients) Send(s, packet);
+			LastActivity = DateTime.Now;
 		}
 
 		void AcceptLoop()
@@ -84,6 +87,7 @@ namespace GameServer
 					}
 					lock (Log) Log.WriteLine("server: request " + key + " (" + req.Length + " bytes), " + answer.Count + " replies");
 					foreach (byte[] p in answer) Send(s, p);
+					LastActivity = DateTime.Now;
 				}
 			} catch (Exception) {
 			}

@@ -62,9 +62,16 @@ public class UICheckbox : MonoBehaviour
 	public override string ToString() { return "UICheckbox checked=" + (mChecked ? "true" : "false"); }
 }
 
+/// <summary>A text input; what is typed shows on the label of its object.</summary>
 public class UIInput : MonoBehaviour
 {
-	public string text = "";
+	string mText = "";
+
+	public string text
+	{
+		get { return mText; }
+		set { mText = value; UILabel label = (UILabel)gameObject.Has(typeof(UILabel)); if (label != null) label.text = value; }
+	}
 
 	public override string ToString() { return "UIInput text=" + UIWidget.Quote(text); }
 }

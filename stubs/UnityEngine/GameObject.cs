@@ -76,9 +76,21 @@ namespace UnityEngine
 			return null;
 		}
 
-		// A placeholder takes on a component it is asked for and lacks: the real prefab would have held it.
+		// A placeholder takes on a component it is asked for and lacks: the real prefab would have held it (awake
+		// since the window was made, even where its object is hidden now).
 		internal Component Has(Type type, bool add) =>
-			Has(type) ?? (add && placeholder && !destroyed && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract ? AddCore(type, 0) : null);
+			Has(type) ?? (add && placeholder && !destroyed && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract ? Woken(AddCore(type, 0)) : null);
+		static Component Woken(Component c)
+		{
+			if (c is MonoBehaviour m && !m.awoken) { m.awoken = true; EngineLoop.Hook(m, EngineLoop.Awake); }
+			// The window's field of that game class held a blank stand-in next to it: the prefab's window held this one.
+			Transform up = c.transform.parent;
+			if (up != null && c.GetType().Assembly != typeof(GameObject).Assembly)
+				foreach (Component w in up.gameObject.comps)
+					foreach (System.Reflection.FieldInfo f in w.GetType().GetFields())
+						if (f.FieldType == c.GetType() && f.GetValue(w) is Component old && old.gameObject.placeholder && old.transform.parent == up) f.SetValue(w, c);
+			return c;
+		}
 
 		public Component GetComponent(Type type) => Has(type, true);
 		public T GetComponent<T>() => Has(typeof(T), true) is T t ? t : default;

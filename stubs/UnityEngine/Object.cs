@@ -123,6 +123,7 @@ namespace UnityEngine
 						if (x.Target == null) r = Delegate.Combine(r, x);
 						else if (x.Target is Object to && map.TryGetValue(to, out Object tn)) r = Delegate.Combine(r, Delegate.CreateDelegate(d.GetType(), tn, x.Method));
 					return r;
+				case Array a when a.Rank > 1: return a.Clone();
 				case Array a:
 					var b = (Array)a.Clone();
 					for (int i = 0; i < b.Length; i++) if (b.GetValue(i) is Object e && map.TryGetValue(e, out Object en)) b.SetValue(en, i);

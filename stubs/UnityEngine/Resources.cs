@@ -68,6 +68,14 @@ namespace UnityEngine
 					if (!typeof(Object).IsAssignableFrom(ft) || f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || f.GetValue(c) is Object v && v) continue;
 					bool asGo = ft.IsAssignableFrom(typeof(GameObject)), asT = ft.IsAssignableFrom(typeof(Transform));
 					if (!asGo && !asT && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract)) continue;
+					// A field of a game class that an enclosing object carries (an item's window), or a blank child of it
+					// named by the field (the window's panel), points to it.
+					Component up = null;
+					for (Transform p = c.transform.parent; up == null && p != null && ft.Assembly == type.Assembly; p = p.parent)
+						up = p.gameObject.Has(ft) ?? p.kids.Find(k => k.name == f.Name && k.gameObject.placeholder)?.gameObject.Has(ft, true);
+					if (up != null) { f.SetValue(c, up); continue; }
+					// A panel's GameObject field named as the panel's own object is that object.
+					if (asGo && f.Name == c.gameObject.name) { f.SetValue(c, c.gameObject); continue; }
 					var child = new GameObject(f.Name) { placeholder = true };
 					child.transform.SetParent(c.transform, false);
 					f.SetValue(c, asGo ? child : asT ? child.transform : child.AddCore(ft, ft == type ? -1 : depth + 1));

@@ -42,11 +42,12 @@ public class TestGame : IDisposable
 		Server.On(key, lines.Select(l => ReplyFile.Packet(ReplyFile.Tokens(l))).ToArray());
 	}
 
-	/// <summary>Waits until the loading mark is gone and the requests sent so far are answered.</summary>
+	/// <summary>Waits until the loading mark is gone and the server has been quiet for a while (its replies are in).</summary>
 	public void Idle()
 	{
-		Host.StepUntil(() => false, 0.15f);
-		Host.StepUntilIdle(5);
+		DateTime start = DateTime.Now;
+		Host.StepUntil(() => (DateTime.Now - (Server.LastActivity > start ? Server.LastActivity : start)).TotalSeconds > 0.2
+			&& !LoadingManager.instance.IsLoading, 5);
 	}
 
 	/// <summary>A typed line, as the user types it, then wait for the game to settle.</summary>
