@@ -92,6 +92,32 @@ public class TiledStorgeCacheData : MonoBehaviour
 	}
 
 	/// <summary>
+	/// A tap on the map's tile at "x*y": opens the window of the city, the resource field or the
+	/// crystal mine that stands there.
+	/// </summary>
+	public void OpenTileWin(string pos)
+	{
+		string[] xy = pos.Split('*');
+		ulong key = Key(uint.Parse(xy[0]), uint.Parse(xy[1]));
+		foreach (TiledCityEntry city in city_map.Values)
+		{
+			if (Key(city.nPosX, city.nPosY) == key)
+			{
+				WorldPlayerInfoWin.OpenWindow().GetComponent<WorldPlayerInfoWin>().InitialData(city);
+				return;
+			}
+		}
+		if (res_map.ContainsKey(key))
+		{
+			WorldResInfoWin.OpenWindow().GetComponent<WorldResInfoWin>().InitialData(res_map[key]);
+		}
+		else if (other_map.ContainsKey(key) && other_map[key].nType == (uint)GAMECMD.ExtTileUnit.city_type.type_diamond_ore)
+		{
+			WorldCrystalMineInfoWin.OpenWindow().GetComponent<WorldCrystalMineInfoWin>().InitialData(other_map[key]);
+		}
+	}
+
+	/// <summary>
 	/// Looks at (x, y) and asks for the tiles around it.
 	/// </summary>
 	public void GPSSetLocation(int x, int y)

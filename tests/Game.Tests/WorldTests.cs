@@ -46,15 +46,16 @@ public class WorldTests
 	{
 		using (TestGame g = new TestGame())
 		{
+			g.Do("click SceneManager OpenWorldMap");
 			foreach (string name in new[] { "Bob", "Cleo", "Bob" })
 			{
-				OpenTile<WorldPlayerInfoWin>(g, w => w.InitialData(City(name)));
+				g.Do("click TiledStorgeCacheData OpenTileWin " + City(name).nPosX + "*" + City(name).nPosY);
 				g.Do("click WorldMap/WorldPlayerInfoWin FavoritePos");
 				g.Do("click Favorite/CollectPosWin CollectPos");
 			}
 			Assert.Equal("This position is already bookmarked.", Warn());
 			g.Do("click Favorite/CollectPosWin DismissPanel");
-			OpenTile<WorldResInfoWin>(g, w => w.InitialData(TiledStorgeCacheData.instance.res_map.Values.First()));
+			g.Do("click TiledStorgeCacheData OpenTileWin 125*90");
 			g.Do("click WorldMap/WorldResInfoWin FavoritePos");
 			g.Do("click Favorite/CollectPosWin CollectPos");
 			Assert.Equal("Position bookmarked.", Prompt());
