@@ -6,14 +6,14 @@ using Xunit;
 // Jobs 11-13: train and upgrade soldiers, the army and its wounded, mechs.
 public class ArmyTests
 {
-	public static void Push(TestGame g, string line)
+	internal static void Push(TestGame g, string line)
 	{
 		g.Server.Push(ReplyFile.Packet(ReplyFile.Tokens(line)));
 		g.Idle();
 	}
 
 	// The start's city with the buildings these jobs need: barracks 4 (Lv.3), university, workshop, mech plant (Lv.2).
-	public static void Buildings(TestGame g)
+	internal static void Buildings(TestGame g)
 	{
 		Push(g, "2003 GAMECMD.STC_GAMECMD_GET_BUILDING_LIST_T nRst1=0 nNum2=5 + STCCMD.BuildingUnit nAutoID1=1 nExcelID2=1 nLevel3=3"
 			+ " + STCCMD.BuildingUnit nAutoID1=4 nExcelID2=4 nLevel3=3 + STCCMD.BuildingUnit nAutoID1=2 nExcelID2=2 nLevel3=2"
