@@ -93,7 +93,7 @@ public class TiledStorgeCacheData : MonoBehaviour
 
 	/// <summary>
 	/// A tap on the map's tile at "x*y": opens the window of the city, the resource field or the
-	/// crystal mine that stands there.
+	/// crystal mine that stands there; a holy city or a dragon is first asked for its details.
 	/// </summary>
 	public void OpenTileWin(string pos)
 	{
@@ -111,9 +111,24 @@ public class TiledStorgeCacheData : MonoBehaviour
 		{
 			WorldResInfoWin.OpenWindow().GetComponent<WorldResInfoWin>().InitialData(res_map[key]);
 		}
-		else if (other_map.ContainsKey(key) && other_map[key].nType == (uint)GAMECMD.ExtTileUnit.city_type.type_diamond_ore)
+		else if (other_map.ContainsKey(key))
 		{
-			WorldCrystalMineInfoWin.OpenWindow().GetComponent<WorldCrystalMineInfoWin>().InitialData(other_map[key]);
+			TiledOtherEntry tile = other_map[key];
+			switch ((GAMECMD.ExtTileUnit.city_type)tile.nType)
+			{
+			case GAMECMD.ExtTileUnit.city_type.type_diamond_ore:
+				WorldCrystalMineInfoWin.OpenWindow().GetComponent<WorldCrystalMineInfoWin>().InitialData(tile);
+				break;
+			case GAMECMD.ExtTileUnit.city_type.type_cup_war_city:
+				HolyGrailWarManager.Instance.GetHolyCityDetailInfo(tile.nPosX, tile.nPosY);
+				break;
+			case GAMECMD.ExtTileUnit.city_type.type_world_boss:
+				DragonTamerManager.Instance.GetDragonInfo(tile.nPosX, tile.nPosY);
+				break;
+			case GAMECMD.ExtTileUnit.city_type.type_world_summon_dragon:
+				DragonSummonManager.Instance.GetDragonInfo(tile.nPosX, tile.nPosY);
+				break;
+			}
 		}
 	}
 
