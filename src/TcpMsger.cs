@@ -32,6 +32,19 @@ public static class TcpMsger
 
 	public static bool IsConnected { get { return connected; } }
 
+	/// <summary>True while a reply is on its way in: unread bytes on the socket, or packets not handed on yet.</summary>
+	public static bool Busy
+	{
+		get {
+			try {
+				return reading || !received.IsEmpty || (client != null && client.Available > 0);
+			} catch (Exception) {
+				return false;
+			}
+		}
+	}
+	static volatile bool reading;
+
 	/// <summary>
 	/// Connects to the selected server at the given port, waiting at most time_out milliseconds. Once
 	/// connected, LoginManager.enable_login is raised in the next frame.
@@ -95,12 +108,15 @@ public static class TcpMsger
 		byte[] head = new byte[4];
 		try {
 			while (ReadFull(ns, head)) {
+				reading = true;
 				byte[] body = new byte[BitConverter.ToInt32(head, 0)];
 				if (!ReadFull(ns, body)) break;
 				received.Enqueue(body);
+				reading = false;
 			}
 		} catch (Exception) {
 		}
+		reading = false;
 		if (ns == stream) connected = false;
 	}
 

@@ -21,6 +21,17 @@ namespace GameServer
 		/// <summary>When the server last got a request or sent a packet.</summary>
 		public DateTime LastActivity { get; private set; } = DateTime.Now;
 
+		/// <summary>True while a request is unread or being answered.</summary>
+		public bool Busy
+		{
+			get {
+				if (serving > 0) return true;
+				lock (clients) foreach (NetworkStream s in clients) { try { if (s.DataAvailable) return true; } catch (Exception) { } }
+				return false;
+			}
+		}
+		int serving;
+
 		TcpListener listener;
 		readonly List<NetworkStream> clients = new List<NetworkStream>();
 
@@ -76,8 +87,9 @@ namespace GameServer
 			byte[] head = new byte[4];
 			try {
 				while (ReadFull(s, head)) {
+					Interlocked.Increment(ref serving);
 					byte[] req = new byte[BitConverter.ToInt32(head, 0)];
-					if (!ReadFull(s, req)) break;
+					if (!ReadFull(s, req)) { Interlocked.Decrement(ref serving); break; }
 					string key = KeyOf(req);
 					List<byte[]> answer;
 					lock (Replies) {
@@ -88,6 +100,7 @@ namespace GameServer
 					lock (Log) Log.WriteLine("server: request " + key + " (" + req.Length + " bytes), " + answer.Count + " replies");
 					foreach (byte[] p in answer) Send(s, p);
 					LastActivity = DateTime.Now;
+					Interlocked.Decrement(ref serving);
 				}
 			} catch (Exception) {
 			}

@@ -27,6 +27,8 @@ public class TestGame : IDisposable
 	/// <summary>Logs in; extra reply files (relative to host/) and lines ("on KEY" / reply lines) come after the start's.</summary>
 	public TestGame(params string[] replies)
 	{
+		// A window's static flag outlives a window that a test left open (the game clears it in DismissPanel).
+		MessageWin.ShowMailDeatialPanel = false;
 		ReplyFile.Load(Server, Path.Combine(HostDir, "replies.txt"));
 		foreach (string r in replies) ReplyFile.Load(Server, Path.Combine(HostDir, r));
 		Server.Start(0);
@@ -47,7 +49,7 @@ public class TestGame : IDisposable
 	{
 		DateTime start = DateTime.Now;
 		Host.StepUntil(() => (DateTime.Now - (Server.LastActivity > start ? Server.LastActivity : start)).TotalSeconds > 0.2
-			&& !LoadingManager.instance.IsLoading, 5);
+			&& !Server.Busy && !TcpMsger.Busy && !LoadingManager.instance.IsLoading, 5);
 	}
 
 	/// <summary>A typed line, as the user types it, then wait for the game to settle.</summary>

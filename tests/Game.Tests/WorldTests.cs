@@ -294,7 +294,8 @@ public class WorldTests
 			OpenMarchList(g);
 			Assert.Equal("Marches: 3/2", TestGame.Label("March/ArmyInfoWin/march_label"));
 			g.Do("click March/ArmyInfoWin/situation_grid/item00/detail_btn OnClick");
-			Assert.Equal("Gathering 1800 per hour, 59:59 left", TestGame.Label("March/MarchDetailWin/collect_label"));
+			// The countdown runs on the clock: a second may or may not have passed.
+			Assert.Matches("^Gathering 1800 per hour, (59:5[89]|01:00:00) left$", TestGame.Label("March/MarchDetailWin/collect_label"));
 			g.Do("click March/MarchDetailWin DismissPanel");
 			g.Do("click March/ArmyInfoWin/situation_grid/item01/detail_btn OnClick");
 			Assert.Equal("Total load: 160", TestGame.Label("March/MarchDetailWin/transport_label"));
