@@ -99,15 +99,11 @@ public class TiledStorgeCacheData : MonoBehaviour
 	{
 		string[] xy = pos.Split('*');
 		ulong key = Key(uint.Parse(xy[0]), uint.Parse(xy[1]));
-		foreach (TiledCityEntry city in city_map.Values)
+		if (city_map.ContainsKey(key))
 		{
-			if (Key(city.nPosX, city.nPosY) == key)
-			{
-				WorldPlayerInfoWin.OpenWindow().GetComponent<WorldPlayerInfoWin>().InitialData(city);
-				return;
-			}
+			WorldPlayerInfoWin.OpenWindow().GetComponent<WorldPlayerInfoWin>().InitialData(city_map[key]);
 		}
-		if (res_map.ContainsKey(key))
+		else if (res_map.ContainsKey(key))
 		{
 			WorldResInfoWin.OpenWindow().GetComponent<WorldResInfoWin>().InitialData(res_map[key]);
 		}
