@@ -43,14 +43,14 @@ public enum BT_STRIKE_TYPE
 	BURIED_TREASURE_STRIKE = 103,
 }
 
-/// <summary>A treasure hunt's state: idle, a team forming (looting), then the fight ready and begun.
-/// The numbers follow that order.</summary>
+/// <summary>A treasure hunt's state: 0 idle or a team forming (looting; no team while the instance id is 0),
+/// 1 the fight begun (set after a start and after a march back), 2 the fight ready.</summary>
 public enum BuriedTreasureInstState
 {
 	BURRIED_TREASURE_INST_STATE_IDLE = 0,
-	BURRIED_TREASURE_INST_STATE_LOOTING = 1,
+	BURRIED_TREASURE_INST_STATE_LOOTING = 0,
 	BURRIED_TREASURE_INST_STATE_READY = 2,
-	BURRIED_TREASURE_INST_STATE_BEGING = 3,
+	BURRIED_TREASURE_INST_STATE_BEGING = 1,
 }
 
 /// <summary>The hunt states in which the march list shows the hunt.</summary>
@@ -257,10 +257,10 @@ namespace CMNCMD
 		MarchSpeed = 7,
 	}
 
-	/// <summary>Combat type of the march on a dragon's city (SoldierDeployWin 130).</summary>
+	/// <summary>Combat type of the march on a summoned dragon's city (SoldierDeployWin 131; the world boss is 130).</summary>
 	public enum ACTION_TYPE
 	{
-		BossCity = 130,
+		BossCity = 131,
 	}
 
 	/// <summary>BuildState of an idle (finished) building; 1 and 2 are building.</summary>

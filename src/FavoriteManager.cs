@@ -35,6 +35,11 @@ public class FavoriteManager : MonoBehaviour
 		GetFavoriteData();
 	}
 
+	public void OpenFavoriteWin()
+	{
+		FavoriteWin.OpenWindow();
+	}
+
 	public void GetFavoriteData()
 	{
 		GAMECMD.CTS_GAMECMD_POSITION_MARK_GET_RECORD_T req;

@@ -19,6 +19,8 @@ public class LoginManager : MonoBehaviour
 		{
 			LoadingManager.instance.LoginAwaitInitialData();
 			Application.LoadLevel(MainSceneName);
+			// The store's version list, asked once the main scene is up: a listed version opens NewVersionWin.
+			PlayerInfoManager.instance.ReqKickClientData();
 			return;
 		}
 		LoadingManager.instance.HideLoading();

@@ -127,9 +127,9 @@ public class MarchManager : MonoBehaviour
             GAMECMD.DefendMarchStatus[] array = DataConvert.ByteToStructArray<GAMECMD.DefendMarchStatus>(buff2, (int)rst.nNum2);
             DefList.Clear();
             for (int i = 0, max = array.Length; i < max; i++) {
-                // Marches from the player's own alliance, or carrying the player's own name, are
-                // skipped so they never raise the incoming-attack warning.
-                if (array[i].nGuildID14 == CommonData.player_online_info.AllianceID ||
+                // Marches from the player's own alliance (id 0 is none), or carrying the player's own
+                // name, are skipped so they never raise the incoming-attack warning.
+                if (array[i].nGuildID14 != 0 && array[i].nGuildID14 == CommonData.player_online_info.AllianceID ||
                     DataConvert.BytesToStr(array[i].szName11) == CommonData.player_online_info.CharName) {
                     continue;
                 }

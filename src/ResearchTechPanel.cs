@@ -110,7 +110,7 @@ public class ResearchTechPanel : MonoBehaviour
 				GAMECMD.TechnologyUnit topTech = TechnologyManager.instance.GetTopTech(info.ExcelID);
 				this.tech_name.text = techDescFromMb.Name + " Lv" + topTech.nLevel2;
 			}
-			this.tech_desc.text = techDescFromMb.Desc;
+			this.tech_desc.text = string.Format(techDescFromMb.Desc, info.Effect * 100f);
 		}
 		// RefreshResource must stay on the left of the ||, or short-circuiting would skip
 		// refreshing the cost labels when TechLevel is 0.

@@ -101,7 +101,7 @@ public class TechItem : MonoBehaviour
 		this.tech_icon.spriteName = U3dCmn.GetTechDescFromMb(time_event.nExcelID2).IconName;
 		// The format shows the step from nLevel3 - 1 to nLevel3.
 		this.tech_name.text = string.Format(U3dCmn.GetWarnErrTipFromMB(78), techDescFromMb.Name, time_event.nLevel3 - 1u, time_event.nLevel3);
-		this.tech_desc.text = techDescFromMb.Desc;
+		this.tech_desc.text = string.Format(techDescFromMb.Desc, U3dCmn.GetTechInfoFromMb(time_event.nExcelID2, time_event.nLevel3).Effect * 100f);
 		this.tech_status_bg.spriteName = U3dCmn.GetTransparentPic();
 		this.total_time = time_event.nTotalTime5;
 		// Rows can be reinitialised. Stopping first keeps two countdowns from writing the same
@@ -127,7 +127,7 @@ public class TechItem : MonoBehaviour
 		TechDesc techDescFromMb = U3dCmn.GetTechDescFromMb(wait_unit.nExcelID2);
 		this.tech_icon.spriteName = U3dCmn.GetTechDescFromMb(wait_unit.nExcelID2).IconName;
 		this.tech_name.text = string.Format(U3dCmn.GetWarnErrTipFromMB(78), techDescFromMb.Name, wait_unit.nLevel3 - 1u, wait_unit.nLevel3);
-		this.tech_desc.text = techDescFromMb.Desc;
+		this.tech_desc.text = string.Format(techDescFromMb.Desc, U3dCmn.GetTechInfoFromMb(wait_unit.nExcelID2, wait_unit.nLevel3).Effect * 100f);
 		this.tech_status_bg.spriteName = U3dCmn.GetTransparentPic();
 		// A queued item has no running timer, so the bar stays empty and speed-up is disabled.
 		this.research_time_slider.sliderValue = 0f;

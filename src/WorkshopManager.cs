@@ -146,6 +146,10 @@ public class WorkshopManager : MonoBehaviour
             {
                 ItemsManager.instance.SubItem(ItemUnitArray[i].nExcelID1, ItemUnitArray[i].nNum2); // 道具扣除
             }
+            CommonData.player_online_info.Iron -= rst.nIron7;
+            CommonData.player_online_info.Oil -= rst.nOil8;
+            CommonData.player_online_info.Silicon -= rst.nSilicon9;
+            CommonData.player_online_info.Gold -= rst.nGold10;
 
             PlayerInfoManager.instance.RefreshPlayerDataUI();
 
@@ -337,6 +341,10 @@ public class WorkshopManager : MonoBehaviour
             {
                 ItemsManager.instance.SubItem(ItemUnitArray[i].nExcelID1, ItemUnitArray[i].nNum2); // 道具扣除
             }
+            CommonData.player_online_info.Iron -= rst.nIron5;
+            CommonData.player_online_info.Oil -= rst.nOil6;
+            CommonData.player_online_info.Silicon -= rst.nSilicon7;
+            CommonData.player_online_info.Gold -= rst.nGold8;
 
             PlayerInfoManager.instance.RefreshPlayerDataUI();
 

@@ -116,11 +116,11 @@ namespace GAMECMD
 	}
 
 	/// <summary>
-	/// A hunt's state: 1 the team forming, 2 ready, 3 fighting, 4 won.
+	/// A hunt's state (as BuriedTreasureInstState): 0 the team forming, then fighting, 4 won.
 	/// </summary>
 	internal enum EM_BuriedTreasureStatus
 	{
-		EMBURIEDTREASURE_STATUS_TEAMING = 1,
+		EMBURIEDTREASURE_STATUS_TEAMING = 0,
 		EMBURIEDTREASURE_STATUS_SUCCEED = 4
 	}
 

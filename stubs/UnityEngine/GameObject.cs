@@ -112,7 +112,21 @@ namespace UnityEngine
 		}
 		public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
 		public T GetComponentInChildren<T>(bool includeInactive) =>
-			(GetComponentInChildren(typeof(T), includeInactive) ?? (placeholder ? Has(typeof(T), true) : null)) is T t ? t : default;
+			(GetComponentInChildren(typeof(T), includeInactive) ?? (placeholder ? GetComponentInChildren(typeof(T), true) ?? Part(typeof(T)) : null)) is T t ? t : default;
+		// A placeholder asked for a widget in its tree: the prefab held it on a child (a row's label, its icon); a game class on itself.
+		Component Part(Type type)
+		{
+			if (type.Assembly != typeof(GameObject).Assembly || destroyed) return Has(type, true);
+			bool was = Resources.building;
+			Resources.building = asset;
+			try
+			{
+				var child = new GameObject(type.Name) { placeholder = true };
+				child.transform.SetParent(transform, false);
+				return child.Has(type, true);
+			}
+			finally { Resources.building = was; }
+		}
 
 		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
 		{

@@ -13,6 +13,11 @@ namespace UnityEngine
 		/// <summary>Folder of the text assets.</summary>
 		public static string Root { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
 
+		/// <summary>What a prefab sets that the names don't tell: "Class.field" (or "Owner/Class.field", where Owner is the class
+		/// of an enclosing object or the name of the component's own object) to the name of the object it points to, "" where
+		/// the prefab leaves it empty, or a number field's value.</summary>
+		public static readonly Dictionary<string, string> Joins = new Dictionary<string, string>();
+
 		internal static bool building;   // objects made now belong to a prefab placeholder, out of the scene
 		static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 		static readonly string[] exts = { "", ".txt", ".bytes", ".csv", ".json" };
@@ -65,23 +70,34 @@ namespace UnityEngine
 				foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
 				{
 					Type ft = f.FieldType;
+					string joined = Joined(c, type.Name + "." + f.Name), name = joined ?? f.Name;
+					if (joined != null && ft.IsPrimitive) { f.SetValue(c, Convert.ChangeType(joined, ft, System.Globalization.CultureInfo.InvariantCulture)); continue; }
 					if (!typeof(Object).IsAssignableFrom(ft) || f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || f.GetValue(c) is Object v && v) continue;
 					bool asGo = ft.IsAssignableFrom(typeof(GameObject)), asT = ft.IsAssignableFrom(typeof(Transform));
 					if (!asGo && !asT && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract)) continue;
 					// A field of a game class that an enclosing object carries (an item's window), or a blank child of it
 					// named by the field (the window's panel), points to it.
+					if (joined == "") continue;
 					Component up = null;
-					for (Transform p = c.transform.parent; up == null && p != null && ft.Assembly == type.Assembly; p = p.parent)
-						up = p.gameObject.Has(ft) ?? p.kids.Find(k => k.name == f.Name && k.gameObject.placeholder)?.gameObject.Has(ft, true);
+					for (Transform p = joined != null ? c.transform : c.transform.parent; up == null && p != null && ft.Assembly == type.Assembly; p = p.parent)
+						up = p.gameObject.Has(ft) ?? p.kids.Find(k => k.name == name && k.gameObject.placeholder)?.gameObject.Has(ft, true);
 					if (up != null) { f.SetValue(c, up); continue; }
 					// A panel's GameObject field named as the panel's own object is that object.
-					if (asGo && f.Name == c.gameObject.name) { f.SetValue(c, c.gameObject); continue; }
-					var child = new GameObject(f.Name) { placeholder = true };
+					if (asGo && name == c.gameObject.name) { f.SetValue(c, c.gameObject); continue; }
+					var child = new GameObject(name) { placeholder = true };
 					child.transform.SetParent(c.transform, false);
 					f.SetValue(c, asGo ? child : asT ? child.transform : child.AddCore(ft, ft == type ? -1 : depth + 1));
 				}
 			}
 			finally { building = was; }
+		}
+
+		static string Joined(Component c, string key)
+		{
+			if (Joins.TryGetValue(key, out string j) || Joins.TryGetValue(c.gameObject.name + "/" + key, out j)) return j;
+			for (Transform p = c.transform.parent; p != null; p = p.parent)
+				foreach (Component w in p.gameObject.comps) if (Joins.TryGetValue(w.GetType().Name + "/" + key, out j)) return j;
+			return null;
 		}
 
 		static Dictionary<string, Type> types;

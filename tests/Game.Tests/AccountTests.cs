@@ -17,16 +17,15 @@ public class AccountTests
 	[Fact]
 	public void LoginLoadsTheCityAndTheVersionKickOpensNewVersionWin()
 	{
-		using (TestGame g = new TestGame("replies/account.txt"))
+		using (TestGame g = new TestGame(t => t.On("1004", "1004 GAMECMD.STC_GAMECMD_GET_KICK_CLIENT_ALL_T nRst1=0 nLength2=11 Buff3=7*1.0,1*1.0")))
 		{
 			Assert.Contains("1006", g.Sent());
 			Assert.Contains("2003", g.Sent());
 			Assert.Equal("250", TestGame.Label("PlayerInfoManager/DiamondLabel"));
+			Assert.NotNull(GameObject.Find("NewVersionWin"));
 			g.Do("click ReLoginManager StartLogin");
 			Assert.Equal(2, g.Sent().FindAll(k => k == "login").Count);
 			Assert.Equal("MainScene", g.Host.Scene);
-			g.Do("click PlayerInfoManager ReqKickClientData");
-			Assert.NotNull(GameObject.Find("NewVersionWin"));
 			Assert.Empty(EngineLoop.Exceptions);
 		}
 	}

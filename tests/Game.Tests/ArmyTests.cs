@@ -112,7 +112,7 @@ public class ArmyTests
 		}
 	}
 
-	const string Plant = "Mech/MechPlantWin", MechPanel = Plant + "/mech_grid/item00/train_mech_panel";
+	const string Plant = "Mech/MechPlantWin", MechPanel = Plant + "/make_mech_panel";
 
 	// 30 medals (8000), 5 motors (9001) and 4 batteries (9002) for the mechs.
 	static void OpenMechPanel(TestGame g)
@@ -130,9 +130,10 @@ public class ArmyTests
 		using (TestGame g = new TestGame())
 		{
 			Buildings(g);
+			Push(g, "2003 GAMECMD.STC_GAMECMD_GET_BUILDING_LIST_T nRst1=0 nNum2=1 + STCCMD.BuildingUnit nAutoID1=9 nExcelID2=9 nLevel3=3");
 			OpenMechPanel(g);
-			Assert.NotNull(GameObject.Find(Plant + "/mech_grid/item01/lock_icon"));
-			Assert.Null(GameObject.Find(Plant + "/mech_grid/item02/lock_icon"));
+			Assert.Null(GameObject.Find(Plant + "/mech_grid/item01/lock_icon"));
+			Assert.NotNull(GameObject.Find(Plant + "/mech_grid/item03/lock_icon"));
 			g.Do("click " + MechPanel + " TrainSoldier");
 			Assert.Equal("Please enter how many to train.", TestGame.Label("PopWindow/PopWarnWin/pop_text"));
 			g.Do("type " + MechPanel + "/train_num_input 2");
@@ -148,6 +149,14 @@ public class ArmyTests
 			Push(g, "3103 GAMECMD.STC_GAMECMD_TE_HATCH_ARMY_T nEventID1=601 nExcelID2=5 nLevel3=5 nNum4=2");
 			Assert.Equal("Walker Mech I is ready.", TestGame.Label("PopWindow/PromptWin/pop_text"));
 			Assert.Equal(2u, SoldierManager.instance.GetMySoldierInfo(5, 5).nNum3);
+
+			// Walker Mech I goes up to II (plant Lv.3).
+			g.Do("click " + Plant + "/mech_grid/item00 OpenTrainSoldierWin");
+			Assert.True(GameObject.Find(MechPanel + "/upgrade_btn").GetComponent<Collider>().enabled);
+			g.Do("click " + MechPanel + " UpgradeMech");
+			g.Do("type Mech/UpgradeMechWin/upgrade_num_input 1");
+			g.Do("click Mech/UpgradeMechWin UpgradeMech");
+			Assert.Equal("3104", g.Sent().Last());
 			Assert.Empty(EngineLoop.Exceptions);
 		}
 	}

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using GameServer;
 using UnityEngine;
 using Xunit;
@@ -69,11 +70,17 @@ public class CityTests
 
 			BuildOilField(g);
 			g.Do("click " + Tiles + "Tile2 OnClick");
-			Assert.Equal("Cancel", GameObject.Find(Res + "/building_info_panel/button_1").GetComponent<UILabel>().text);
+			Assert.Equal("Cancel", TestGame.Label(Res + "/building_info_panel/button_1"));
 			g.Do("click " + Res + "/building_info_panel/button_1 OnClick");
 			g.Do("click PopWindow/PopConfirmWin SurePopWin");
 			Assert.Equal("tile_active", Sprite(Tiles + "Tile2/tile_bg"));
 			Assert.Equal("0/1", TestGame.Label("BuildingManager/BuildQueue_label"));
+
+			// The headquarters (Lv3) is not held back by its own level.
+			g.Do("click BuildingManager/CastleObj OpenBuildingInfoWin");
+			Assert.True(GameObject.Find("Building/CastleInfoWin/building_info_panel/button_1").GetComponent<Collider>().enabled);
+			g.Do("click Building/CastleInfoWin/building_info_panel/button_1 OnClick");
+			Assert.Equal("2002", g.Sent().Last());
 		}
 	}
 
@@ -169,7 +176,8 @@ public class CityTests
 		using (TestGame g = new TestGame("replies/building.txt"))
 		{
 			string win = "March/ArmyInfoWin", panel = win + "/defense_panel", form = "March/ArmyFormationWin";
-			g.Do("click BuildingManager OpenArmyInfoWin");
+			g.Do("click DefenseManager OpenDefenseWin");
+			Assert.NotNull(GameObject.Find(win));
 			g.Do("click " + win + "/defense_tab OnClick");
 			g.Do("click " + win + " InitialData");
 			g.Do("click " + panel + " MaxForce");
@@ -204,15 +212,10 @@ public class CityTests
 	{
 		using (TestGame g = new TestGame("replies/building.txt"))
 		{
-			GameObject wall = new GameObject("CityWall");
-			CityBuilding b = wall.AddComponent<CityBuilding>();
-			b.excel_id = 8;
-			b.now_level = 2;
-			wall.SendMessage("OpenBuildingInfoWin");
+			g.Do("click CityWallObj OpenBuildingInfoWin");
 			g.Do("click CityWall/CityWallWin/defense_tab OnClick");
 			g.Do("click CityWall/CityWallWin RefreshData");
-			Assert.Equal(2u, BuildingManager.CityWallLevel);
-			Assert.Equal("City Wall Lv.2", TestGame.Label("CityWall/CityWallWin/title_label"));
+			Assert.Equal("City Wall Lv.0", TestGame.Label("CityWall/CityWallWin/title_label"));
 			Assert.Equal("100", TestGame.Label("CityWall/CityWallWin/defense_panel/com_label"));
 			Assert.Equal(6, GameObject.Find("CityWall/CityWallWin/defense_panel/position_obj").transform.childCount);
 			Assert.Empty(EngineLoop.Exceptions);

@@ -23,10 +23,7 @@ public class EventTests
 		{
 			g.Do("click RankManager OpenRankWin");
 			Assert.Equal("Ann", TestGame.Label("Rank/RankWin/max_force_tab/champion_name"));
-			GameObject win = GameObject.Find("Rank/RankWin");
-			// The tab button sends its own object, as NGUI's button message does.
-			win.SendMessage("OpenRankPanel", win.transform.Find("Rank1MaxForce").gameObject);
-			g.Idle();
+			g.Do("click Rank/RankWin OpenRankPanel Rank1MaxForce");
 			Assert.Equal("Commander", TestGame.Label("Rank/RankWin/my_force_item/name_label"));
 			Assert.Equal("Bob", TestGame.Label("Rank/RankWin/force_grid/item01/name_label"));
 			Assert.Equal("1/2", TestGame.Label("Rank/RankWin/page_num"));
@@ -45,6 +42,7 @@ public class EventTests
 			Assert.Equal("Dragon Summon", TestGame.Label("Event/EventWin/event_grid/item00/evetn_desc"));
 			Assert.Equal("Crystal Cave", TestGame.Label("Event/EventWin/event_grid/item08/evetn_desc"));
 			Assert.Null(GameObject.Find("Event/EventWin/event_grid/item09"));
+			Assert.Equal("Not running", TestGame.Label("Event/EventWin/event_grid/item08/event_status"));
 			g.Do("click Event/EventWin/event_grid/item08 OpenEventDetailPanel");
 			Assert.Equal("The event has not started.", TestGame.Label("PopWindow/PromptWin/pop_text"));
 			g.Do("click Event/EventWin/event_grid/item05 OpenEventDetailPanel");
@@ -213,6 +211,7 @@ public class EventTests
 			g.Do("click March/SoldierDeployWin MaxForce");
 			g.Do("click March/SoldierDeployWin StartBattle");
 			Assert.Equal("Troops are marching to (50,70).", TestGame.Label("PopWindow/PromptWin/pop_text"));
+			Assert.Equal(new[] { "13450" }, g.Sent().Where(k => k == "13450" || k == "13400"));
 		}
 	}
 
@@ -282,6 +281,9 @@ public class EventTests
 		{
 			Assert.Equal("4000/20000", TestGame.Label("Market/MarketWin/trade_grid/item00/term_label"));
 			Assert.Equal("2/1", TestGame.Label("Market/MarketWin/caravan_label"));
+			g.Do("click Market/MarketWin SelectOffering Oil");
+			lock (g.Server.Replies)
+				Assert.Equal(2u, BitConverter.ToUInt32(g.Server.Requests.Last(r => GameServer.StandInServer.KeyOf(r) == "20106"), 5));
 			g.Do("click Market/MarketWin OpenNewOfferWin");
 			g.Do("click Market/MarketOfferWin ReqMakeOffer");
 			Assert.Equal("Please enter an amount.", TestGame.Label("PopWindow/PopWarnWin/pop_text"));

@@ -209,9 +209,9 @@ public class ItemsTests
 		using (TestGame g = new TestGame())
 		{
 			Hashtable marches = MarchManager.instance.MarchMap;
-			foreach (var c in new[] { (CTOS_PVE_TYPE.COMBAT_PVP, "You cannot attack while under a peace shield."),
-				(CTOS_PVE_TYPE.COMBAT_OCCUPY_CITY, "You cannot besiege while under a peace shield."),
-				(CTOS_PVE_TYPE.COMBAT_RESCUE_CITY, "You cannot rescue while under a peace shield.") })
+			foreach (var c in new[] { (CTOS_PVE_TYPE.COMBAT_PVP, "You cannot use a peace shield while your troops are out attacking."),
+				(CTOS_PVE_TYPE.COMBAT_OCCUPY_CITY, "You cannot use a peace shield while your troops are besieging a city."),
+				(CTOS_PVE_TYPE.COMBAT_RESCUE_CITY, "You cannot use a peace shield while your troops are on a rescue march.") })
 			{
 				marches.Clear();
 				marches[77ul] = new GAMECMD.AttackMarchStatus { nEventID1 = 77, nCombatType2 = (uint)c.Item1 };

@@ -28,6 +28,7 @@ public class PveTests
 			Assert.Equal("star_black", levels[1].transform.Find("star_obj/Star2").GetComponent<UISprite>().spriteName);
 			Assert.False(levels[2].transform.Find("lock_icon").gameObject.activeSelf);
 			Assert.True(levels[3].transform.Find("lock_icon").gameObject.activeSelf);
+			Assert.Equal("vp_level_18", levels[17].GetComponent<VPLevelTemplate>().level_icon.spriteName);
 
 			g.Do("click VP/VPStageWin/level_obj/level_template(Clone) OnClick");
 			g.Do("click March/SoldierDeployWin StartBattle");
@@ -57,7 +58,7 @@ public class PveTests
 			Assert.Equal("Needs lord level 10", TestGame.Label("PopWindow/PopWarnWin/pop_text"));
 
 			CommonData.player_online_info.Level = 12;
-			g.On("14310", "14310 GAMECMD.STC_GAMECMD_GET_BURIED_TREASURE_STATUS_T nRst1=0 nMaxStage3=1 nLeftNum5=2 nInstanceStatus9=1");
+			g.On("14310", "14310 GAMECMD.STC_GAMECMD_GET_BURIED_TREASURE_STATUS_T nRst1=0 nMaxStage3=1 nLeftNum5=2");
 			g.Do("click BuildingManager OpenWC");
 			Assert.Equal("Tries left: 2", TestGame.Label("BT/BTStageWin/try_num_label"));
 			g.Do("click BT/BTStageWin ResetTryNum");
@@ -69,7 +70,7 @@ public class PveTests
 			Assert.Equal("4/" + CommonMB.BT_Cfg.MaxPlayerNum, TestGame.Label("BT/BTTeamListWin/team_grid/item01/member_label"));
 			Assert.Null(GameObject.Find("BT/BTTeamListWin/team_grid/item02"));
 
-			g.On("14310", "14310 GAMECMD.STC_GAMECMD_GET_BURIED_TREASURE_STATUS_T nRst1=0 nInstanceID2=501 nMaxStage3=1 nLeftNum5=2 nStage7=1 nInstanceStatus9=1");
+			g.On("14310", "14310 GAMECMD.STC_GAMECMD_GET_BURIED_TREASURE_STATUS_T nRst1=0 nInstanceID2=501 nMaxStage3=1 nLeftNum5=2 nStage7=1");
 			g.Do("click BT/BTTeamListWin/team_grid/item00 JoinTeam");
 			Assert.Null(GameObject.Find("BT/BTTeamListWin"));
 			Assert.Equal("Commander", TestGame.Label("BT/BTRoomWin/member_grid/item01/name_label"));
@@ -81,6 +82,11 @@ public class PveTests
 			g.Do("click March/SoldierDeployWin StartBattle");
 			Assert.Equal("4200", TestGame.Label("BT/BTRoomWin/member_grid/item01/force_label"));
 			Assert.Contains("14305", g.Sent());
+
+			// Started: the team's members show in the battle window.
+			g.Do("click BT/BTRoomWin StartBT");
+			Assert.Null(GameObject.Find("BT/BTRoomWin"));
+			Assert.Equal("Commander", TestGame.Label("BT/BTBattleWin/battle_member_grid/item01/name_label"));
 		}
 	}
 
@@ -90,7 +96,7 @@ public class PveTests
 		using (TestGame g = new TestGame())
 		{
 			CommonData.player_online_info.Level = 12;
-			g.On("14310", "14310 GAMECMD.STC_GAMECMD_GET_BURIED_TREASURE_STATUS_T nRst1=0 nInstanceID2=501 nMaxStage3=1 nStage7=1 nInstanceStatus9=3");
+			g.On("14310", "14310 GAMECMD.STC_GAMECMD_GET_BURIED_TREASURE_STATUS_T nRst1=0 nInstanceID2=501 nMaxStage3=1 nStage7=1 nInstanceStatus9=1");
 			g.Do("click BuildingManager OpenWC");
 			Assert.Equal("Commander", TestGame.Label("BT/BTBattleWin/battle_member_grid/item01/name_label"));
 			g.Do("click BT/BTBattleWin/battle_member_grid/item01 AttackLevel");
@@ -105,6 +111,12 @@ public class PveTests
 			Assert.True(g.Host.StepUntil(() => GameObject.Find("Battle/BattleScene") != null, 10));
 			Assert.True(WaitFor(g, "PopWindow/YouWonWin"));
 			Assert.Equal(new[] { "12700", "12703" }, g.Sent().Where(k => k == "12700" || k == "12703"));
+
+			// The troops march back; the captain attacks again.
+			g.Server.Push(GameServer.ReplyFile.Packet(GameServer.ReplyFile.Tokens("12701 GAMECMD.STC_GAMECMD_MARCH_BACK_BURIED_TREASURE_T bDestroyed1=0")));
+			g.Idle();
+			g.Do("click BT/BTBattleWin/battle_member_grid/item00 AttackLevel");
+			Assert.Equal(2, g.Sent().Count(k => k == "12700"));
 			Assert.Empty(EngineLoop.Exceptions);
 		}
 	}

@@ -132,6 +132,9 @@ public class QuestTests
 			Assert.Null(GameObject.Find("NewbieGuideWin"));
 			// Quest 1 is not done yet: no claim, the start button and an arrow instead.
 			Assert.Equal("Train Troops", TestGame.Label("NewbieQuestWin/title_label"));
+			// Each subtask row shows; a row's tick shows once it is done.
+			Assert.Equal("1. Open the barracks", TestGame.Label("NewbieQuestWin/quest_content/quest_item(Clone)"));
+			Assert.Null(GameObject.Find("NewbieQuestWin/quest_content/quest_item(Clone)/UISprite"));
 			Assert.Null(GameObject.Find("NewbieQuestWin/claim_btn"));
 			NewbieQuestManager.Instance.FinishNewbieQuest(NewbieQuestManager.train_soldier_key);
 			g.Do("click NewbieQuestWin NextStep");

@@ -20,8 +20,10 @@ public class ResearchTests
 			Assert.Equal("Oil Drilling Lv0", TestGame.Label(Uni + "/tech_grid/item01/tech_name"));
 			g.Do("click " + Uni + "/tech_grid/item00 OpenResearchTechWin");
 			Assert.Equal("500", TestGame.Label(TechPanel + "/need_gold_label"));
+			Assert.Equal("Iron output +5%", TestGame.Label(TechPanel + "/tech_desc"));
 			g.Do("click " + TechPanel + " ResearchTech");
 			Assert.Equal("Iron Mining Lv.0 to Lv.1", TestGame.Label(Uni + "/tech_grid/item00/tech_name"));
+			Assert.Equal("Iron output +5%", TestGame.Label(Uni + "/tech_grid/item00/tech_desc"));
 			Assert.Equal("11600", TestGame.Label("PlayerInfoManager/IronLabel"));
 			g.On("9003", "9003 GAMECMD.STC_GAMECMD_RESEARCH_T nRst1=0 nQueueID3=3 nExcelID4=3 nLevel5=1");
 			g.Do("click " + Uni + "/tech_grid/item03 OpenResearchTechWin");
@@ -129,7 +131,7 @@ public class ResearchTests
 		}
 	}
 
-	const string Shop = "Workshop/WorkshopWin", PropsPanel = Shop + "/make_props_panel", EquipPanel = Shop + "/equip_grid/item00/make_equips_panel";
+	const string Shop = "Workshop/WorkshopWin", PropsPanel = Shop + "/make_props_panel", EquipPanel = Shop + "/make_equip_panel";
 
 	// 25 crystal fragments (52000), 7 steel plates (5001), 5 circuit boards (5002), 30 medals (8000); the workshop
 	// window on a tab (the tabs are a radio group in the prefab: turning the others off stands for it).
@@ -160,7 +162,9 @@ public class ResearchTests
 			g.Do("click " + PropsPanel + " ReqMakeProps");
 			Assert.Equal("Please enter how many to make.", TestGame.Label("PopWindow/PopWarnWin/pop_text"));
 			g.Do("type " + PropsPanel + "/make_num_input 2");
+			uint gold = CommonData.player_online_info.Gold;
 			g.Do("click " + PropsPanel + " ReqMakeProps");
+			Assert.Equal((gold - 1000).ToString(), TestGame.Label("PlayerInfoManager/GoldLabel"));
 			g.On("5004", "5004 GAMECMD.STC_GAMECMD_MAKE_ITEM_T nRst1=0 nExcelID2=3002 nNum3=1 nQueueID5=4");
 			Tab(g, "props_tab");
 			g.Do("click " + Shop + "/props_grid/item02 OpenMakePropsWin");
@@ -207,7 +211,9 @@ public class ResearchTests
 			g.Do("type " + EquipPanel + "/make_num_input 1");
 			g.Do("click " + EquipPanel + " InPutChange");
 			Assert.Equal("7/2", TestGame.Label(EquipPanel + "/material_root/item00/num_label"));
+			uint gold = CommonData.player_online_info.Gold;
 			g.Do("click " + EquipPanel + " ReqMakeProps");
+			Assert.Equal((gold - 2000).ToString(), TestGame.Label("PlayerInfoManager/GoldLabel"));
 			Tab(g, "making_tab");
 			Assert.Equal("Combat Helmet", TestGame.Label(Shop + "/making_grid/item00/equip_name"));
 			Assert.Equal(5u, ItemsManager.instance.GetItem(5001u).nNum2);
@@ -233,10 +239,7 @@ public class ResearchTests
 			ArmyTests.Push(g, "6005 GAMECMD.STC_GAMECMD_NEW_EQUIPMENT_T nNum1=2 + GAMECMD.EquipUnit nEquipID1=1002 nExcelID2=20001 nLevel3=1"
 				+ " + GAMECMD.EquipUnit nEquipID1=1003 nExcelID2=20002 nLevel3=1");
 			g.Do("click BuildingManager OpenAircraftCarrierWin");
-			// The prefab numbers the four slots 1-4 (plane, radar, fire control, reactor).
-			AircraftCarrierWin win = GameObject.Find(Carrier).GetComponent<AircraftCarrierWin>();
-			win.equip_plane.slot_id = 1; win.equip_radar.slot_id = 2; win.equip_fire_control.slot_id = 3; win.equip_reactor.slot_id = 4;
-			g.Do("click " + Carrier + " InitialData");
+			Assert.Equal("equip_helmet", GameObject.Find(Carrier + "/equip_plane/icon").GetComponent<UISprite>().spriteName);
 			g.Do("click " + Carrier + "/equip_fire_control OnClick");
 			Assert.Equal("No equipment", TestGame.Label(Operate + "/no_equip_label"));
 			g.Do("click " + Carrier + "/equip_radar OnClick");

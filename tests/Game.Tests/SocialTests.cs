@@ -228,8 +228,8 @@ public class SocialTests
 			g.Do("click BuildingManager OpenMessageWin");
 			MailDetailPanel panel = GameObject.Find("Message/MessageWin/mail_detail_panel").GetComponent<MailDetailPanel>();
 			panel.InitialAwardUI(ext);
-			Assert.Equal(icons, string.Join("|", panel.award_obj.GetComponentsInChildren<UISprite>()
-				.Select(s => s.spriteName + " " + s.GetComponent<UILabel>().text)));
+			Assert.Equal(icons, string.Join("|", panel.award_obj.transform.Cast<Transform>()
+				.Select(t => t.GetComponentInChildren<UISprite>().spriteName + " " + t.GetComponentInChildren<UILabel>().text)));
 		}
 	}
 

@@ -25,12 +25,16 @@ public class TestGame : IDisposable
 	}
 
 	/// <summary>Logs in; extra reply files (relative to host/) and lines ("on KEY" / reply lines) come after the start's.</summary>
-	public TestGame(params string[] replies)
+	public TestGame(params string[] replies) : this(null, replies) { }
+
+	/// <summary>As above, with replies that the test sets (On) before the login.</summary>
+	public TestGame(Action<TestGame> before, params string[] replies)
 	{
 		// A window's static flag outlives a window that a test left open (the game clears it in DismissPanel).
 		MessageWin.ShowMailDeatialPanel = false;
 		ReplyFile.Load(Server, Path.Combine(HostDir, "replies.txt"));
 		foreach (string r in replies) ReplyFile.Load(Server, Path.Combine(HostDir, r));
+		before?.Invoke(this);
 		Server.Start(0);
 		Host.Start(new Dictionary<string, string> {
 			{ "server_port", Server.Port.ToString() }, { "account", "player@example.com" }, { "password", "secret1" } });
@@ -62,7 +66,7 @@ public class TestGame : IDisposable
 	public static string Label(string path)
 	{
 		GameObject go = GameObject.Find(path);
-		return go == null ? null : go.GetComponent<UILabel>().text;
+		return go == null ? null : go.GetComponentInChildren<UILabel>().text;
 	}
 
 	/// <summary>The game commands (nGameCmd2) the server got, in order.</summary>

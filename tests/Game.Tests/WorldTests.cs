@@ -60,8 +60,7 @@ public class WorldTests
 			g.Do("click Favorite/CollectPosWin CollectPos");
 			Assert.Equal("Position bookmarked.", Prompt());
 
-			FavoriteWin.OpenWindow();
-			g.Idle();
+			g.Do("click FavoriteManager OpenFavoriteWin");
 			Assert.Equal("Iron Lv.2", TestGame.Label("Favorite/FavoriteWin/favorite_grid/item02/name_label"));
 			g.Do("click Favorite/FavoriteWin/favorite_grid/item00 SureDeletePos");
 			Assert.Equal("[118,80]", TestGame.Label("Favorite/FavoriteWin/favorite_grid/item00/pos_label"));
@@ -321,17 +320,26 @@ public class WorldTests
 	[Fact]
 	public void Job55_IncomingAttackWarnings()
 	{
-		using (TestGame g = new TestGame())
+		// The player is in alliance 5; Dan's march comes from it, Eve is in no alliance.
+		using (TestGame g = new TestGame(t => {
+			t.On("1006", "1006 GAMECMD.STC_GAMECMD_GET_CHAR_ATB_T nRst1=0 nAccountID2=10001 szName4=Commander nLevel13=5 nPosX16=120 nPosY17=85 nGuideStep23=100 bGuideQuestFinished32=1 nGuildID25=5");
+			t.On("12002", "12002 GAMECMD.STC_GAMECMD_GET_DEFEND_MARCH_STATUS_T nRst1=0 nNum2=3 + GAMECMD.DefendMarchStatus nEventID1=61 nCombatType2=1 nMarchType3=1 nMarchTime4=240 nTotalTime5=300 nPeerPosX6=110 nPeerPosY7=70 nCombatPosX8=120 nCombatPosY9=85 szName11=Dan nGuildID14=5 + GAMECMD.DefendMarchStatus nEventID1=62 nCombatType2=6 nMarchType3=1 nMarchTime4=500 nTotalTime5=600 nPeerPosX6=123 nPeerPosY7=88 nCombatPosX8=120 nCombatPosY9=85 szName11=Bob szDstName13=Commander nGuildID14=6 + GAMECMD.DefendMarchStatus nEventID1=63 nCombatType2=1 nMarchType3=1 nMarchTime4=700 nTotalTime5=800 nPeerPosX6=100 nPeerPosY7=60 nCombatPosX8=120 nCombatPosY9=85 szName11=Eve");
+		}))
 		{
-			g.On("12002", "12002 GAMECMD.STC_GAMECMD_GET_DEFEND_MARCH_STATUS_T nRst1=0 nNum2=2 + GAMECMD.DefendMarchStatus nEventID1=61 nCombatType2=1 nMarchType3=1 nMarchTime4=240 nTotalTime5=300 nPeerPosX6=110 nPeerPosY7=70 nCombatPosX8=120 nCombatPosY9=85 szName11=Dan nGuildID14=5 + GAMECMD.DefendMarchStatus nEventID1=62 nCombatType2=6 nMarchType3=1 nMarchTime4=500 nTotalTime5=600 nPeerPosX6=123 nPeerPosY7=88 nCombatPosX8=120 nCombatPosY9=85 szName11=Bob szDstName13=Commander nGuildID14=6");
+			Assert.Equal(new[] { "Bob", "Eve" }, MarchManager.instance.DefList.Select(d => DataConvert.BytesToStr(d.szName11)));
 			Push(g, "12203 GAMECMD.STC_GAMECMD_COMBAT_NOTIFY_PVP_T nEventID1=61");
 			Assert.True(GameObject.Find("MarchManager/defense_warn_icon").activeSelf);
 			g.Do("click MarchManager OpenDefenseWarnWin");
-			Assert.Equal("From: Bob", TestGame.Label("March/DefenseWarnWin/situation_grid/item01/attacker_name"));
-			Assert.Equal("siege_icon", GameObject.Find("March/DefenseWarnWin/situation_grid/item01/warn_icon").GetComponent<UISprite>().spriteName);
-			g.Do("click March/DefenseWarnWin/situation_grid/item01 CheckEnemyTroop");
+			Assert.Equal("From: Bob", TestGame.Label("March/DefenseWarnWin/situation_grid/item00/attacker_name"));
+			Assert.Equal("siege_icon", GameObject.Find("March/DefenseWarnWin/situation_grid/item00/warn_icon").GetComponent<UISprite>().spriteName);
+			g.Do("click March/DefenseWarnWin/situation_grid/item00 CheckEnemyTroop");
 			Assert.Equal("100", TestGame.Label("March/EnemyTroopWin/position_obj/Pos3/Num"));
 			Assert.Equal(123u, EnemyTroopWin.posx);
+
+			// Out of the alliance: every attack shows, Eve's too.
+			CommonData.player_online_info.AllianceID = 0;
+			g.Do("click MarchManager GetDefWarSituation");
+			Assert.Equal(new[] { "Dan", "Bob", "Eve" }, MarchManager.instance.DefList.Select(d => DataConvert.BytesToStr(d.szName11)));
 		}
 	}
 	static ArmyUnit Unit(uint id, uint num) { return new ArmyUnit { nExcelID1 = id, nLevel2 = 1, nNum3 = num }; }
