@@ -113,9 +113,7 @@ namespace UnityEngine
 			foreach (Transform k in kids) { Transform t = Match(k, name, false); if (t != null) return t; }
 			// A placeholder takes on a child it is asked for and lacks: the real prefab would have held it.
 			if (!go.placeholder || name.Contains("/")) return null;
-			var child = new GameObject(name) { placeholder = true };
-			child.transform.SetParent(this, false);
-			return child.transform;
+			return go.Child(name).transform;
 		}
 		public Transform FindChild(string name) => Find(name);
 

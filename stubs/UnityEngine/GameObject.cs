@@ -114,16 +114,19 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>(bool includeInactive) =>
 			(GetComponentInChildren(typeof(T), includeInactive) ?? (placeholder ? GetComponentInChildren(typeof(T), true) ?? Part(typeof(T)) : null)) is T t ? t : default;
 		// A placeholder asked for a widget in its tree: the prefab held it on a child (a row's label, its icon); a game class on itself.
-		Component Part(Type type)
+		Component Part(Type type) =>
+			type.Assembly != typeof(GameObject).Assembly || destroyed ? Has(type, true) : Child(type.Name).Has(type, true);
+
+		// A blank placeholder child; a prefab placeholder's child stays out of the scene with it.
+		internal GameObject Child(string name)
 		{
-			if (type.Assembly != typeof(GameObject).Assembly || destroyed) return Has(type, true);
 			bool was = Resources.building;
 			Resources.building = asset;
 			try
 			{
-				var child = new GameObject(type.Name) { placeholder = true };
+				var child = new GameObject(name) { placeholder = true };
 				child.transform.SetParent(transform, false);
-				return child.Has(type, true);
+				return child;
 			}
 			finally { Resources.building = was; }
 		}

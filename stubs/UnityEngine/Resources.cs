@@ -70,14 +70,14 @@ namespace UnityEngine
 				foreach (FieldInfo f in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
 				{
 					Type ft = f.FieldType;
+					if (!ft.IsPrimitive && !typeof(Object).IsAssignableFrom(ft)) continue;
 					string joined = Joined(c, type.Name + "." + f.Name), name = joined ?? f.Name;
-					if (joined != null && ft.IsPrimitive) { f.SetValue(c, Convert.ChangeType(joined, ft, System.Globalization.CultureInfo.InvariantCulture)); continue; }
-					if (!typeof(Object).IsAssignableFrom(ft) || f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || f.GetValue(c) is Object v && v) continue;
+					if (ft.IsPrimitive) { if (joined != null) f.SetValue(c, Convert.ChangeType(joined, ft, System.Globalization.CultureInfo.InvariantCulture)); continue; }
+					if (joined == "" || f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || f.GetValue(c) is Object v && v) continue;
 					bool asGo = ft.IsAssignableFrom(typeof(GameObject)), asT = ft.IsAssignableFrom(typeof(Transform));
 					if (!asGo && !asT && (!typeof(Component).IsAssignableFrom(ft) || ft.IsAbstract)) continue;
 					// A field of a game class that an enclosing object carries (an item's window), or a blank child of it
 					// named by the field (the window's panel), points to it.
-					if (joined == "") continue;
 					Component up = null;
 					for (Transform p = joined != null ? c.transform : c.transform.parent; up == null && p != null && ft.Assembly == type.Assembly; p = p.parent)
 						up = p.gameObject.Has(ft) ?? p.kids.Find(k => k.name == name && k.gameObject.placeholder)?.gameObject.Has(ft, true);
