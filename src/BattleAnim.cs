@@ -14,6 +14,7 @@ public class BattleAnim : MonoBehaviour
     // Use this for initialization
     void Awake()
     {
+        anim.animationEventDelegate += AnimationEventDelegate;
     }
 
     // Update is called once per frame
