@@ -169,7 +169,7 @@ public class BattleLogWin : MonoBehaviour {
 	
 	/// <summary>
 	/// Opened straight from combat data with no mail, so now_mail_unit stays unset and the forward
-	/// actions have nothing to send.
+	/// button is disabled, as it has nothing to send.
 	/// </summary>
 	public void InitialByCombatData( CombatData combat_data ) {
 		battle_title.text = string.Empty;
@@ -188,6 +188,8 @@ public class BattleLogWin : MonoBehaviour {
 			mail_btn.target.spriteName = "write_mail_btn_black";
 		}
 		attack_btn.gameObject.SetActive( false );
+		forward_btn.GetComponent<Collider>().enabled = false;
+		forward_btn.target.spriteName = "forward_btn_black";
 	}
 
 	//添加战报攻击城市胜利文字
