@@ -11,6 +11,8 @@ public class BattleLogicManager
     public static int max_tick = 40;
     public static int AttackRound = 0;
     public static int DefenseRound = 0;
+    private int attack_round = 0;
+    private int defense_round = 0;
 
 
     private BattleLogic.Random random;
@@ -232,7 +234,7 @@ public class BattleLogicManager
 
     /// <summary>
     /// The counter list is taken by reference and not copied. AttackRound and DefenseRound are
-    /// static, so they are shared by every instance.
+    /// static mirrors of the latest counts, so they are shared by every instance.
     /// </summary>
     public void InitialData(BattleMatrixData[] AttackMatrix,
                             FleetSupportData AttackFleetSupport,
@@ -244,6 +246,8 @@ public class BattleLogicManager
     {
         CounterList = CounterData;
         tick_num = 1;
+        attack_round = 0;
+        defense_round = 0;
         AttackRound = 0;
         DefenseRound = 0;
 
@@ -330,11 +334,11 @@ public class BattleLogicManager
         {
             return rst;
         }
-        if (AttackRound > DefenseRound)
+        if (attack_round > defense_round)
         {
             attack_then_defense = false;
         }
-        else if (AttackRound < DefenseRound)
+        else if (attack_round < defense_round)
         {
             attack_then_defense = true;
         }
@@ -481,7 +485,7 @@ public class BattleLogicManager
         }
         // The average of the two sides' round counts is compared against max_tick. With max_tick
         // 40, the battle ends once (AttackRound+DefenseRound)/2 reaches 40.
-        if ((AttackRound + DefenseRound) / 2 + 1 > max_tick)
+        if ((attack_round + defense_round) / 2 + 1 > max_tick)
         {
             //防方獲勝
             battle_rst = 2;
@@ -665,7 +669,8 @@ public class BattleLogicManager
 
         if (new_round)
         {
-            AttackRound += 1;
+            attack_round += 1;
+            AttackRound = attack_round;
             //attack轉下一輪時設定b為未攻擊過
             for (int i = 0; i < BattleLogicManager.MAX_ROW; i++)
             {
@@ -691,7 +696,8 @@ public class BattleLogicManager
 
         if (new_round)
         {
-            DefenseRound += 1;
+            defense_round += 1;
+            DefenseRound = defense_round;
             //defense轉下一輪時設定為未攻擊過
             for (int i = 0; i < BattleLogicManager.MAX_ROW; i++)
             {
