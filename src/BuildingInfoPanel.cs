@@ -121,8 +121,10 @@ public class BuildingInfoPanel : MonoBehaviour
 				button_2.GetComponentInChildren<UILabel>().text = U3dCmn.GetWarnErrTipFromMB(38);
 				UIEventListener.Get(button_1.gameObject).onClick = UpgradeBuilding;
 				UIEventListener.Get(button_2.gameObject).onClick = InstantUpgradeBuilding;
-				// A disabled button gets the disabled sprite, but the enabled branch sets only the
-				// collider, so the sprite is not restored when resources later suffice.
+				// A disabled button gets the disabled sprite; an enabled button gets its collider
+				// and normal sprite back.
+				button_2.GetComponent<Collider>().enabled = true;
+				button_2.target.spriteName = button_2.normalSprite;
 				if(is_resource_ok == false)
 				{
 					button_1.GetComponent<Collider>().enabled = false;
@@ -139,6 +141,7 @@ public class BuildingInfoPanel : MonoBehaviour
 				else
 				{
 					button_1.GetComponent<Collider>().enabled = true;
+					button_1.target.spriteName = button_1.normalSprite;
 				}
                 int now_time = next_building_info.BuildTime;
                 // Build time is shortened by the building tech rate, e.g. 600 s with a rate of 0.2
@@ -156,6 +159,10 @@ public class BuildingInfoPanel : MonoBehaviour
 				button_2.GetComponentInChildren<UILabel>().text = U3dCmn.GetWarnErrTipFromMB(43);
 				UIEventListener.Get(button_1.gameObject).onClick = CancelUpgrade;
 				UIEventListener.Get(button_2.gameObject).onClick = SpeedUp;
+				button_1.GetComponent<Collider>().enabled = true;
+				button_1.target.spriteName = button_1.normalSprite;
+				button_2.GetComponent<Collider>().enabled = true;
+				button_2.target.spriteName = button_2.normalSprite;
 
 				StopCoroutine("Countdown");
 				StartCoroutine("Countdown",unit.BuildEndTime);

@@ -73,6 +73,9 @@ public class UIImageButton : MonoBehaviour
 {
 	UISprite mTarget;
 
+	/// <summary>The sprite an enabled button shows; set by the prefab, blank on a placeholder.</summary>
+	public string normalSprite = "";
+
 	public UISprite target
 	{
 		get { if (mTarget == null) mTarget = GetComponentInChildren<UISprite>(true); return mTarget; }
