@@ -1654,6 +1654,9 @@ public class BuildingManager : MonoBehaviour
 	{
 		int time = U3dCmn.GetCmnDefNum ((uint)CommonCmnDef.SEND_CUTDOWN);
 		while (true) {
+			if (LimitShopManager.Instance.item_list.Count == 0) {
+				yield return new WaitForSeconds(time);
+			}
 			// Flagged items take turns in the icon, each shown for the configured interval.
 			// Unflagged items still take up one interval each.
 			for (int i = 0; i < LimitShopManager.Instance.item_list.Count; i ++) {
