@@ -78,9 +78,9 @@ public class FriendApplyWin : MonoBehaviour
     /// </summary>
     private void GetApplyData()
     {
-        // Steps back a page when exactly one request sits on the current page. Example: with 11
-        // requests on page 2, 11 - 10 * 1 = 1, so page 1 is loaded.
-        if (now_page_num > 1 &&FriendManager.instance.apply_total_num - item_num_max * (now_page_num - 1) == 1)
+        // Steps back a page when the last request shown on the current page was approved or
+        // refused, which empties the local page list; a page turn keeps the old page's list.
+        if (now_page_num > 1 &&FriendManager.instance.friend_apply_list.Count == 0)
         {
             now_page_num--;
         }
