@@ -113,7 +113,7 @@ public class GuildCreateWin : MonoBehaviour
                 guild_item_array[i].SetActive(true);
                 guild_item_array[i].GetComponent<GuildItem>().InitialData(guild_data);
             }
-            for (; i < MessageManager.item_num_max; ++i)
+            for (; i < guild_item_array.Length; ++i)
             {
                 guild_item_array[i].SetActive(false);
             }
