@@ -176,6 +176,10 @@ public class GuildInfoWin : MonoBehaviour {
 			
 			quit_guild_btn.SetActive(false);
 		}
+		else if(guild_list_tab.isChecked)
+		{
+			GuildManager.instance.ReqGuildList((uint)(now_page_num - 1), (uint)GuildManager.instance.item_num_max, true);
+		}
 		else
 		{
 			InitialData(true);
