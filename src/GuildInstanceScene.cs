@@ -112,9 +112,12 @@ public class GuildInstanceScene : MonoBehaviour {
 					
 				}	
 			}
-			// The last position is updated every frame as well, so each move is measured from the
-			// previous frame.
-			lastPosition = Input.mousePosition;
+			// The last position is updated every frame while no touch is pressed; during a drag it
+			// is kept so small moves add up.
+			if (!isPressed)
+			{
+				lastPosition = Input.mousePosition;
+			}
 		}
 	}
 	
