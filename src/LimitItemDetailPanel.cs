@@ -77,6 +77,7 @@ public class LimitItemDetailPanel : MonoBehaviour {
 			for(int i = property_list.Count; j < i; j++){
 				GameObject equip_property = U3dCmn.GetChildObjByName(equip_property_obj, "Property" + (j + 1));
 				if(equip_property != null){
+					equip_property.SetActive(true);
 					equip_property.GetComponentInChildren<UISprite>().spriteName = property_list[j].icon_name;
 					equip_property.GetComponentInChildren<UILabel>().text = "+" + property_list[j].num;
 				}
