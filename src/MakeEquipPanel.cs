@@ -135,7 +135,7 @@ public class MakeEquipPanel : MonoBehaviour {
 		max_make_num = GetMaxMakeNum();
 		if(max_make_num > 0)
 		{
-			if(BuildingManager.WorkShopLevel >= now_equip_list[0].WorkShopLevel)
+			if(BuildingManager.WorkShopLevel >= now_equip_info.WorkShopLevel)
 			{
 				make_btn.GetComponent<Collider>().enabled = true;
 				make_btn.target.spriteName = "button1";
@@ -243,6 +243,8 @@ public class MakeEquipPanel : MonoBehaviour {
 		// ItemStr holds "id*count*id*count…" pairs, e.g. "8000*5*1201*2" means 5 medals and 2 of
 		// item 1201. An odd trailing piece is dropped by the /2. Item 8000 is the medal, kept as
 		// medal_price instead of a material.
+		this.medal_price = 0;
+		material_list.Clear();
 		if(equip_info.ItemStr != string.Empty && equip_info.ItemStr != null)
 		{
 			material_list.Clear();
@@ -271,23 +273,19 @@ public class MakeEquipPanel : MonoBehaviour {
 	}
 	private int GetMaxMakeNum()
 	{
-		// A zero gold or medal price returns 0, which also prevents dividing by zero below. The
-		// iron, silicon and material divisions have no such check.
-		if(now_equip_info.Gold == 0 || this.medal_price == 0)
-		{
-			return 0;
-		}
-		uint max_iron = CommonData.player_online_info.Iron/now_equip_info.Iron;
-		uint max_silicon = CommonData.player_online_info.Silicon/now_equip_info.Silicon;
-		uint max_gold = CommonData.player_online_info.Gold/now_equip_info.Gold;
+		// A zero iron, silicon, gold or medal price sets no limit, so it is never divided by. The
+		// material divisions have no such check.
+		uint max_iron = now_equip_info.Iron == 0 ? (uint)int.MaxValue : CommonData.player_online_info.Iron/now_equip_info.Iron;
+		uint max_silicon = now_equip_info.Silicon == 0 ? (uint)int.MaxValue : CommonData.player_online_info.Silicon/now_equip_info.Silicon;
+		uint max_gold = now_equip_info.Gold == 0 ? (uint)int.MaxValue : CommonData.player_online_info.Gold/now_equip_info.Gold;
 		
 		//medal
 		uint max_medal = 0;
 		// Each limit is holdings divided by the cost of one item. The result is the smallest of
 		// all limits; e.g. gold allows 10, medals 3 and materials 5, so the answer is 3.
-		max_medal = ItemsManager.instance.GetItem(8000).nNum2/medal_price;
-		uint max_combine = 0;
-		// Without materials, max_combine stays 0, so the overall maximum is 0.
+		max_medal = medal_price == 0 ? (uint)int.MaxValue : ItemsManager.instance.GetItem(8000).nNum2/medal_price;
+		uint max_combine = (uint)int.MaxValue;
+		// Without materials, max_combine sets no limit.
 		if(material_list.Count > 0)
 		{
 			max_combine = ItemsManager.instance.GetItem(material_list[0].nExcelID1).nNum2/material_list[0].nNum2;
@@ -443,6 +441,7 @@ public class MakeEquipPanel : MonoBehaviour {
 			GameObject property = U3dCmn.GetChildObjByName(this.property_obj,"Property" + (count+1));
 			if(property != null)
 			{
+				property.SetActive(true);
 				property.GetComponentInChildren<UISprite>().spriteName = temp_list[count].icon_name;
 				property.GetComponentInChildren<UILabel>().text = "+" + temp_list[count].num;
 			}
