@@ -129,9 +129,9 @@ public class MakePropsPanel : MonoBehaviour {
 	}
 	private uint GetMaxMakeNum(WorkShopItem props_info)
 	{
-		uint max_gold = CommonData.player_online_info.Gold/props_info.Gold;
-        // Divides by the item's gold and medal prices; a zero price would throw.
-        uint max_medal = ItemsManager.instance.GetItem(8000).nNum2 / props_info.Medal;
+		uint max_gold = props_info.Gold == 0 ? uint.MaxValue : CommonData.player_online_info.Gold/props_info.Gold;
+        // Divides by the item's gold and medal prices; a zero price puts no limit on the count.
+        uint max_medal = props_info.Medal == 0 ? uint.MaxValue : ItemsManager.instance.GetItem(8000).nNum2 / props_info.Medal;
 		uint temp_1 = System.Math.Min(max_gold,max_medal);
 		return temp_1;
 	}
