@@ -272,8 +272,9 @@ public class MarketOfferWin : MonoBehaviour {
 				num = lookingfor_min_num;
 			}
 
-			// The divisor is zero when max equals min, for example when no amount is offered.
-			float rate = (float)(num - lookingfor_min_num) / (lookingfor_max_num - lookingfor_min_num);
+			// With no band (max not above min, for example when no amount is offered) the slider
+			// stays at 0 rather than dividing by zero.
+			float rate = lookingfor_max_num > lookingfor_min_num ? (float)(num - lookingfor_min_num) / (lookingfor_max_num - lookingfor_min_num) : 0f;
 			lookingfor_res_slider.sliderValue = rate;
 			
 			lookingfor_res_input.text = U3dCmn.GetNumStr(num);
