@@ -324,7 +324,7 @@ public class PlayerInfoManager : MonoBehaviour {
 		// Nothing changes while the carrier window is open. When show_equip_warn is true, the
 		// prompt is hidden.
 		GameObject go = GameObject.Find("AircraftCarrier/AircraftCarrierWin");
-		if(go == null) {
+		if(go == null && equip_prompt != null) {
 			if(show_equip_warn == false) {
 				if(ItemsManager.EquipMap.Count > 0) {
 					if(EquipManager.Instance.CheckAllUpgradeOrSynth() == true) {
