@@ -1219,7 +1219,7 @@ public class QuestManager : MonoBehaviour {
 
         if (str.Length >= 2)
         {
-            str = str.Substring(0, str.Length - 2);
+            str = str.Substring(0, str.Length - (item_array.Length > 0 ? 2 : 1));
         }
         str = U3dCmn.GetWarnErrTipFromMB(288) + " " + str;
 
