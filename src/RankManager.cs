@@ -119,9 +119,10 @@ public class RankManager : MonoBehaviour {
             
             System.Array.Copy(buff, offset, data_buff, 0, data_length);
             GAMECMD.RankChampion[] champion_list = DataConvert.ByteToStructArray<GAMECMD.RankChampion>(data_buff, champion_rst.nNum2);
+            RankChampionList.Clear();
             for(int i=0; i< champion_list.Length; i++)
             {
-                // This list is never cleared here, so each successful reply appends to what was
+                // The list is cleared above, so each successful reply replaces what was
                 // cached before.
                 RankChampionList.Add(champion_list[i]);
             }
