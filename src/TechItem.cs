@@ -89,6 +89,7 @@ public class TechItem : MonoBehaviour
 		}
 		this.lock_icon.SetActive(false);
 		this.can_train = true;
+		this.research = false;
 	}
 
 	public void InitialResearchingData(GAMECMD.ResearchTimeEvent time_event)
@@ -129,6 +130,7 @@ public class TechItem : MonoBehaviour
 		this.tech_name.text = string.Format(U3dCmn.GetWarnErrTipFromMB(78), techDescFromMb.Name, wait_unit.nLevel3 - 1u, wait_unit.nLevel3);
 		this.tech_desc.text = string.Format(techDescFromMb.Desc, U3dCmn.GetTechInfoFromMb(wait_unit.nExcelID2, wait_unit.nLevel3).Effect * 100f);
 		this.tech_status_bg.spriteName = U3dCmn.GetTransparentPic();
+		base.StopCoroutine("Countdown");
 		// A queued item has no running timer, so the bar stays empty and speed-up is disabled.
 		this.research_time_slider.sliderValue = 0f;
 		this.research_time_label.text = string.Format(U3dCmn.GetWarnErrTipFromMB(41), new object[0]);
