@@ -181,16 +181,16 @@ public class UpgradeSoldierWin : MonoBehaviour
         uint need_silicon = (uint)(next_soldier_info.Silicon - now_soldier_info.Silicon);
         uint need_gold = (uint)(next_soldier_info.Gold - now_soldier_info.Gold);
 
-        // If any resource step is zero, 0 is returned; this also keeps the divisions below from
-        // dividing by zero.
-        if (need_iron == 0 || need_oil == 0 || need_silicon == 0 || need_gold == 0)
+        // A resource whose step is zero does not limit the count; this also keeps the divisions
+        // below from dividing by zero.
+        if (need_iron == 0 && need_oil == 0 && need_silicon == 0 && need_gold == 0)
         {
-            return 0;
+            return uint.MaxValue;
         }
-        uint max_iron = (uint)(CommonData.player_online_info.Iron / need_iron);
-        uint max_oil = (uint)(CommonData.player_online_info.Oil / need_oil);
-        uint max_silicon = (uint)(CommonData.player_online_info.Silicon / need_silicon);
-        uint max_gold = (uint)(CommonData.player_online_info.Gold / need_gold);
+        uint max_iron = need_iron == 0 ? uint.MaxValue : (uint)(CommonData.player_online_info.Iron / need_iron);
+        uint max_oil = need_oil == 0 ? uint.MaxValue : (uint)(CommonData.player_online_info.Oil / need_oil);
+        uint max_silicon = need_silicon == 0 ? uint.MaxValue : (uint)(CommonData.player_online_info.Silicon / need_silicon);
+        uint max_gold = need_gold == 0 ? uint.MaxValue : (uint)(CommonData.player_online_info.Gold / need_gold);
         // The scarcest resource limits the count, e.g. iron for 30 and gold for 12 gives 12.
         uint num = (uint)Math.Min(Math.Min(Math.Min(max_iron, max_oil), max_silicon), max_gold);
 
