@@ -180,11 +180,11 @@ public class VIPInfoWin : MonoBehaviour
         float load_vip = CommonData.player_online_info.Vip / 10.0f;
         int now_vip_exp = U3dCmn.GetVipInfo((int)CommonData.player_online_info.Vip).TotalVipCount;
         int next_vip_exp = U3dCmn.GetVipInfo((int)CommonData.player_online_info.Vip + 1).TotalVipCount;
-        // When the next level's TotalVipCount is 0, the band becomes 1 wide, which avoids a
-        // division by zero.
+        // When the next level's TotalVipCount is 0, there is no band above, so the result stays
+        // at the current level.
         if (next_vip_exp == 0)
         {
-            next_vip_exp = now_vip_exp + 1;
+            return load_vip;
         }
         float add_exp = (float)(CommonData.player_online_info.VipPoint - now_vip_exp) / (float)(next_vip_exp - now_vip_exp) * 0.1f;
 
