@@ -79,7 +79,9 @@ public class WorkshopWin : MonoBehaviour
 
     void Start()
     {
-        // InitialData also subscribes, and DismissPanel removes this handler once.
+        // InitialData also subscribes; each removes first so the handler is held once, and
+        // DismissPanel removes it.
+        PlayerInfoManager.instance.RefreshPlayerDataCallBack -= this.RefreshTopRes;
         PlayerInfoManager.instance.RefreshPlayerDataCallBack += this.RefreshTopRes;
 
         diamond_label.text = CommonData.player_online_info.Diamond.ToString();
@@ -143,6 +145,7 @@ public class WorkshopWin : MonoBehaviour
         now_unit = unit;
         this.initial_ui = true;
 
+        PlayerInfoManager.instance.RefreshPlayerDataCallBack -= this.RefreshTopRes;
         PlayerInfoManager.instance.RefreshPlayerDataCallBack += this.RefreshTopRes;
     }
 
