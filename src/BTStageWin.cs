@@ -120,9 +120,12 @@ public class BTStageWin : MonoBehaviour {
                               }
               }
             }
-            // Storing the position every frame keeps the next drag delta relative to the last
-            // frame.
-            lastPosition = Input.mousePosition;
+            // The position is stored every frame while no touch is pressed; during a drag it is
+            // kept so small moves add up.
+            if (!isPressed)
+            {
+                lastPosition = Input.mousePosition;
+            }
         }
     }
     private void DragScreen()

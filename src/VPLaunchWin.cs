@@ -126,9 +126,11 @@ public class VPLaunchWin : MonoBehaviour
 					break;
 				}
 			}
-			// Tracked every frame so the first move after a press measures from the latest
-			// position.
-			lastPosition = Input.mousePosition;
+			// Tracked every frame while no touch is pressed, so the first move after a press
+			// measures from the latest position and small moves during a drag add up.
+			if (!isPressed) {
+				lastPosition = Input.mousePosition;
+			}
 		}
 	}
 	
