@@ -274,7 +274,7 @@ public class GuildInfoWin : MonoBehaviour {
 			// Members are paged on the client from the full member_list. Example: 25 members, 10
 			// per page, page 3 gives start 20 and end min(30, 25) = 25, so 5 rows.
 			int item_start = (now_page_num - 1) * GuildManager.instance.item_num_max;
-			int item_end = (item_start + GuildManager.instance.item_num_max) > item_num ? item_num : item_start + (int)MessageManager.item_num_max;
+			int item_end = (item_start + GuildManager.instance.item_num_max) > item_num ? item_num : item_start + GuildManager.instance.item_num_max;
 			for(int i = item_start;i < item_end;i++)
 			{
 				GAMECMD.GuildMemberUnit info = GuildManager.instance.member_list[i];
@@ -282,9 +282,8 @@ public class GuildInfoWin : MonoBehaviour {
 				member_item_array[item_index].GetComponent<GuildMemberItem>().InitialData(info);
 				item_index++;
 			}
-			// Remaining pool rows are hidden; this assumes MessageManager.item_num_max is not
-			// larger than the pool size from GuildManager.instance.item_num_max.
-			for (; item_index < MessageManager.item_num_max; item_index++)
+			// Remaining pool rows are hidden.
+			for (; item_index < member_item_array.Length; item_index++)
 			{
 				member_item_array[item_index].SetActive(false);
 			}
@@ -306,7 +305,7 @@ public class GuildInfoWin : MonoBehaviour {
 				guild_event_array[item_index].SetActive(true);
 				guild_event_array[item_index].GetComponent<GuildEventItem>().InitialData(info);
 			}
-			for (; item_index < MessageManager.item_num_max; item_index++)
+			for (; item_index < guild_event_array.Length; item_index++)
 			{
 				guild_event_array[item_index].SetActive(false);
 			}
@@ -339,7 +338,7 @@ public class GuildInfoWin : MonoBehaviour {
 				guild_item_array[item_index].SetActive(true);
 				guild_item_array[item_index].GetComponent<GuildItem>().InitialData(info);
 			}
-			for (; item_index < MessageManager.item_num_max; item_index++)
+			for (; item_index < guild_item_array.Length; item_index++)
 			{
 				guild_item_array[item_index].SetActive(false);
 			}
