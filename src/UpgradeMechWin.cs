@@ -212,17 +212,12 @@ public class UpgradeMechWin : MonoBehaviour
         uint need_silicon = upgrade_mech_info.Silicon;
         uint need_gold = upgrade_mech_info.Gold;
 
-        // A zero resource cost makes the upgrade count 0. Medal and CubeNum are divided without
+        // A zero resource cost does not limit the count. Medal and CubeNum are divided without
         // this guard, so they must be nonzero.
-        if (need_iron == 0 || need_oil == 0 || need_silicon == 0 || need_gold == 0)
-        {
-            return 0;
-        }
-
-        uint maxIron = CommonData.player_online_info.Iron / need_iron;
-        uint maxOil = CommonData.player_online_info.Oil / need_oil;
-        uint maxSilicon = CommonData.player_online_info.Silicon / need_silicon;
-        uint maxGold = CommonData.player_online_info.Gold / need_gold;
+        uint maxIron = need_iron == 0 ? uint.MaxValue : CommonData.player_online_info.Iron / need_iron;
+        uint maxOil = need_oil == 0 ? uint.MaxValue : CommonData.player_online_info.Oil / need_oil;
+        uint maxSilicon = need_silicon == 0 ? uint.MaxValue : CommonData.player_online_info.Silicon / need_silicon;
+        uint maxGold = need_gold == 0 ? uint.MaxValue : CommonData.player_online_info.Gold / need_gold;
 
         //计算奖章及机甲件
         uint need_medal = upgrade_mech_info.Medal;
