@@ -10,7 +10,7 @@ using Xunit;
 public class EventTests
 {
 	/// <summary>The pages asked for by the requests of that command (their nPage3, after the 5-byte header).</summary>
-	static uint[] Pages(TestGame g, string cmd)
+	internal static uint[] Pages(TestGame g, string cmd)
 	{
 		lock (g.Server.Replies)
 			return g.Server.Requests.Where(r => GameServer.StandInServer.KeyOf(r) == cmd).Select(r => BitConverter.ToUInt32(r, 5)).ToArray();

@@ -290,6 +290,34 @@ public class ResearchTests
 		}
 	}
 
+	// A Combat Helmet that needs no medals and no silicon is limited by the rest: 12000 iron for 4, 7 plates for 3.
+	[Fact]
+	public void EquipmentWithoutAMedalOrSiliconCostIsLimitedByTheRest()
+	{
+		EquipMakeInfo helmet = (EquipMakeInfo)CommonMB.EquipMakeInfo_Map[20001u];
+		string items = helmet.ItemStr;
+		uint silicon = helmet.Silicon;
+		try
+		{
+			helmet.ItemStr = "5001*2*5002*1";
+			helmet.Silicon = 0;
+			using (TestGame g = new TestGame())
+			{
+				OpenShop(g, "equip_tab");
+				CommonData.player_online_info.Iron = 12000;
+				CommonData.player_online_info.Gold = 30000;
+				g.Do("click " + Shop + "/equip_grid/item00 OpenMakeEquipWin");
+				Assert.Equal("3", Typed(g, EquipPanel));
+				Assert.Empty(EngineLoop.Exceptions);
+			}
+		}
+		finally
+		{
+			helmet.ItemStr = items;
+			helmet.Silicon = silicon;
+		}
+	}
+
 	static string Typed(TestGame g, string panel)
 	{
 		g.Do("type " + panel + "/make_num_input 99999");

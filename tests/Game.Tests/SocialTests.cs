@@ -90,6 +90,22 @@ public class SocialTests
 		}
 	}
 
+	// Eleven requests: the next page shows the one on page 2; refusing it steps back to page 1.
+	[Fact]
+	public void FriendRequestsTurnToALastPageOfOneAndStepBackWhenItEmpties()
+	{
+		using (TestGame g = new TestGame())
+		{
+			g.On("8200", "8200 GAMECMD.STC_GAMECMD_GET_FRIEND_APPLY_T nRst1=0 TotalNum2=11 nNum3=1 + GAMECMD.FriendApplyUnit nAccountID1=2005 szName3=Dee nLevel4=9");
+			OpenFriendTab(g, "friend_tab");
+			g.Do("click Friend/FriendWin OpenFriendApplyWin");
+			g.Do("click Friend/FriendApplyWin NextPage");
+			g.Do("click Friend/FriendApplyWin/apply_grid/item00 RefuseApply");
+			uint[] pages = EventTests.Pages(g, "8200");
+			Assert.Equal(new uint[] { 1, 0 }, pages.Skip(pages.Length - 2));
+		}
+	}
+
 	[Fact]
 	public void FriendQuotaCostsItsPriceOrAsksForDiamonds()
 	{
