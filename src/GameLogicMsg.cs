@@ -134,7 +134,7 @@ public class GameLogicMsg : MonoBehaviour {
         case 3001:
 			SoldierManager.instance.TrainSoldierRst( subdata );
             break;
-        // Per the existing note, the server also sends 3004 when training is stopped, so this
+        // The server also sends 3004 when training is stopped, so this
         // handler covers both an update and a stop.
         case 3004: //其中包括停止也发这个消息
 			SoldierManager.instance.GetTrainSoldierTERst( subdata );

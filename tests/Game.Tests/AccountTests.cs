@@ -4,7 +4,7 @@ using GameServer;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1-5: log in and the version kick, account settings, the commander, skills, another player's card.
+// Log in and the version kick, account settings, the commander, skills, another player's card.
 public class AccountTests
 {
 	const string Char = "CharInfo/CharInfoWin";

@@ -2,7 +2,7 @@ using GameServer;
 using UnityEngine;
 using Xunit;
 
-// Jobs 33-41: the alliance, from its list to its instance, against host/replies/alliance.txt.
+// The alliance, from its list to its instance, against host/replies/alliance.txt.
 public class AllianceTests
 {
 	const string Warn = "PopWindow/PopWarnWin/pop_text";

@@ -3,7 +3,7 @@ using GameServer;
 using UnityEngine;
 using Xunit;
 
-// Jobs 11-13: train and upgrade soldiers, the army and its wounded, mechs.
+// Train and upgrade soldiers, the army and its wounded, mechs.
 public class ArmyTests
 {
 	internal static void Push(TestGame g, string line)

@@ -6,7 +6,7 @@ using GameServer;
 using UnityEngine;
 using Xunit;
 
-// Jobs 6-10: build and upgrade, demolish and convert, speed-ups, kingdom status, city defense.
+// Build and upgrade, demolish and convert, speed-ups, kingdom status, city defense.
 public class CityTests
 {
 	const string Res = "Building/ResBuildingInfoWin", Tiles = "BuildingManager/ResObj/";

@@ -5,7 +5,7 @@ using GAMECMD;
 using UnityEngine;
 using Xunit;
 
-// Jobs 59-66: leaderboards, events, event leaderboards, the Holy Grail war, the dragon events, the crystal
+// Leaderboards, events, event leaderboards, the Holy Grail war, the dragon events, the crystal
 // cave, the resource market (replies: host/replies/events.txt).
 public class EventTests
 {

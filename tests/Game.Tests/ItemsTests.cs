@@ -4,7 +4,7 @@ using GameServer;
 using UnityEngine;
 using Xunit;
 
-// Jobs 19-24: the bag and shop, using items, relocating, energy, the limited-time shop, the lucky draw.
+// The bag and shop, using items, relocating, energy, the limited-time shop, the lucky draw.
 public class ItemsTests
 {
 	static void Push(TestGame g, string line)

@@ -4,7 +4,7 @@ using GAMECMD;
 using UnityEngine;
 using Xunit;
 
-// Jobs 56-58: the campaign, the team dungeon, the arena (replies: host/replies/pve.txt).
+// The campaign, the team dungeon, the arena (replies: host/replies/pve.txt).
 public class PveTests
 {
 	/// <summary>Runs frames until the object is there (a replayed battle ends in its result window).</summary>

@@ -4,7 +4,7 @@ using GAMECMD;
 using UnityEngine;
 using Xunit;
 
-// Jobs 25-29: main, building and daily quests, the newbie guide, the daily login reward, free gems.
+// Main, building and daily quests, the newbie guide, the daily login reward, free gems.
 public class QuestTests
 {
 	const string Daily = "7200 GAMECMD.STC_GAMECMD_GET_DAILY_QUEST_T nRst1=0 bCanFetch2=0 nUsedNum3={0} nResetNum4=0 nNum5=2"

@@ -2,7 +2,7 @@ using GameServer;
 using UnityEngine;
 using Xunit;
 
-// Jobs 30-32: buying diamonds (the store never pays; only a test's own call does), the purchase bonuses, VIP.
+// Buying diamonds (the store never pays; only a test's own call does), the purchase bonuses, VIP.
 public class RechargeTests
 {
 	const string Warn = "PopWindow/PopWarnWin/pop_text";

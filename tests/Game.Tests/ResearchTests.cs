@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 14-18: research, destroyer tech, crafting props and gems, forging equipment, equipping and fusing gear.
+// Research, destroyer tech, crafting props and gems, forging equipment, equipping and fusing gear.
 public class ResearchTests
 {
 	const string Uni = "Technology/UniversityWin", TechPanel = Uni + "/research_tech_panel";

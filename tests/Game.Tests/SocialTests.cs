@@ -5,7 +5,7 @@ using GameServer;
 using UnityEngine;
 using Xunit;
 
-// Jobs 42-46: friends and black list, ocean trade, mail, battle reports, chat (replies: host/replies/social.txt).
+// Friends and black list, ocean trade, mail, battle reports, chat (replies: host/replies/social.txt).
 public class SocialTests
 {
 	static void Push(TestGame g, string line)

@@ -6,7 +6,7 @@ using GAMECMD;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 47-55: the world map, scouting, attacks, gathering, crystal mines, sieges, reinforcements, marches, warnings.</summary>
+/// <summary>The world map, scouting, attacks, gathering, crystal mines, sieges, reinforcements, marches, warnings.</summary>
 public class WorldTests
 {
 	/// <summary>The map opened on the city (its 1008 reply fills the cache), then a tile's window as the map's tap opens it.</summary>
