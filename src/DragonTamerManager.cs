@@ -39,7 +39,7 @@ public class DragonTamerManager : MonoBehaviour
     public void GetStatusRst(byte[] buff)
     {
         GAMECMD.STC_GAMECMD_WORLD_BOSS_GET_STATUS_T rev = DataConvert.ByteToStruct<GAMECMD.STC_GAMECMD_WORLD_BOSS_GET_STATUS_T>(buff);
-        if (rev.nRst1 == (byte)0)
+        if (rev.nRst1 == 0)
         {
             medal_num = rev.nScore2;
             // Converts the server's seconds-left into an absolute local timestamp so windows can
@@ -68,7 +68,7 @@ public class DragonTamerManager : MonoBehaviour
     public void GetDragonListRst(byte[] buff)
     {
         GAMECMD.STC_GAMECMD_WORLD_BOSS_GET_CITY_LIST_T rev = DataConvert.ByteToStruct<GAMECMD.STC_GAMECMD_WORLD_BOSS_GET_CITY_LIST_T>(buff);
-        if (rev.nRst1 == (byte)0)
+        if (rev.nRst1 == 0)
         {
             DragonList.Clear();
             // The total is kept apart from the page so the window can compute the page count.
@@ -106,7 +106,7 @@ public class DragonTamerManager : MonoBehaviour
     public void GetCurrentRankRst(byte[] buff)
     {
         GAMECMD.STC_GAMECMD_WORLD_BOSS_GET_RANK_PLAYER_T rev = DataConvert.ByteToStruct<GAMECMD.STC_GAMECMD_WORLD_BOSS_GET_RANK_PLAYER_T>(buff);
-        if (rev.nRst1 == (byte)0)
+        if (rev.nRst1 == 0)
         {
             RankList.Clear();
             // Reset before parsing so a page without the player's own entry leaves an all-zero
@@ -151,7 +151,7 @@ public class DragonTamerManager : MonoBehaviour
     public void GetHistoryRankRst(byte[] buff)
     {
         GAMECMD.STC_GAMECMD_WORLD_BOSS_GET_RANK_PLAYER_LAST_T rev = DataConvert.ByteToStruct<GAMECMD.STC_GAMECMD_WORLD_BOSS_GET_RANK_PLAYER_LAST_T>(buff);
-        if (rev.nRst1 == (byte)0)
+        if (rev.nRst1 == 0)
         {
             RankList.Clear();
             my_rank_data = new GAMECMD.WorldBossRankPlayer();
@@ -192,7 +192,7 @@ public class DragonTamerManager : MonoBehaviour
     public void GetDragonInfoRst(byte[] buff)
     {
         GAMECMD.STC_GAMECMD_WORLD_BOSS_GET_CITY_T rev = DataConvert.ByteToStruct<GAMECMD.STC_GAMECMD_WORLD_BOSS_GET_CITY_T>(buff);
-        if (rev.nRst1 == (byte)0)
+        if (rev.nRst1 == 0)
         {
             int constSize = U3dCmn.GetSizeofSimpleStructure<GAMECMD.STC_GAMECMD_WORLD_BOSS_GET_CITY_T>();
             int dataLen = buff.Length - constSize;
@@ -230,7 +230,7 @@ public class DragonTamerManager : MonoBehaviour
     public void GetRankForDragonRst(byte[] buff)
     {
         GAMECMD.STC_GAMECMD_WORLD_BOSS_CITY_GET_RANK_GUILD_T rev = DataConvert.ByteToStruct<GAMECMD.STC_GAMECMD_WORLD_BOSS_CITY_GET_RANK_GUILD_T>(buff);
-        if (rev.nRst1 == (byte)0)
+        if (rev.nRst1 == 0)
         {
             int constSize = U3dCmn.GetSizeofSimpleStructure<GAMECMD.STC_GAMECMD_WORLD_BOSS_CITY_GET_RANK_GUILD_T>();
             int dataLen = buff.Length - constSize;
@@ -264,7 +264,7 @@ public class DragonTamerManager : MonoBehaviour
     public void HatchDragonEggRst(byte[] buff)
     {
         GAMECMD.STC_GAMECMD_USE_ITEM_ARMY_WITH_COST_T rev = DataConvert.ByteToStruct<GAMECMD.STC_GAMECMD_USE_ITEM_ARMY_WITH_COST_T>(buff);
-        if (rev.nRst1 == (byte)0)
+        if (rev.nRst1 == 0)
         {
             ItemsManager.instance.SubItem(rev.nExcelID2, rev.nNum3);
 
@@ -298,7 +298,7 @@ public class DragonTamerManager : MonoBehaviour
     public void GetRankForAllianceMemberRst(byte[] buff)
     {
         GAMECMD.STC_GAMECMD_WORLD_BOSS_CITY_GET_RANK_GUILD_MEMBER_T rev = DataConvert.ByteToStruct<GAMECMD.STC_GAMECMD_WORLD_BOSS_CITY_GET_RANK_GUILD_MEMBER_T>(buff);
-        if (rev.nRst1 == (byte)0)
+        if (rev.nRst1 == 0)
         {
             int constSize = U3dCmn.GetSizeofSimpleStructure<GAMECMD.STC_GAMECMD_WORLD_BOSS_CITY_GET_RANK_GUILD_MEMBER_T>();
             int dataLen = buff.Length - constSize;

@@ -88,7 +88,7 @@ public class GuildInfoWin : MonoBehaviour {
 		guild_item_array = new GameObject[GuildManager.instance.item_num_max];
 		for(int i = 0;i < GuildManager.instance.item_num_max;i++)
 		{
-			GameObject obj = (GameObject)NGUITools.AddChild(guild_list_grid.gameObject,guild_item);
+			GameObject obj = NGUITools.AddChild(guild_list_grid.gameObject,guild_item);
 			obj.name = string.Format("item{0:D2}",i);
 			obj.SetActive(false);
 			guild_item_array[i] = obj;
@@ -97,7 +97,7 @@ public class GuildInfoWin : MonoBehaviour {
 		member_item_array = new GameObject[GuildManager.instance.item_num_max];
 		for(int i = 0;i < GuildManager.instance.item_num_max;i++)
 		{
-			GameObject obj = (GameObject)NGUITools.AddChild(member_grid.gameObject,member_item);
+			GameObject obj = NGUITools.AddChild(member_grid.gameObject,member_item);
 			obj.name = string.Format("item{0:D2}",i);
 			obj.SetActive(false);
 			member_item_array[i] = obj;
@@ -106,7 +106,7 @@ public class GuildInfoWin : MonoBehaviour {
 		guild_event_array = new GameObject[GuildManager.instance.item_num_max];
 		for (int i = 0; i < GuildManager.instance.item_num_max; i++)
 		{
-			GameObject obj = (GameObject)NGUITools.AddChild(event_grid.gameObject, event_item);
+			GameObject obj = NGUITools.AddChild(event_grid.gameObject, event_item);
 			obj.name = string.Format("item{0:D2}", i);
 			obj.SetActive(false);
 			guild_event_array[i] = obj;

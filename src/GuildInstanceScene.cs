@@ -168,7 +168,7 @@ public class GuildInstanceScene : MonoBehaviour {
 		{
 			GuildInstanceInfo info = CommonMB.GuildInstanceInfo_List[i];
 			
-			GameObject stage_obj = (GameObject)NGUITools.AddChild(stage_root, stage_item);
+			GameObject stage_obj = NGUITools.AddChild(stage_root, stage_item);
 			stage_obj.name = stage_str + i;
 			stage_obj.GetComponent<GuildInstanceStageItem>().InitialStage(info);
 			stage_obj.SetActive(false);

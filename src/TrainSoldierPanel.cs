@@ -351,7 +351,7 @@ public class TrainSoldierPanel : MonoBehaviour
 		{
 			for ( int i=0; i<soldier_view_icon_list.Length;i++)
 			{
-				UISprite icon = ( UISprite)soldier_view_icon_list[ i];
+				UISprite icon = soldier_view_icon_list[ i];
 
 				if ( icon.name == "defender2")   // 步兵 蓝色
 					SetSoldierIcon( icon, true);
@@ -363,7 +363,7 @@ public class TrainSoldierPanel : MonoBehaviour
 		{
 			for ( int i=0; i<soldier_view_icon_list.Length;i++)
 			{
-				UISprite icon =( UISprite) soldier_view_icon_list[ i];
+				UISprite icon = soldier_view_icon_list[ i];
 				
 				if (  icon.name == "defender1" || icon.name == "defender2" || icon.name == "defender3" )   // 蓝色
 					SetSoldierIcon( icon, true);
@@ -375,7 +375,7 @@ public class TrainSoldierPanel : MonoBehaviour
 		{
 			for ( int i=0; i<soldier_view_icon_list.Length;i++)
 			{
-				UISprite icon = ( UISprite)soldier_view_icon_list[ i];
+				UISprite icon = soldier_view_icon_list[ i];
 				
 				if ( icon.name == "defender2" || icon.name == "defender5")   // 蓝色
 					SetSoldierIcon( icon, true);
@@ -387,7 +387,7 @@ public class TrainSoldierPanel : MonoBehaviour
 		{
 			for ( int i=0; i<soldier_view_icon_list.Length;i++)
 			{
-				UISprite icon =( UISprite) soldier_view_icon_list[ i];
+				UISprite icon = soldier_view_icon_list[ i];
 				
 				SetSoldierIcon( icon, true);										
 			}

@@ -187,12 +187,12 @@ public class UpgradeSoldierWin : MonoBehaviour
         {
             return uint.MaxValue;
         }
-        uint max_iron = need_iron == 0 ? uint.MaxValue : (uint)(CommonData.player_online_info.Iron / need_iron);
-        uint max_oil = need_oil == 0 ? uint.MaxValue : (uint)(CommonData.player_online_info.Oil / need_oil);
-        uint max_silicon = need_silicon == 0 ? uint.MaxValue : (uint)(CommonData.player_online_info.Silicon / need_silicon);
-        uint max_gold = need_gold == 0 ? uint.MaxValue : (uint)(CommonData.player_online_info.Gold / need_gold);
+        uint max_iron = need_iron == 0 ? uint.MaxValue : CommonData.player_online_info.Iron / need_iron;
+        uint max_oil = need_oil == 0 ? uint.MaxValue : CommonData.player_online_info.Oil / need_oil;
+        uint max_silicon = need_silicon == 0 ? uint.MaxValue : CommonData.player_online_info.Silicon / need_silicon;
+        uint max_gold = need_gold == 0 ? uint.MaxValue : CommonData.player_online_info.Gold / need_gold;
         // The scarcest resource limits the count, e.g. iron for 30 and gold for 12 gives 12.
-        uint num = (uint)Math.Min(Math.Min(Math.Min(max_iron, max_oil), max_silicon), max_gold);
+        uint num = Math.Min(Math.Min(Math.Min(max_iron, max_oil), max_silicon), max_gold);
 
         return num;
     }
