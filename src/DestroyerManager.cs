@@ -447,11 +447,11 @@ public class DestroyerManager : MonoBehaviour
         need_num = info.Silicon;
         status = now_num >= need_num && status;
         //ÀÏÔÊÕÂ
-        now_num = ItemsManager.instance.GetItem(8000).nNum2;
+        now_num = ItemsManager.instance.GetItem((uint)CMNCMD.ItemExcelID.MEDAL).nNum2;
         need_num = info.Medal;
         status = now_num >= need_num && status;
         //ÊÖÎÄ
-        now_num = ItemsManager.instance.GetItem(50000).nNum2;
+        now_num = ItemsManager.instance.GetItem((uint)CMNCMD.ItemExcelID.BLUE_PRINT).nNum2;
         need_num = info.BluePrint;
         status = now_num >= need_num && status;
         return status;

@@ -161,7 +161,7 @@ public class DrawInfoWin : MonoBehaviour {
 		if (free_draw_tab.isChecked) {
 			// Item 8005 holds the draw points shown in point_label; its nNum2 is the count checked
 			// against the price.
-			ItemUnit unit = ItemsManager.instance.GetItem(8005u);
+			ItemUnit unit = ItemsManager.instance.GetItem((uint)ItemExcelID.DRAW_POINT);
 			if (unit.nNum2 < U3dCmn.GetLotteryInfo(1u).DrawPointNum) {
 				U3dCmn.ShowWarnWindow(U3dCmn.GetWarnErrTipFromMB(209));
 				return;
@@ -312,7 +312,7 @@ public class DrawInfoWin : MonoBehaviour {
 
 	public void RefreshRes() {
 		diamond_label.text = CommonData.player_online_info.Diamond.ToString();
-		point_label.text = ItemsManager.instance.GetItem(8005u).nNum2.ToString();
+		point_label.text = ItemsManager.instance.GetItem((uint)ItemExcelID.DRAW_POINT).nNum2.ToString();
 	}
 
 	public const int box_num = 9;

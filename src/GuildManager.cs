@@ -1197,7 +1197,7 @@ public class GuildManager : MonoBehaviour
                 ItemsManager.instance.AddItem(item_info[i].nExcelID1, item_info[i].nNum2);
                 // Every reward item is added to the inventory. The count of item 8000 is also kept
                 // for the prompt, and if it appears more than once the last count wins.
-                if (item_info[i].nExcelID1 == 8000) 
+                if (item_info[i].nExcelID1 == (uint)CMNCMD.ItemExcelID.MEDAL) 
                 {
                     num = (uint)item_info[i].nNum2;
                 }
@@ -1292,7 +1292,7 @@ public class GuildManager : MonoBehaviour
             for (int i = 0, j = item_info.Length; i < j; i++)
             {
                 ItemsManager.instance.AddItem(item_info[i].nExcelID1, item_info[i].nNum2);
-                if (item_info[i].nExcelID1 == 8000)
+                if (item_info[i].nExcelID1 == (uint)CMNCMD.ItemExcelID.MEDAL)
                 {
                     num = (uint)item_info[i].nNum2;
                 }

@@ -124,7 +124,7 @@ public class ItemsManager : MonoBehaviour {
 			U3dCmn.SendMessage("Items/ItemsWin","InitialData", null);
 			U3dCmn.SendMessage("Items/BuyEquipMaterialWin","DismissPanel", null);
 			// Only the 8000 purchase also closes BuyMedalWin.
-			if(msg_rst.nExcelID2 == 8000)
+			if(msg_rst.nExcelID2 == (uint)CMNCMD.ItemExcelID.MEDAL)
 			{
 				U3dCmn.SendMessage("Items/BuyMedalWin","DismissPanel", null);
 			}
@@ -143,7 +143,7 @@ public class ItemsManager : MonoBehaviour {
 			// These three ids are the same ones CheckProtectItem reacts to; they are refused on
 			// the client while any PVP, siege or rescue march is active, and each case has its own
 			// warning.
-			if(now_item_info.ExcelID == 1101 || now_item_info.ExcelID == 1102 || now_item_info.ExcelID == 1103)
+			if(now_item_info.ExcelID == (uint)CMNCMD.ItemExcelID.PROTECT_8_HOURS || now_item_info.ExcelID == (uint)CMNCMD.ItemExcelID.PROTECT_1_DAY || now_item_info.ExcelID == (uint)CMNCMD.ItemExcelID.PROTECT_3_DAY)
 			{
 				if(MarchManager.instance.GetPVPStatusNum()>0)
 				{
@@ -192,7 +192,7 @@ public class ItemsManager : MonoBehaviour {
 		else if(now_item_info.UseType == 7)
 		{
 			// Type 7 and type 8 ids not listed here do nothing.
-			if(now_item_info.ExcelID == 7000)
+			if(now_item_info.ExcelID == (uint)CMNCMD.ItemExcelID.MODIFY_CHAR_NAME)
 			{
 				GameObject obj = ChangeNameWin.OpenWindow();
 				if(obj != null)
@@ -200,7 +200,7 @@ public class ItemsManager : MonoBehaviour {
 					obj.GetComponent<ChangeNameWin>().InitialCharData();
 				}
 			}
-			else if(now_item_info.ExcelID == 7001)
+			else if(now_item_info.ExcelID == (uint)CMNCMD.ItemExcelID.MODIFY_GUILD_NAME)
 			{
 				GameObject obj = ChangeNameWin.OpenWindow();
 				if(obj != null)
@@ -211,15 +211,15 @@ public class ItemsManager : MonoBehaviour {
 		}
 		else if(now_item_info.UseType == 8)
 		{
-			if(now_item_info.ExcelID == 8006)
+			if(now_item_info.ExcelID == (uint)CMNCMD.ItemExcelID.VP_RESET)
 			{
 				VPManager.Instance.OpenResetTryNumWin();
 			}
-			else if(now_item_info.ExcelID == 8007)
+			else if(now_item_info.ExcelID == (uint)CMNCMD.ItemExcelID.BT_RESET)
 			{
 				BTManager.instance.OpenResetTryNumWin();
 			}
-			else if(now_item_info.ExcelID == 8001)
+			else if(now_item_info.ExcelID == (uint)CMNCMD.ItemExcelID.ADD_COM)
 			{
 				SkillManager.instance.OpenAddComWin();
 			}
@@ -735,11 +735,11 @@ public class ItemsManager : MonoBehaviour {
 	public void CheckEvent(uint excel_id)
 	{
 		// 绘制卡特定碎片数
-		if(excel_id == 8005)
+		if(excel_id == (uint)CMNCMD.ItemExcelID.DRAW_POINT)
 		{
 			// Runs after every change to 8005 through AddItem, so the draw animation shows each
 			// time the count reaches or passes the lottery's draw point count.
-			uint nun = GetItem(8005).nNum2;
+			uint nun = GetItem((uint)CMNCMD.ItemExcelID.DRAW_POINT).nNum2;
 			uint pt_num = U3dCmn.GetLotteryInfo(1).DrawPointNum;
 			if(nun >= pt_num)
 			{
@@ -776,8 +776,8 @@ public class ItemsManager : MonoBehaviour {
 		{
 			// Only runs while the newbie flow is unfinished, and all of these ids finish the same
 			// quest step.
-			if(excel_id == 1020 || excel_id == 1021 || excel_id == 2021 || 			
-			   excel_id == 2022 || excel_id == 2024 || excel_id == 2026 || excel_id == 2027 )
+			if(excel_id == (uint)CMNCMD.ItemExcelID.ORE_RATE_1DAY || excel_id == (uint)CMNCMD.ItemExcelID.ORE_RATE_WEEK || excel_id == (uint)CMNCMD.ItemExcelID.ORE_ITEM_10K || 			
+			   excel_id == (uint)CMNCMD.ItemExcelID.ORE_ITEM_30K || excel_id == (uint)CMNCMD.ItemExcelID.ORE_ITEM_150K || excel_id == (uint)CMNCMD.ItemExcelID.ORE_ITEM_2000K || excel_id == (uint)CMNCMD.ItemExcelID.ORE_ITEM_6000K )
 			{
 				NewbieQuestManager.Instance.HideUIPromptArrow();
 				NewbieQuestManager.Instance.FinishNewbieQuest(NewbieQuestManager.use_ore_item);
@@ -790,7 +790,7 @@ public class ItemsManager : MonoBehaviour {
 	//如果保护罩 使用成功，则规划所有保护罩变化
 	public void CheckProtectItem(uint excel_id)
 	{
-		if(excel_id == 1101 || excel_id == 1102 || excel_id == 1103)
+		if(excel_id == (uint)CMNCMD.ItemExcelID.PROTECT_8_HOURS || excel_id == (uint)CMNCMD.ItemExcelID.PROTECT_1_DAY || excel_id == (uint)CMNCMD.ItemExcelID.PROTECT_3_DAY)
 		{
 			TiledStorgeCacheData.instance.GPSRefreshAllUnit();
 		}
@@ -802,7 +802,7 @@ public class ItemsManager : MonoBehaviour {
 		cmd.nCmd1 = 6;
 		cmd.nGameCmd2 = 5111;
 		// The excel id is fixed and buy first is always 0, so this path needs the item to be held.
-		cmd.nExcelID3 = 7002;
+		cmd.nExcelID3 = (uint)CMNCMD.ItemExcelID.MODIFY_HEAD_ICON;
 		cmd.nHeadID4 = head_id;
 		cmd.bBuyFirst5 = 0;
 		TcpMsger.SendLogicData<GAMECMD.CTS_GAMECMD_CHANGE_HEAD_ID_T>(cmd);
@@ -838,7 +838,7 @@ public class ItemsManager : MonoBehaviour {
 		cmd.nCmd1 = 6;
 		cmd.nGameCmd2 = 5113;
 		// The energy item id is fixed; callers only choose the count and whether to buy first.
-		cmd.nExcelID3 = 100001;
+		cmd.nExcelID3 = (uint)CMNCMD.ItemExcelID.ADD_ENERGY;
 		cmd.nNum4 = num;
 		cmd.bBuyFirst5 = buyfirst;
 		TcpMsger.SendLogicData<GAMECMD.CTS_GAMECMD_USE_ITEM_ENERGY_T>(cmd);

@@ -254,7 +254,7 @@ public class MakeEquipPanel : MonoBehaviour {
 			{
 				uint item_id = uint.Parse(U3dCmn.CheckNullStr(temp[i*2]));
 				uint item_num = uint.Parse(U3dCmn.CheckNullStr(temp[i*2+1]));
-				if(item_id == 8000)
+				if(item_id == (uint)CMNCMD.ItemExcelID.MEDAL)
 				{
 					this.medal_price = item_num;
 				}
@@ -283,7 +283,7 @@ public class MakeEquipPanel : MonoBehaviour {
 		uint max_medal = 0;
 		// Each limit is holdings divided by the cost of one item. The result is the smallest of
 		// all limits; e.g. gold allows 10, medals 3 and materials 5, so the answer is 3.
-		max_medal = medal_price == 0 ? (uint)int.MaxValue : ItemsManager.instance.GetItem(8000).nNum2/medal_price;
+		max_medal = medal_price == 0 ? (uint)int.MaxValue : ItemsManager.instance.GetItem((uint)CMNCMD.ItemExcelID.MEDAL).nNum2/medal_price;
 		uint max_combine = (uint)int.MaxValue;
 		// Without materials, max_combine sets no limit.
 		if(material_list.Count > 0)
@@ -361,7 +361,7 @@ public class MakeEquipPanel : MonoBehaviour {
 		uint need_silicon = now_equip_info.Silicon * num;
 		uint need_gold = now_equip_info.Gold * num;
 		uint need_medal = medal_price * num;
-      	uint have_medal = ItemsManager.instance.GetItem(8000).nNum2;
+      	uint have_medal = ItemsManager.instance.GetItem((uint)CMNCMD.ItemExcelID.MEDAL).nNum2;
 		
 		need_iron_label.text = U3dCmn.GetNumStr(need_iron);
 		need_silicon_label.text = U3dCmn.GetNumStr(need_silicon);

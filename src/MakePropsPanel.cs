@@ -131,7 +131,7 @@ public class MakePropsPanel : MonoBehaviour {
 	{
 		uint max_gold = props_info.Gold == 0 ? uint.MaxValue : CommonData.player_online_info.Gold/props_info.Gold;
         // Divides by the item's gold and medal prices; a zero price puts no limit on the count.
-        uint max_medal = props_info.Medal == 0 ? uint.MaxValue : ItemsManager.instance.GetItem(8000).nNum2 / props_info.Medal;
+        uint max_medal = props_info.Medal == 0 ? uint.MaxValue : ItemsManager.instance.GetItem((uint)CMNCMD.ItemExcelID.MEDAL).nNum2 / props_info.Medal;
 		uint temp_1 = System.Math.Min(max_gold,max_medal);
 		return temp_1;
 	}
@@ -181,7 +181,7 @@ public class MakePropsPanel : MonoBehaviour {
 	private void ShowResourceUI()
 	{
 		have_gold_label.text = U3dCmn.GetNumStr(CommonData.player_online_info.Gold);
-        have_medal_label.text = ItemsManager.instance.GetItem(8000).nNum2.ToString();
+        have_medal_label.text = ItemsManager.instance.GetItem((uint)CMNCMD.ItemExcelID.MEDAL).nNum2.ToString();
 	}
 	private void RefreshResourceUI()
 	{
@@ -210,7 +210,7 @@ public class MakePropsPanel : MonoBehaviour {
 			}
 			//--------medal
             uint medal_next_num = now_info.Medal * (num + 1);
-            uint player_medal_num = ItemsManager.instance.GetItem(8000).nNum2;
+            uint player_medal_num = ItemsManager.instance.GetItem((uint)CMNCMD.ItemExcelID.MEDAL).nNum2;
 			need_medal_label.text = U3dCmn.GetNumStr(need_medal);
 			have_medal_label.text = U3dCmn.GetNumStr(player_medal_num);
 			if(medal_next_num > player_medal_num)
@@ -229,7 +229,7 @@ public class MakePropsPanel : MonoBehaviour {
 		{
 			uint need_crystal = now_crystal_info.CrystalNum * num;
             // Holdings are read from item 52000, while the maximum was computed from CrystalID.
-            uint player_crystal_num = ItemsManager.instance.GetItem(52000).nNum2;
+            uint player_crystal_num = ItemsManager.instance.GetItem((uint)CMNCMD.ItemExcelID.CRYSTAL).nNum2;
 			uint crystal_next_num = now_crystal_info.CrystalNum * (num+1);
 			need_crystal_label.text = U3dCmn.GetNumStr(need_crystal);
 			if(crystal_next_num > player_crystal_num)

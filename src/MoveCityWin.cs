@@ -62,12 +62,12 @@ public class MoveCityWin : MonoBehaviour
     public void InitialLocateMoveData()
     {
         title_label.text = U3dCmn.GetWarnErrTipFromMB(251);
-        ItemInfo item_info = U3dCmn.GetItemInfo(6000);
+        ItemInfo item_info = U3dCmn.GetItemInfo((uint)CMNCMD.ItemExcelID.LOCATE_MOVE_CITY);
         item_icon.spriteName = item_info.IconName;
         item_name_label.text = item_info.Name;
         item_desc_label.text = item_info.ItemDesc;
 
-        uint have_num = ItemsManager.instance.GetItem(6000).nNum2;
+        uint have_num = ItemsManager.instance.GetItem((uint)CMNCMD.ItemExcelID.LOCATE_MOVE_CITY).nNum2;
         GAMECMD.SkillUnit skill = SkillManager.instance.GetSkillInfo(100);
         // Exactly one item is needed; with none, the count turns red and the buy-and-use button
         // with the shop price replaces the use button.
@@ -125,7 +125,7 @@ public class MoveCityWin : MonoBehaviour
         }
 
         // This path differs from SureBuyUseMoveCity only in its final argument.
-        ItemsManager.instance.UseLocateMoveItem(6000, (uint)xPos, (uint)yPos, 0); 
+        ItemsManager.instance.UseLocateMoveItem((uint)CMNCMD.ItemExcelID.LOCATE_MOVE_CITY, (uint)xPos, (uint)yPos, 0); 
     }
 
     public void BuyUseItem()
@@ -136,7 +136,7 @@ public class MoveCityWin : MonoBehaviour
 
     public void SureBuyUseMoveCity(GameObject obj)
     {
-        uint price = U3dCmn.GetShopInfo(6000).Price;
+        uint price = U3dCmn.GetShopInfo((uint)CMNCMD.ItemExcelID.LOCATE_MOVE_CITY).Price;
         // Diamonds are checked before the coordinates; if they are short, the recharge prompt
         // opens and nothing is sent.
         if (price > CommonData.player_online_info.Diamond)
@@ -165,6 +165,6 @@ public class MoveCityWin : MonoBehaviour
             }
         }
 
-        ItemsManager.instance.UseLocateMoveItem(6000, (uint)xPos, (uint)yPos, 1); 
+        ItemsManager.instance.UseLocateMoveItem((uint)CMNCMD.ItemExcelID.LOCATE_MOVE_CITY, (uint)xPos, (uint)yPos, 1); 
     }
 }

@@ -76,7 +76,7 @@ public class MyPropsItem : MonoBehaviour {
     /// </summary>
     void UseItem()
     {
-        if (now_item_info.ExcelID == 52000)
+        if (now_item_info.ExcelID == (uint)CMNCMD.ItemExcelID.CRYSTAL)
         {
             WorkshopWin.ShowItemPanel = true;
             BuildingManager.instance.OpenWorkShopWin();

@@ -447,11 +447,11 @@ public class ChangeNameWin : MonoBehaviour
     {
         now_excelid = CMNCMD.ItemExcelID.MODIFY_CHAR_NAME;
         title_label.text = U3dCmn.GetWarnErrTipFromMB(253);
-        ItemInfo item_info = U3dCmn.GetItemInfo(7000);
+        ItemInfo item_info = U3dCmn.GetItemInfo((uint)CMNCMD.ItemExcelID.MODIFY_CHAR_NAME);
         item_icon.spriteName = item_info.IconName;
         item_name_label.text = item_info.Name;
         item_desc_label.text = item_info.ItemDesc;
-        uint have_num = ItemsManager.instance.GetItem(7000).nNum2;
+        uint have_num = ItemsManager.instance.GetItem((uint)CMNCMD.ItemExcelID.MODIFY_CHAR_NAME).nNum2;
         have_num_label.text = string.Format(U3dCmn.GetWarnErrTipFromMB(35), have_num);
         // With none of the item held, the use button is hidden so the rename cannot be started.
         if (have_num <= 0)
@@ -464,11 +464,11 @@ public class ChangeNameWin : MonoBehaviour
     {
         now_excelid = CMNCMD.ItemExcelID.MODIFY_GUILD_NAME;
         title_label.text = U3dCmn.GetWarnErrTipFromMB(254);
-        ItemInfo item_info = U3dCmn.GetItemInfo(7001);
+        ItemInfo item_info = U3dCmn.GetItemInfo((uint)CMNCMD.ItemExcelID.MODIFY_GUILD_NAME);
         item_icon.spriteName = item_info.IconName;
         item_name_label.text = item_info.Name;
         item_desc_label.text = item_info.ItemDesc;
-        uint have_num = ItemsManager.instance.GetItem(7001).nNum2;
+        uint have_num = ItemsManager.instance.GetItem((uint)CMNCMD.ItemExcelID.MODIFY_GUILD_NAME).nNum2;
         have_num_label.text = string.Format(U3dCmn.GetWarnErrTipFromMB(35), have_num);
         if (have_num <= 0)
         {

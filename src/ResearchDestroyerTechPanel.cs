@@ -97,7 +97,7 @@ public class ResearchDestroyerTechPanel : MonoBehaviour {
             button_1.GetComponent<Collider>().enabled = true;
             button_1.target.spriteName = "button1";
         }
-        blueprint_name_label.text = U3dCmn.GetItemInfo(50000).Name;
+        blueprint_name_label.text = U3dCmn.GetItemInfo((uint)CMNCMD.ItemExcelID.BLUE_PRINT).Name;
     }
 
     public void RefreshData()
@@ -184,7 +184,7 @@ public class ResearchDestroyerTechPanel : MonoBehaviour {
         return_value = now_num >= need_num && return_value;
         U3dCmn.ShowIsOkIcon(silicon_accord_icon, now_num >= need_num);
         //ÀÏÔÊÕÂ
-        now_num = ItemsManager.instance.GetItem(8000).nNum2;
+        now_num = ItemsManager.instance.GetItem((uint)CMNCMD.ItemExcelID.MEDAL).nNum2;
         need_num = info.Medal;
         // NGUI colour markup shows an unmet count in red.
         if (need_num > now_num)
@@ -197,7 +197,7 @@ public class ResearchDestroyerTechPanel : MonoBehaviour {
         }
         return_value = now_num >= need_num && return_value;
         //ÊÖÎÄÍ¼Ö½
-        now_num = ItemsManager.instance.GetItem(50000).nNum2;
+        now_num = ItemsManager.instance.GetItem((uint)CMNCMD.ItemExcelID.BLUE_PRINT).nNum2;
         need_num = info.BluePrint;
         if (need_num > now_num)
         {

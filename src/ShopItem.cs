@@ -75,7 +75,7 @@ public class ShopItem : MonoBehaviour {
                 buy_win.GetComponent<BuyEquipMaterialWin>().InitialShopData(now_item_info);
             }
         }
-        else if(now_item_info.ExcelID == 8000)
+        else if(now_item_info.ExcelID == (uint)CMNCMD.ItemExcelID.MEDAL)
         {
             GameObject buy_win = BuyMedalWin.OpenWindow();
             if (buy_win != null)

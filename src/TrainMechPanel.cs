@@ -216,7 +216,7 @@ public class TrainMechPanel : MonoBehaviour
 
         // nNum2 of item 8000u is the count checked against the Medal cost, both here and in
         // RefreshResourceUI.
-        uint nMedal = ItemsManager.instance.GetItem(8000u).nNum2;
+        uint nMedal = ItemsManager.instance.GetItem((uint)ItemExcelID.MEDAL).nNum2;
         uint nCubeNum = ItemsManager.instance.GetItem((uint)now_mech_info.CubeID).nNum2;
 
         uint my_max_medal = nMedal / (uint)now_mech_info.Medal;
@@ -361,7 +361,7 @@ public class TrainMechPanel : MonoBehaviour
         }
 
 
-        uint nMedal = ItemsManager.instance.GetItem(8000u).nNum2;
+        uint nMedal = ItemsManager.instance.GetItem((uint)ItemExcelID.MEDAL).nNum2;
         if (after_medal > nMedal)
         {
             // [FF0000]…[-] is NGUI colour markup that reddens only the held amount before the

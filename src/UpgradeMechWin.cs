@@ -221,7 +221,7 @@ public class UpgradeMechWin : MonoBehaviour
 
         //计算奖章及机甲件
         uint need_medal = upgrade_mech_info.Medal;
-        uint nMedal = ItemsManager.instance.GetItem(8000u).nNum2;
+        uint nMedal = ItemsManager.instance.GetItem((uint)ItemExcelID.MEDAL).nNum2;
         uint max_medal = nMedal / need_medal;
 
         uint need_cube = upgrade_mech_info.CubeNum;
@@ -314,7 +314,7 @@ public class UpgradeMechWin : MonoBehaviour
         }
 
 
-        uint nMedal = ItemsManager.instance.GetItem(8000u).nNum2;
+        uint nMedal = ItemsManager.instance.GetItem((uint)ItemExcelID.MEDAL).nNum2;
         if (after_medal > nMedal)
         {
             now_medal_label.text = "[FF0000]" + nMedal + "[-]/" + total_need_medal;

@@ -74,13 +74,13 @@ public class UseItemWin : MonoBehaviour {
         title_label.text = U3dCmn.GetWarnErrTipFromMB(143);
         reset_type = CMNCMD.ItemExcelID.VP_RESET;
 
-        ItemInfo item_info = U3dCmn.GetItemInfo(8006);
+        ItemInfo item_info = U3dCmn.GetItemInfo((uint)CMNCMD.ItemExcelID.VP_RESET);
 
         item_icon.spriteName = item_info.IconName;
         item_name_label.text = item_info.Name;
         item_desc_label.text = item_info.ItemDesc;
 
-        ItemUnit iu = ItemsManager.instance.GetItem(8006);
+        ItemUnit iu = ItemsManager.instance.GetItem((uint)CMNCMD.ItemExcelID.VP_RESET);
 
         have_num_label.text = string.Format(U3dCmn.GetWarnErrTipFromMB(35), iu.nNum2);
 
@@ -91,7 +91,7 @@ public class UseItemWin : MonoBehaviour {
         }
         else
         {
-            uint diamond_num = U3dCmn.GetShopInfo(8006).Price;
+            uint diamond_num = U3dCmn.GetShopInfo((uint)CMNCMD.ItemExcelID.VP_RESET).Price;
             item_price = diamond_num;
             diamond_num_label.text = diamond_num.ToString();
             use_btn.gameObject.SetActive(false);
@@ -110,13 +110,13 @@ public class UseItemWin : MonoBehaviour {
         title_label.text = U3dCmn.GetWarnErrTipFromMB(216);
         reset_type = CMNCMD.ItemExcelID.BT_RESET;
 
-        ItemInfo item_info = U3dCmn.GetItemInfo(8007);
+        ItemInfo item_info = U3dCmn.GetItemInfo((uint)CMNCMD.ItemExcelID.BT_RESET);
 
         item_icon.spriteName = item_info.IconName;
         item_name_label.text = item_info.Name;
         item_desc_label.text = item_info.ItemDesc;
 
-        ItemUnit iu = ItemsManager.instance.GetItem(8007);
+        ItemUnit iu = ItemsManager.instance.GetItem((uint)CMNCMD.ItemExcelID.BT_RESET);
 
         have_num_label.text = string.Format(U3dCmn.GetWarnErrTipFromMB(35), iu.nNum2);
 
@@ -126,7 +126,7 @@ public class UseItemWin : MonoBehaviour {
         }
         else
         {
-            uint diamond_num = U3dCmn.GetShopInfo(8007).Price;
+            uint diamond_num = U3dCmn.GetShopInfo((uint)CMNCMD.ItemExcelID.BT_RESET).Price;
             item_price = diamond_num;
             diamond_num_label.text = diamond_num.ToString();
             use_btn.gameObject.SetActive(false);
@@ -141,13 +141,13 @@ public class UseItemWin : MonoBehaviour {
         title_label.text = U3dCmn.GetWarnErrTipFromMB(220);
         reset_type = CMNCMD.ItemExcelID.ADD_COM;
 
-        ItemInfo item_info = U3dCmn.GetItemInfo(8001);
+        ItemInfo item_info = U3dCmn.GetItemInfo((uint)CMNCMD.ItemExcelID.ADD_COM);
 
         item_icon.spriteName = item_info.IconName;
         item_name_label.text = item_info.Name;
         item_desc_label.text = item_info.ItemDesc;
 
-        ItemUnit iu = ItemsManager.instance.GetItem(8001);
+        ItemUnit iu = ItemsManager.instance.GetItem((uint)CMNCMD.ItemExcelID.ADD_COM);
 
         SkillUnit su = SkillManager.instance.GetSkillInfo(100);
         // Reads the table row for level + 1, so the current skill level sets how many items are
@@ -178,7 +178,7 @@ public class UseItemWin : MonoBehaviour {
         {
             // Only the missing items are charged. Example: need 5, own 2, price 10 gives 30
             // diamonds.
-            uint diamond_num = U3dCmn.GetShopInfo(8001).Price * (need_num - iu.nNum2);
+            uint diamond_num = U3dCmn.GetShopInfo((uint)CMNCMD.ItemExcelID.ADD_COM).Price * (need_num - iu.nNum2);
             item_price = diamond_num;
             diamond_num_label.text = diamond_num.ToString();
             buy_use_btn.SetActive(true);
@@ -194,13 +194,13 @@ public class UseItemWin : MonoBehaviour {
         title_label.text = U3dCmn.GetWarnErrTipFromMB(468);
         reset_type = CMNCMD.ItemExcelID.ADD_ENERGY;
 
-        ItemInfo item_info = U3dCmn.GetItemInfo(100001);
+        ItemInfo item_info = U3dCmn.GetItemInfo((uint)CMNCMD.ItemExcelID.ADD_ENERGY);
 
         item_icon.spriteName = item_info.IconName;
         item_name_label.text = item_info.Name;
         item_desc_label.text = item_info.ItemDesc;
 
-        ItemUnit iu = ItemsManager.instance.GetItem(100001);
+        ItemUnit iu = ItemsManager.instance.GetItem((uint)CMNCMD.ItemExcelID.ADD_ENERGY);
 
         uint need_num = 1;
 
@@ -224,7 +224,7 @@ public class UseItemWin : MonoBehaviour {
         }
         else
         {
-            uint diamond_num = U3dCmn.GetShopInfo(100001).Price * (need_num);
+            uint diamond_num = U3dCmn.GetShopInfo((uint)CMNCMD.ItemExcelID.ADD_ENERGY).Price * (need_num);
             item_price = diamond_num;
             diamond_num_label.text = diamond_num.ToString();
             buy_use_btn.SetActive(true);

@@ -246,7 +246,7 @@ public class VPManager : MonoBehaviour
 		} else if (recv_data.nRst1 == -2) {
 			U3dCmn.ShowLackVipWin(U3dCmn.GetWarnErrTipFromMB(145));
 		} else if (recv_data.nRst1 == -10) {
-			string item_name = U3dCmn.GetItemInfo (8006).Name;
+			string item_name = U3dCmn.GetItemInfo ((uint)CMNCMD.ItemExcelID.VP_RESET).Name;
 			U3dCmn.ShowWarnWindow (string.Format (U3dCmn.GetWarnErrTipFromMB (146), item_name));
 		}
 		// The item window is closed whatever the result, including unlisted error codes.
