@@ -166,7 +166,7 @@ public class ArenaEventWin : MonoBehaviour
             int item_space_x = -20;
             U3dCmn.DeleteChildObj(reward_panel.gameObject);
             // Event info 8 supplies the personal reward table for this arena.
-            ServerEventInfo sei = EventManager.Instance.GetServerEventInfo(8);
+            ServerEventInfo sei = EventManager.Instance.GetServerEventInfo((uint)CMNCMD.SERVER_EVENT_TYPE.ARENAEVENT);
             List<UniversalPersonalReward> upr_list = U3dCmn.GetUniversalPersonalRewardList(sei.PersonalRewardID);
             int cnt = upr_list.Count;
             for (int i = 0; i < cnt; i++)

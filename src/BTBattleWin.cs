@@ -210,7 +210,7 @@ public class BTBattleWin : MonoBehaviour {
 
 	void SureQuitBT(GameObject obj)
 	{
-		BTManager.instance.QuitBT(1);		
+		BTManager.instance.QuitBT(BTQuitType.BT_QUIT_SELF);		
 	}
 	
 }

@@ -265,7 +265,7 @@ public class BarrackWin : MonoBehaviour
 		// reloaded.
 		if(now_unit.AutoID == AutoID)
 		{
-			now_unit.BuildState = 0;
+			now_unit.BuildState = (uint)CMNCMD.BuildState.BUILD_COMPLETED;
 			now_unit.Level += 1;
 
 			RefreshData();
@@ -292,8 +292,8 @@ public class BarrackWin : MonoBehaviour
 		
 		if(win_obj != null)
 		{
-			// The times are cast to uint. The last argument is passed as 1.
-			win_obj.GetComponent<AccelerateWin>().InitialData((uint)now_unit.BuildEndTime,(uint)now_unit.BuildTotalTime,now_unit.EventID,1);
+			// The times are cast to uint.
+			win_obj.GetComponent<AccelerateWin>().InitialData((uint)now_unit.BuildEndTime,(uint)now_unit.BuildTotalTime,now_unit.EventID,(uint)CMNCMD.TIME_EVENT.te_type_building);
 		}
 	}
 	

@@ -82,7 +82,7 @@ public class BuildingStatusItem : MonoBehaviour {
 
 				// Base time divided by one plus the tech bonus, rounded up; e.g. 100 s with a 0.25
 				// bonus shows 80 s, and 101 s shows 81 s.
-				int all_need_time = Mathf.CeilToInt(building_info.BuildTime / (1 + TechnologyManager.instance.GetTechAddRate(6)));
+				int all_need_time = Mathf.CeilToInt(building_info.BuildTime / (1 + TechnologyManager.instance.GetTechAddRate((uint)CMNCMD.TECHNOLOGY.TECHNOLOGY_BUILDING)));
 				need_time_obj.GetComponentInChildren<UILabel>().text = U3dCmn.GetTimeStrFromSec(all_need_time); ;
 
 				build_btn.spriteName = "build_btn";
@@ -98,7 +98,7 @@ public class BuildingStatusItem : MonoBehaviour {
 	// upradeBuilding
 	public void UpradeBuilding () {
 		// 兵营的开放条件
-		if ( now_building_state.AutoID == 5u && now_building_state.Level == 0 ) {
+		if ( now_building_state.AutoID == (uint)BuildingDefine.BARRACK_2 && now_building_state.Level == 0 ) {
 			// For AutoID 5 at level 0, the new build is refused until the castle reaches the level
 			// read from the table.
 			uint  opencondition = U3dCmn.GetCastleLevelForBarrack2(2);
@@ -129,7 +129,7 @@ public class BuildingStatusItem : MonoBehaviour {
 		GameObject window = AccelerateWin.OpenWindow();
 		if ( window != null ) {
 			window.GetComponent<AccelerateWin> ().
-			InitialData((uint)now_building_state.BuildEndTime, (uint)now_building_state.BuildTotalTime, now_building_state.EventID, 1);
+			InitialData((uint)now_building_state.BuildEndTime, (uint)now_building_state.BuildTotalTime, now_building_state.EventID, (uint)CMNCMD.TIME_EVENT.te_type_building);
 		}
 	}
 
@@ -158,7 +158,7 @@ public class BuildingStatusItem : MonoBehaviour {
 		// When time runs out the row assumes the build finished: it marks the building idle,
 		// raises its level locally and redraws itself without waiting for the server.
 		building_time_label.text = string.Empty;
-		now_building_state.BuildState = 0;
+		now_building_state.BuildState = (uint)CMNCMD.BuildState.BUILD_COMPLETED;
 		now_building_state.Level += 1;
 		InitialData(now_building_state);
 	}

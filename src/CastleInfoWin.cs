@@ -92,7 +92,7 @@ public class CastleInfoWin : MonoBehaviour
 	{
 		if(now_unit.AutoID == AutoID)
 		{
-			now_unit.BuildState = 0;
+			now_unit.BuildState = (uint)CMNCMD.BuildState.BUILD_COMPLETED;
 			now_unit.Level++;
 			InitialData(now_unit);
 		}
@@ -112,7 +112,7 @@ public class CastleInfoWin : MonoBehaviour
 		GameObject win = AccelerateWin.OpenWindow();
 		if(win != null)
 		{
-			win.GetComponent<AccelerateWin>().InitialData((uint)now_unit.BuildEndTime,(uint)now_unit.BuildTotalTime,now_unit.EventID,1);
+			win.GetComponent<AccelerateWin>().InitialData((uint)now_unit.BuildEndTime,(uint)now_unit.BuildTotalTime,now_unit.EventID,(uint)CMNCMD.TIME_EVENT.te_type_building);
 		}
 	}
 	private void RefreshTopRes()

@@ -136,7 +136,7 @@ public class CityWallWin : MonoBehaviour
         // BuildFinishCallBack is global, so completions of other buildings are ignored here.
         if (now_unit.AutoID == AutoID)
         {
-            now_unit.BuildState = 0;
+            now_unit.BuildState = (uint)CMNCMD.BuildState.BUILD_COMPLETED;
             now_unit.Level++;
 
             RefreshData();
@@ -165,7 +165,7 @@ public class CityWallWin : MonoBehaviour
         if (ui != null)
         {
             AccelerateWin acc_win = ui.GetComponent<AccelerateWin>();
-            acc_win.InitialData((uint)now_unit.BuildEndTime, (uint)now_unit.BuildTotalTime, now_unit.EventID, 1);
+            acc_win.InitialData((uint)now_unit.BuildEndTime, (uint)now_unit.BuildTotalTime, now_unit.EventID, (uint)CMNCMD.TIME_EVENT.te_type_building);
         }
     }
 

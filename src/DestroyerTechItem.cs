@@ -164,9 +164,8 @@ public class DestroyerTechItem : MonoBehaviour
         GameObject speed_up_window = AccelerateWin.OpenWindow();
         if (speed_up_window != null)
         {
-            // Passes the absolute end time as the remaining value; 37 is the type code given to
-            // AccelerateWin.
-            speed_up_window.GetComponent<AccelerateWin>().InitialData(now_time_event.nLeftTime4, now_time_event.nTotalTime5, now_time_event.nEventID1, 37);
+            // Passes the absolute end time as the remaining value.
+            speed_up_window.GetComponent<AccelerateWin>().InitialData(now_time_event.nLeftTime4, now_time_event.nTotalTime5, now_time_event.nEventID1, (uint)CMNCMD.TIME_EVENT.te_type_magic);
         }
     }
 }

@@ -174,7 +174,7 @@ public class DetectResultWin : MonoBehaviour {
             // Production is scaled by 60 so the label shows an hourly rate.
             float rst = ( float )U3dCmn.GetWorldResInfo( msg.nResType5,msg.nResLevel6 ).Production * 60.0f;
             float add_num = KingdomStatusManager.Instance.GetCollectAccRate() ;
-            float tech_value=TechnologyManager.instance.GetTechAddRate(8u);
+            float tech_value=TechnologyManager.instance.GetTechAddRate((uint)CMNCMD.TECH_TYPE.COLLECT_ACC);
             // Tech and kingdom bonuses multiply rather than add; e.g. base 100 per minute gives
             // 6000 per hour, and with 0.1 tech and 0.2 kingdom bonus it becomes 6000 * 1.1 * 1.2 =
             // 7920.
@@ -201,7 +201,7 @@ public class DetectResultWin : MonoBehaviour {
             loot_obj.SetActive( false );
             float rst = ( float )U3dCmn.GetWorldResInfo( msg.nResType5,msg.nResLevel6 ).Production * 60.0f;
             float add_num =  KingdomStatusManager.Instance.GetCollectAccRate();
-            float tech_value=TechnologyManager.instance.GetTechAddRate(8u);
+            float tech_value=TechnologyManager.instance.GetTechAddRate((uint)CMNCMD.TECH_TYPE.COLLECT_ACC);
             rst = rst * ( 1 + tech_value ) * ( 1 + add_num );
             collect_label.text = string.Format(U3dCmn.GetWarnErrTipFromMB(152),rst,U3dCmn.GetResName(msg.nResType5));
             // The stored amount is appended after the rate, wrapped in red with the NGUI "[-]"

@@ -154,7 +154,7 @@ public class DragonTamerWin : MonoBehaviour
             U3dCmn.DeleteChildObj(arrow_obj);
 
             //去配置表里获取成就,求出最大分数
-            ServerEventInfo event_tmp = EventManager.Instance.GetServerEventInfo((uint)14);
+            ServerEventInfo event_tmp = EventManager.Instance.GetServerEventInfo((uint)CMNCMD.SERVER_EVENT_TYPE.DRAGON_TAMER);
             System.Collections.Generic.List<AchieveReward> achieve_list = U3dCmn.GetAchieveRewardList(event_tmp.AchieveRewardID);
             if (0 == achieve_list.Count)
             {
@@ -201,7 +201,7 @@ public class DragonTamerWin : MonoBehaviour
             int y_offset = -20;
             U3dCmn.DeleteChildObj(reward_panel.gameObject);
             //去配置表里获取成就,求出最大分数
-            ServerEventInfo event_tmp = EventManager.Instance.GetServerEventInfo((uint)14);
+            ServerEventInfo event_tmp = EventManager.Instance.GetServerEventInfo((uint)CMNCMD.SERVER_EVENT_TYPE.DRAGON_TAMER);
             System.Collections.Generic.List<UniversalPersonalReward> reward_list = U3dCmn.GetUniversalPersonalRewardList(event_tmp.PersonalRewardID);
             int list_count = reward_list.Count;
             for (int i = 0; i < list_count; i++)

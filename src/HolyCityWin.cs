@@ -67,12 +67,12 @@ public class HolyCityWin : MonoBehaviour {
 		
 		pos_label.text = info.nPosX4 + "," + info.nPosY5;
 		
-		float march_speed = U3dCmn.GetCmnDefNum(3u);
+		float march_speed = U3dCmn.GetCmnDefNum((uint)(CMNCMD.CMNDEF.MarchArmySpeed));
 		// Straight-line map distance between the player's city and the holy city.
 		float march_dis = Mathf.Sqrt((CommonData.player_online_info.PosX - info.nPosX4) * (CommonData.player_online_info.PosX - info.nPosX4) + 
 			(CommonData.player_online_info.PosY - info.nPosY5) * (CommonData.player_online_info.PosY - info.nPosY5));
-		float status_rate_num = KingdomStatusManager.Instance.GetStatusAddRate(9u);
-		float tech_rate_num = TechnologyManager.instance.GetTechAddRate(7u);
+		float status_rate_num = KingdomStatusManager.Instance.GetStatusAddRate((uint)CMNCMD.STAT.MarshalSpeedup);
+		float tech_rate_num = TechnologyManager.instance.GetTechAddRate((uint)CMNCMD.TECH_EFFECT_TYPE.MarchSpeed);
 		// Time is speed setting times distance, divided by both speed bonuses; e.g. 10 * 50 /
 		// (1.25 * 1.0) = 400 seconds.
 		int march_time = Mathf.CeilToInt((march_speed * march_dis) / ((1 + status_rate_num) * (1 + tech_rate_num)));

@@ -228,7 +228,7 @@ public class HolyGrailWarWin : MonoBehaviour {
             int offset_height = -20;
             U3dCmn.DeleteChildObj(personal_reward.gameObject);
             // Reward tables for both groups come from server event 9.
-            ServerEventInfo one_info = EventManager.Instance.GetServerEventInfo(9);
+            ServerEventInfo one_info = EventManager.Instance.GetServerEventInfo((uint)CMNCMD.SERVER_EVENT_TYPE.HOLYGRAILWAR);
             List<UniversalPersonalReward> data = U3dCmn.GetUniversalPersonalRewardList(one_info.PersonalRewardID);
             int count = data.Count;
             for (int n = 0; n < count; ++n)
@@ -275,7 +275,7 @@ public class HolyGrailWarWin : MonoBehaviour {
 
             U3dCmn.DeleteChildObj(alliance_reward.gameObject);
             // Event 9 is read again here for the alliance reward id.
-            one_info = EventManager.Instance.GetServerEventInfo(9);
+            one_info = EventManager.Instance.GetServerEventInfo((uint)CMNCMD.SERVER_EVENT_TYPE.HOLYGRAILWAR);
             List<UniversalAllianceReward> data2 = U3dCmn.GetUniversalAllianceRewardList(one_info.AllianceRewardID);
             count = data2.Count;
             for (int n = 0; n < count; ++n)

@@ -128,7 +128,7 @@ public class KingdomStatusWin : MonoBehaviour {
 				uint protect_res = U3dCmn.GetWareHouseInfo(BuildingManager.WareHouseLevel).Protect;
 				// Warehouse protection is raised by the tech bonus and floored; e.g. 1000 with
 				// 0.15 gives 1150.
-				protect_res = (uint)Mathf.FloorToInt(protect_res * (1 + TechnologyManager.instance.GetTechAddRate(5))); //　科技
+				protect_res = (uint)Mathf.FloorToInt(protect_res * (1 + TechnologyManager.instance.GetTechAddRate((uint)MB_TECH_BASE.TBASE_PILFER_PROTECT))); //　科技
 				protect_label.text = string.Format(U3dCmn.GetWarnErrTipFromMB(229), U3dCmn.GetNumStr(protect_res));
 
 				props_obj.SetActive(false);	
@@ -180,17 +180,17 @@ public class KingdomStatusWin : MonoBehaviour {
 			// 如果即将显示属性界面
 			if ( show_atk_status_panel ) {
 				show_atk_status_panel = false;
-				StatusInfo info = U3dCmn.GetStatusInfo(7u);
+				StatusInfo info = U3dCmn.GetStatusInfo((uint)CMNCMD.STATUS_DETAIL_TYPE.ATK_BOOST);
 				OpenPropPanel(info, true);
 				return;
 			} else if ( show_def_status_panel ) {
 				show_def_status_panel = false;
-				StatusInfo info = U3dCmn.GetStatusInfo(8u);
+				StatusInfo info = U3dCmn.GetStatusInfo((uint)CMNCMD.STATUS_DETAIL_TYPE.DEF_BOOST);
 				OpenPropPanel(info, true);
 				return;
 			} else if ( show_exp_status_panel ) {
 				show_exp_status_panel = false;
-				StatusInfo info = U3dCmn.GetStatusInfo(13u);
+				StatusInfo info = U3dCmn.GetStatusInfo((uint)CMNCMD.STATUS_DETAIL_TYPE.EXP_ACC);
 				OpenPropPanel(info, true);
 				return;
 			}
@@ -265,7 +265,7 @@ public class KingdomStatusWin : MonoBehaviour {
 			uint max_res = BuildingManager.instance.CalResCapacity( info.ResType );
 			// Same tech scaling as the warehouse line, so the shown capacity matches; the text
 			// turns red once the amount owned reaches it.
-			max_res = (uint)Mathf.FloorToInt(max_res * (1 + TechnologyManager.instance.GetTechAddRate(5))); //　科技
+			max_res = (uint)Mathf.FloorToInt(max_res * (1 + TechnologyManager.instance.GetTechAddRate((uint)MB_TECH_BASE.TBASE_PILFER_PROTECT))); //　科技
 			uint own_res = U3dCmn.GetOwnResNumByBuilding(info.ResType);
 			string temp_num = string.Empty;
 			if  ( own_res >= max_res ) {

@@ -92,10 +92,8 @@ public class MakingEquip : MonoBehaviour
 		GameObject acc_obj = AccelerateWin.OpenWindow();
 		if (acc_obj != null)
 		{
-			// The trailing 10 is passed through to AccelerateWin unchanged alongside the left
-			// time, total time and event id.
 			acc_obj.GetComponent<AccelerateWin>().InitialData(now_make_unit.nLeftTime4, now_make_unit.nTotalTime5,
-				now_make_unit.nEventID1, 10);
+				now_make_unit.nEventID1, (uint)CMNCMD.TIME_EVENT.te_type_make_equipment);
 		}
 	}
 }

@@ -86,9 +86,8 @@ public class MakingGem : MonoBehaviour
 		GameObject acc_obj = AccelerateWin.OpenWindow();
 		if (acc_obj != null)
 		{
-			// Same as the equipment speed-up but passes 22 instead of 10 as the last argument.
 			acc_obj.GetComponent<AccelerateWin>().InitialData(now_make_unit.nLeftTime3, now_make_unit.nTotalTime4,
-				now_make_unit.nEventID1, 22);
+				now_make_unit.nEventID1, (uint)CMNCMD.TIME_EVENT.te_type_make_diamond);
 		}
 	}
 }

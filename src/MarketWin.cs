@@ -392,7 +392,7 @@ public class MarketWin : MonoBehaviour {
 	{
 		if(now_unit.AutoID == AutoID)
 		{
-			now_unit.BuildState = 0;
+			now_unit.BuildState = (uint)CMNCMD.BuildState.BUILD_COMPLETED;
 			now_unit.Level ++;
 			ChangePanel();
 		}
@@ -415,7 +415,7 @@ public class MarketWin : MonoBehaviour {
 		GameObject speed_win_obj = AccelerateWin.OpenWindow();
 		if(speed_win_obj != null)
 		{
-			speed_win_obj.GetComponent<AccelerateWin>().InitialData((uint)now_unit.BuildEndTime, (uint)now_unit.BuildTotalTime, now_unit.EventID, 1);
+			speed_win_obj.GetComponent<AccelerateWin>().InitialData((uint)now_unit.BuildEndTime, (uint)now_unit.BuildTotalTime, now_unit.EventID, (uint)CMNCMD.TIME_EVENT.te_type_building);
 		}
 	}
 

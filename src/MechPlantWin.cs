@@ -223,7 +223,7 @@ public class MechPlantWin : MonoBehaviour {
     {
         if (now_unit.AutoID == AutoID)
         {
-            now_unit.BuildState = 0;
+            now_unit.BuildState = (uint)CMNCMD.BuildState.BUILD_COMPLETED;
             // Updates only the local copy of the building state so the title shows the new level.
             now_unit.Level++;
             RefreshData();
@@ -247,9 +247,8 @@ public class MechPlantWin : MonoBehaviour {
         GameObject win = AccelerateWin.OpenWindow();
         if (null != win)
         {
-            // Type 1u marks this as building acceleration for AccelerateWin.
             win.GetComponent<AccelerateWin>().InitialData((uint)now_unit.BuildEndTime,
-                (uint)now_unit.BuildTotalTime, now_unit.EventID, 1u);
+                (uint)now_unit.BuildTotalTime, now_unit.EventID, (uint)CMNCMD.TIME_EVENT.te_type_building);
         }        
     }
 

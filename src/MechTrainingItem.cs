@@ -109,10 +109,9 @@ public class MechTrainingItem : MonoBehaviour {
         GameObject win = AccelerateWin.OpenWindow();
         if (null != win)
         {
-            // nLeftTime5 is passed as the stored end time, not as remaining seconds; 39u marks
-            // mech training for AccelerateWin.
+            // nLeftTime5 is passed as the stored end time, not as remaining seconds.
             win.GetComponent<AccelerateWin>().InitialData(now_train_unit.nLeftTime5,
-                now_train_unit.nTotalTime6, now_train_unit.nEventID1, 39u);
+                now_train_unit.nTotalTime6, now_train_unit.nEventID1, (uint)CMNCMD.TIME_EVENT.te_type_mech);
         }
     }
 }

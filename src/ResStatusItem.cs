@@ -69,7 +69,7 @@ public class ResStatusItem : MonoBehaviour {
 		uint now_cap = BuildingManager.instance.CalResCapacity(status_info.ResType);
 		// Capacity takes the tech rate of type 5, not of this resource, so every resource shares
 		// one storage bonus.
-		now_cap = (uint)Mathf.FloorToInt(now_cap * (1 + TechnologyManager.instance.GetTechAddRate(5)));
+		now_cap = (uint)Mathf.FloorToInt(now_cap * (1 + TechnologyManager.instance.GetTechAddRate((uint)MB_TECH_BASE.TBASE_PILFER_PROTECT)));
 		uint own_res = U3dCmn.GetOwnResNumByBuilding(status_info.ResType);
 		float res_ratio = 1;
 		// Stock at or over capacity shows a full bar; this also avoids dividing by a zero

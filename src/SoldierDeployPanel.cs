@@ -68,14 +68,14 @@ public class SoldierDeployPanel : MonoBehaviour
 			transport_obj.SetActive(true);
 			transport_label.text = string.Format(U3dCmn.GetWarnErrTipFromMB(121), string.Empty);
 			
-			float now_speed = U3dCmn.GetCmnDefNum(3);
+			float now_speed = U3dCmn.GetCmnDefNum((uint)(CMNCMD.CMNDEF.MarchArmySpeed));
 			float distance = Mathf.Sqrt ((CommonData.player_online_info.PosX - deploy_win.now_posx) * 
 			                             (CommonData.player_online_info.PosX - deploy_win.now_posx) + 
 			                             (CommonData.player_online_info.PosY - deploy_win.now_posy) * 
 			                             (CommonData.player_online_info.PosY - deploy_win.now_posy));
 			
-			float march_status_addrate = KingdomStatusManager.Instance.GetStatusAddRate(9);
-			float march_tech_addrate = TechnologyManager.instance.GetTechAddRate (7);
+			float march_status_addrate = KingdomStatusManager.Instance.GetStatusAddRate((uint)CMNCMD.STAT.MarshalSpeedup);
+			float march_tech_addrate = TechnologyManager.instance.GetTechAddRate ((uint)CMNCMD.TECH_EFFECT_TYPE.MarchSpeed);
 			
 			// Time = base × distance ÷ both speed bonuses, rounded up: base 10, distance 50,
 			// bonuses 0.25 and 0 give 400 seconds.
@@ -102,14 +102,14 @@ public class SoldierDeployPanel : MonoBehaviour
 			transport_label.text = string.Empty;
 			march_time_label.text = string.Empty;
 
-			float now_speed = U3dCmn.GetCmnDefNum(3);
+			float now_speed = U3dCmn.GetCmnDefNum((uint)(CMNCMD.CMNDEF.MarchArmySpeed));
 			float distance = Mathf.Sqrt ((CommonData.player_online_info.PosX - deploy_win.now_posx) * 
 			                             (CommonData.player_online_info.PosX - deploy_win.now_posx) + 
 			                             (CommonData.player_online_info.PosY - deploy_win.now_posy) * 
 			                             (CommonData.player_online_info.PosY - deploy_win.now_posy));
 			
-			float march_status_addrate = KingdomStatusManager.Instance.GetStatusAddRate(9);
-			float march_tech_addrate = TechnologyManager.instance.GetTechAddRate (7);
+			float march_status_addrate = KingdomStatusManager.Instance.GetStatusAddRate((uint)CMNCMD.STAT.MarshalSpeedup);
+			float march_tech_addrate = TechnologyManager.instance.GetTechAddRate ((uint)CMNCMD.TECH_EFFECT_TYPE.MarchSpeed);
 
 			int march_time = Mathf.CeilToInt (now_speed * distance / ((1 + march_status_addrate) * (1 + march_tech_addrate)));
 			string march_time_string = U3dCmn.GetTimeStrFromSec (march_time);

@@ -149,7 +149,7 @@ public class TrainingItem : MonoBehaviour
 		if (accelerateWin != null)
 		{
 			accelerateWin.GetComponent<AccelerateWin>().InitialData(now_train_unit.nLeftTime3, now_train_unit.nTotalTime4,
-                                now_train_unit.nEventID1, 5u);
+                                now_train_unit.nEventID1, (uint)CMNCMD.TIME_EVENT.te_type_train_army);
 		}
 	}
 }

@@ -234,7 +234,7 @@ public class UniversityWin : MonoBehaviour
 		// new level.
 		if(now_unit.AutoID == AutoID)
 		{
-			now_unit.BuildState = 0;
+			now_unit.BuildState = (uint)CMNCMD.BuildState.BUILD_COMPLETED;
 			now_unit.Level += 1;
 			RefreshData();
 		}
@@ -255,7 +255,7 @@ public class UniversityWin : MonoBehaviour
 		GameObject window = AccelerateWin.OpenWindow();
 		if(window != null)
 		{
-			window.GetComponent<AccelerateWin>().InitialData((uint)now_unit.BuildEndTime, (uint)now_unit.BuildTotalTime, (uint)now_unit.EventID,1);
+			window.GetComponent<AccelerateWin>().InitialData((uint)now_unit.BuildEndTime, (uint)now_unit.BuildTotalTime, (uint)now_unit.EventID,(uint)CMNCMD.TIME_EVENT.te_type_building);
 		}
 	}
 	

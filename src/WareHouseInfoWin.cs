@@ -99,7 +99,7 @@ public class WareHouseInfoWin : MonoBehaviour {
 	{
 		if (now_unit.AutoID == AutoID)
 		{
-			now_unit.BuildState = 0;
+			now_unit.BuildState = (uint)CMNCMD.BuildState.BUILD_COMPLETED;
 			now_unit.Level++;
 			InitialData(now_unit);
 		}
@@ -122,8 +122,7 @@ public class WareHouseInfoWin : MonoBehaviour {
 		GameObject obj = AccelerateWin.OpenWindow();
 		if (obj != null)
 		{
-			// The final 1u is passed unchanged to AccelerateWin; its meaning is defined there.
-			obj.GetComponent<AccelerateWin>().InitialData((uint)now_unit.BuildEndTime, (uint)now_unit.BuildTotalTime, now_unit.EventID, 1u);
+			obj.GetComponent<AccelerateWin>().InitialData((uint)now_unit.BuildEndTime, (uint)now_unit.BuildTotalTime, now_unit.EventID, (uint)CMNCMD.TIME_EVENT.te_type_building);
 		}
 	}
 

@@ -331,7 +331,7 @@ public class WorkshopWin : MonoBehaviour
         // wait for a reload.
         if (now_unit.AutoID == AutoID)
         {
-            now_unit.BuildState = 0;
+            now_unit.BuildState = (uint)CMNCMD.BuildState.BUILD_COMPLETED;
             now_unit.Level++; 
             this.RefreshData();
         }
@@ -352,7 +352,7 @@ public class WorkshopWin : MonoBehaviour
         GameObject accelerate_win = AccelerateWin.OpenWindow();
         if (accelerate_win != null)
         {
-            accelerate_win.GetComponent<AccelerateWin>().InitialData((uint)now_unit.BuildEndTime, (uint)now_unit.BuildTotalTime, now_unit.EventID, 1);
+            accelerate_win.GetComponent<AccelerateWin>().InitialData((uint)now_unit.BuildEndTime, (uint)now_unit.BuildTotalTime, now_unit.EventID, (uint)CMNCMD.TIME_EVENT.te_type_building);
         }
     }
     /***************************************************************/

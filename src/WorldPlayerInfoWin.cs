@@ -80,11 +80,11 @@ public class WorldPlayerInfoWin : MonoBehaviour
         position_label.text = "[" + citycard.nPosX + "," + citycard.nPosY + "]";
         force_label.text = U3dCmn.GetNumStr(citycard.TotalForce);
 
-		float speed = U3dCmn.GetCmnDefNum(3);
+		float speed = U3dCmn.GetCmnDefNum((uint)(CMNCMD.CMNDEF.MarchArmySpeed));
 		float dis = Mathf.Sqrt((CommonData.player_online_info.PosX - citycard.nPosX) * (CommonData.player_online_info.PosX - citycard.nPosX) + (CommonData.player_online_info.PosY - citycard.nPosY) * (CommonData.player_online_info.PosY - citycard.nPosY));
 		
-		float speed_acc_rate = KingdomStatusManager.Instance.GetStatusAddRate(9);
-		float tile_speed_acc = TechnologyManager.instance.GetTechAddRate(7);
+		float speed_acc_rate = KingdomStatusManager.Instance.GetStatusAddRate((uint)CMNCMD.STAT.MarshalSpeedup);
+		float tile_speed_acc = TechnologyManager.instance.GetTechAddRate((uint)CMNCMD.TECH_EFFECT_TYPE.MarchSpeed);
 
 		// Bonuses shorten travel by dividing, not subtracting. For example, speed 2 and an offset
 		// of (3,4) give a distance of 5; a status rate of 0.5 and a tech rate of 0 give 2*5/1.5 =

@@ -69,20 +69,20 @@ public class WorldResInfoWin : MonoBehaviour
 		float production = (float)(U3dCmn.GetWorldResInfo(rescard.nType, rescard.nLevel).Production * 60);
 		
 		float collection_rate = KingdomStatusManager.Instance.GetCollectAccRate();
-		float tile_resource_acc = TechnologyManager.instance.GetTechAddRate(8);
+		float tile_resource_acc = TechnologyManager.instance.GetTechAddRate((uint)CMNCMD.TECH_TYPE.COLLECT_ACC);
 		production = production * (1 + tile_resource_acc) * (1 + collection_rate);
 		string num_str = U3dCmn.GetNumStr((uint)production);
 
 		string world_res_name = U3dCmn.GetResName(rescard.nType);
 		production_label.text = world_res_name + " " + string.Format(U3dCmn.GetWarnErrTipFromMB(86), num_str);
 
-		float speed = U3dCmn.GetCmnDefNum(3);
+		float speed = U3dCmn.GetCmnDefNum((uint)(CMNCMD.CMNDEF.MarchArmySpeed));
 		float dis = Mathf.Sqrt((CommonData.player_online_info.PosX - rescard.nPosX) * (CommonData.player_online_info.PosX - rescard.nPosX) + (CommonData.player_online_info.PosY - rescard.nPosY) * (CommonData.player_online_info.PosY - rescard.nPosY));
 
 		// These two variables are reused here for the same speed bonuses the city popup uses, not
 		// for collection.
-		collection_rate = KingdomStatusManager.Instance.GetStatusAddRate(9);
-		tile_resource_acc = TechnologyManager.instance.GetTechAddRate(7);
+		collection_rate = KingdomStatusManager.Instance.GetStatusAddRate((uint)CMNCMD.STAT.MarshalSpeedup);
+		tile_resource_acc = TechnologyManager.instance.GetTechAddRate((uint)CMNCMD.TECH_EFFECT_TYPE.MarchSpeed);
 
 		int arrival_time = Mathf.CeilToInt(speed * dis / ((1 + collection_rate) * (1 + tile_resource_acc)));
 		string unit_str = U3dCmn.GetTimeStrFromSec(arrival_time);
