@@ -51,11 +51,11 @@ public class DefenseManager : MonoBehaviour
         // Stays set until the next call, so every wall reply in between also opens the march
         // window.
         show_march_ui = march_detail;
-        GAMECMD.CTS_GAMECMD_GET_WALL_T cgwt = new GAMECMD.CTS_GAMECMD_GET_WALL_T();
-        cgwt.nCmd1 = 6;
-        cgwt.nGameCmd2 = GAMECMD.GameCmd.GAMECMD_GET_WALL;
+        GAMECMD.CTS_GAMECMD_GET_WALL_T req = new GAMECMD.CTS_GAMECMD_GET_WALL_T();
+        req.nCmd1 = 6;
+        req.nGameCmd2 = GAMECMD.GameCmd.GAMECMD_GET_WALL;
 
-        TcpMsger.SendLogicData(cgwt);
+        TcpMsger.SendLogicData(req);
         LoadingManager.instance.AddLoadingCmd(GAMECMD.GameCmd.GAMECMD_GET_WALL);
     }
 
@@ -132,18 +132,18 @@ public class DefenseManager : MonoBehaviour
     {
         GAMECMD.ArmyDeploy[] arr_army_depoy = SoldierManager.instance.ArmyUnitToDeploy(select_soldier_map);
 
-        GAMECMD.CTS_GAMECMD_CONFIG_WALL_T cgwt = new GAMECMD.CTS_GAMECMD_CONFIG_WALL_T();
+        GAMECMD.CTS_GAMECMD_CONFIG_WALL_T req = new GAMECMD.CTS_GAMECMD_CONFIG_WALL_T();
 
-        cgwt.nCmd1 = 6;
-        cgwt.nGameCmd2 = GAMECMD.GameCmd.GAMECMD_CONFIG_WALL;
-        cgwt.bAutoSupply3 = 0;
+        req.nCmd1 = 6;
+        req.nGameCmd2 = GAMECMD.GameCmd.GAMECMD_CONFIG_WALL;
+        req.bAutoSupply3 = 0;
 
         byte[] buff = DataConvert.StructArrayToByte(arr_army_depoy);
         // The size is the byte length of the packed records, not a record count.
-        cgwt.nSize4 = buff.Length;
-        cgwt.nArmyData5 = buff;
+        req.nSize4 = buff.Length;
+        req.nArmyData5 = buff;
 
-        TcpMsger.SendLogicData(cgwt);
+        TcpMsger.SendLogicData(req);
         LoadingManager.instance.AddLoadingCmd(GAMECMD.GameCmd.GAMECMD_CONFIG_WALL);
     }
 
@@ -171,14 +171,14 @@ public class DefenseManager : MonoBehaviour
     //设置驻防协助自动响应
     public void SetAutoAcceptAssist(byte accept)
     {
-        GAMECMD.CTS_GAMECMD_ASSIST_DEFENDER_SET_AUTO_ASSIST_T cgadsaat = new GAMECMD.CTS_GAMECMD_ASSIST_DEFENDER_SET_AUTO_ASSIST_T();
+        GAMECMD.CTS_GAMECMD_ASSIST_DEFENDER_SET_AUTO_ASSIST_T req = new GAMECMD.CTS_GAMECMD_ASSIST_DEFENDER_SET_AUTO_ASSIST_T();
 
-        cgadsaat.nCmd1 = 6;
-        cgadsaat.nGameCmd2 = GAMECMD.GameCmd.GAMECMD_ASSIST_DEFENDER_SET_AUTO_ASSIST;
+        req.nCmd1 = 6;
+        req.nGameCmd2 = GAMECMD.GameCmd.GAMECMD_ASSIST_DEFENDER_SET_AUTO_ASSIST;
         // auto_accept_assist stays unchanged until the server replies.
-        cgadsaat.bAutoAssist3 = accept;
+        req.bAutoAssist3 = accept;
 
-        TcpMsger.SendLogicData(cgadsaat);
+        TcpMsger.SendLogicData(req);
         LoadingManager.instance.AddLoadingCmd(GAMECMD.GameCmd.GAMECMD_ASSIST_DEFENDER_SET_AUTO_ASSIST);
     }
 

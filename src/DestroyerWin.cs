@@ -111,15 +111,15 @@ public class DestroyerWin : MonoBehaviour {
     {
         // Tech ID 2 feeds the artillery stats and ID 1 the missile stats; an unlearned tech looks
         // up row 0 and level 0.
-        GAMECMD.MagicUnit magic_info1 = DestroyerManager.instance.GetTopTech(2);
-        SpecialTechInfo tech_info1 = U3dCmn.GetSpecialTechInfoFromMb(magic_info1.nExcelID1, magic_info1.nLevel2);
-        GAMECMD.MagicUnit magic_info2 = DestroyerManager.instance.GetTopTech(1);
-        SpecialTechInfo tech_info2 = U3dCmn.GetSpecialTechInfoFromMb(magic_info2.nExcelID1, magic_info2.nLevel2);
-        artillery_atk_label.text = tech_info1.Attack.ToString();
-        missile_atk_label.text = tech_info2.Attack.ToString();
+        GAMECMD.MagicUnit artillery_unit = DestroyerManager.instance.GetTopTech((uint)CMNCMD.SPECIAL_TECH.ARTILLERY);
+        SpecialTechInfo artillery_info = U3dCmn.GetSpecialTechInfoFromMb(artillery_unit.nExcelID1, artillery_unit.nLevel2);
+        GAMECMD.MagicUnit missile_unit = DestroyerManager.instance.GetTopTech((uint)CMNCMD.SPECIAL_TECH.MISSILE);
+        SpecialTechInfo missile_info = U3dCmn.GetSpecialTechInfoFromMb(missile_unit.nExcelID1, missile_unit.nLevel2);
+        artillery_atk_label.text = artillery_info.Attack.ToString();
+        missile_atk_label.text = missile_info.Attack.ToString();
         // Rate is a fraction, so 0.15 is shown as "15%".
-        artillery_rate_label.text = tech_info1.Rate * 100 + "%";
-        missile_rate_label.text = tech_info2.Rate * 100 + "%";
+        artillery_rate_label.text = artillery_info.Rate * 100 + "%";
+        missile_rate_label.text = missile_info.Rate * 100 + "%";
     }
 
     public void HideTechListPanel()

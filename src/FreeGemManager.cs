@@ -60,10 +60,10 @@ public class FreeGemManager : MonoBehaviour
     /// </summary>
     public void ReqFreeGemData()
     {
-        CTS_GAMECMD_GET_FREE_DIAMOND_STATUS_T List;
-        List.nCmd1 = 6;
-        List.nGameCmd2 = 23001u;
-        TcpMsger.SendLogicData<CTS_GAMECMD_GET_FREE_DIAMOND_STATUS_T>(List);
+        CTS_GAMECMD_GET_FREE_DIAMOND_STATUS_T req;
+        req.nCmd1 = 6;
+        req.nGameCmd2 = 23001u;
+        TcpMsger.SendLogicData<CTS_GAMECMD_GET_FREE_DIAMOND_STATUS_T>(req);
         // Registers the same command number as nGameCmd2 with the loading indicator so the reply
         // can clear it.
         LoadingManager.instance.AddLoadingCmd(23001);
@@ -122,11 +122,11 @@ public class FreeGemManager : MonoBehaviour
     /// <param name="excel_id"></param>
     public void ReqClaimFreeGem(uint excel_id)
     {
-        CTS_GAMECMD_FETCH_FREE_DIAMOND_T List;
-        List.nCmd1 = 6;
-        List.nGameCmd2 = 23002u;
-        List.nExcelID3 = excel_id;
-        TcpMsger.SendLogicData<CTS_GAMECMD_FETCH_FREE_DIAMOND_T>(List);
+        CTS_GAMECMD_FETCH_FREE_DIAMOND_T req;
+        req.nCmd1 = 6;
+        req.nGameCmd2 = 23002u;
+        req.nExcelID3 = excel_id;
+        TcpMsger.SendLogicData<CTS_GAMECMD_FETCH_FREE_DIAMOND_T>(req);
         LoadingManager.instance.AddLoadingCmd(23002);
     }
 

@@ -40,34 +40,34 @@ public class KingdomStatusManager : MonoBehaviour {
 
 	// 家园状态 请求和回应
 	public void ReqStatusInfo () {
-		GAMECMD.CTS_GAMECMD_GET_STATUS_T _CTS_GAMECMD_GET_STATUS_T;
-		_CTS_GAMECMD_GET_STATUS_T.nCmd1 = 6;
-		_CTS_GAMECMD_GET_STATUS_T.nGameCmd2 = 15001u;
+		GAMECMD.CTS_GAMECMD_GET_STATUS_T req;
+		req.nCmd1 = 6;
+		req.nGameCmd2 = 15001u;
 		
-		TcpMsger.SendLogicData<GAMECMD.CTS_GAMECMD_GET_STATUS_T>(_CTS_GAMECMD_GET_STATUS_T);
+		TcpMsger.SendLogicData<GAMECMD.CTS_GAMECMD_GET_STATUS_T>(req);
 	}
 	
 	// 家园状态回应
 	public void ReqStatusInfoRst ( byte[] buff ) {
-		GAMECMD.STC_GAMECMD_GET_STATUS_T STC_GAMECMD_GET_STATUS_T = DataConvert.ByteToStruct<GAMECMD.STC_GAMECMD_GET_STATUS_T> (buff);
-		if ( STC_GAMECMD_GET_STATUS_T.nRst1 == 0 ) {
+		GAMECMD.STC_GAMECMD_GET_STATUS_T rst = DataConvert.ByteToStruct<GAMECMD.STC_GAMECMD_GET_STATUS_T> (buff);
+		if ( rst.nRst1 == 0 ) {
 			// The reply is a fixed header followed by nNum2 packed StatusUnit records; the header
 			// size is where the records start.
 			int head_length = U3dCmn.GetSizeofSimpleStructure<GAMECMD.STC_GAMECMD_GET_STATUS_T>();
 			int remain_length = buff.Length - head_length;
 			byte[] remain_buff = new byte[remain_length];
 			System.Array.Copy( buff, head_length, remain_buff, 0 ,remain_length);
-			GAMECMD.StatusUnit[] StatusUnit = DataConvert.ByteToStructArray<GAMECMD.StatusUnit> (remain_buff, (int)(STC_GAMECMD_GET_STATUS_T.nNum2));
+			GAMECMD.StatusUnit[] status_array = DataConvert.ByteToStructArray<GAMECMD.StatusUnit> (remain_buff, rst.nNum2);
 			// A full reply replaces the whole map, so statuses the server no longer lists are
 			// dropped.
 			KingdomStatusMap.Clear ();
-			for ( int i = 0, imax = StatusUnit.Length; i < imax; i++ ) {
+			for ( int i = 0, imax = status_array.Length; i < imax; i++ ) {
 				// The server sends time left; adding the current time turns it into an absolute
 				// end time that the countdowns compare against now.
-				StatusUnit[i].nLeftTime3 += (uint)DataConvert.DateTimeToInt(System.DateTime.Now);
-				KingdomStatusMap.Add (StatusUnit[i].nEventID1, StatusUnit[i]);
+				status_array[i].nLeftTime3 += (uint)DataConvert.DateTimeToInt(System.DateTime.Now);
+				KingdomStatusMap.Add (status_array[i].nEventID1, status_array[i]);
 				// 行军状态
-				if ( StatusUnit[i].nExcelID2 == 7 || StatusUnit[i].nExcelID2 == 8 ) {
+				if ( status_array[i].nExcelID2 == 7 || status_array[i].nExcelID2 == 8 ) {
 					// Table ids 7 and 8 are march states, so the march windows are asked to
 					// reload.
 					U3dCmn.SendMessage("March/SoldierDeployWin", "InitialData", null);
@@ -83,28 +83,28 @@ public class KingdomStatusManager : MonoBehaviour {
 
 	// 系统事件 请求和返回
 	public void ReqEventStatus () {
-		GAMECMD.CTS_GAMECMD_GET_SYSTEM_STATUS_T _CTS_GAMECMD_GET_SYSTEM_STATUS_T;
-		_CTS_GAMECMD_GET_SYSTEM_STATUS_T.nCmd1 = 6;
-		_CTS_GAMECMD_GET_SYSTEM_STATUS_T.nGameCmd2 = 15004u;
+		GAMECMD.CTS_GAMECMD_GET_SYSTEM_STATUS_T req;
+		req.nCmd1 = 6;
+		req.nGameCmd2 = 15004u;
 		
-		TcpMsger.SendLogicData<GAMECMD.CTS_GAMECMD_GET_SYSTEM_STATUS_T>(_CTS_GAMECMD_GET_SYSTEM_STATUS_T);
+		TcpMsger.SendLogicData<GAMECMD.CTS_GAMECMD_GET_SYSTEM_STATUS_T>(req);
 	}
 	
 	// 系统事件回应
 	public void ReqEventStatusRst ( byte[] buff ) {
-		GAMECMD.STC_GAMECMD_GET_SYSTEM_STATUS_T STC_GAMECMD_GET_SYSTEM_STATUS_T = DataConvert.ByteToStruct<GAMECMD.STC_GAMECMD_GET_SYSTEM_STATUS_T> (buff);
-		if ( STC_GAMECMD_GET_SYSTEM_STATUS_T.nRst1 == 0 ) {
+		GAMECMD.STC_GAMECMD_GET_SYSTEM_STATUS_T rst = DataConvert.ByteToStruct<GAMECMD.STC_GAMECMD_GET_SYSTEM_STATUS_T> (buff);
+		if ( rst.nRst1 == 0 ) {
 			int head_length = U3dCmn.GetSizeofSimpleStructure<GAMECMD.STC_GAMECMD_GET_SYSTEM_STATUS_T>();
 			int remain_length = buff.Length - head_length;
 			byte[] remain_buff = new byte[remain_length];
 			System.Array.Copy( buff, head_length, remain_buff, 0 ,remain_length);
-			GAMECMD.SystemStatus[] SystemStatusUnit = DataConvert.ByteToStructArray<GAMECMD.SystemStatus> (remain_buff, (int)(STC_GAMECMD_GET_SYSTEM_STATUS_T.nNum2));
+			GAMECMD.SystemStatus[] system_status_array = DataConvert.ByteToStructArray<GAMECMD.SystemStatus> (remain_buff, rst.nNum2);
 			EventStatusMap.Clear ();
-			for ( int i = 0, imax = SystemStatusUnit.Length; i < imax; i++ ) {
+			for ( int i = 0, imax = system_status_array.Length; i < imax; i++ ) {
 				// Same conversion from time left to absolute end time as for kingdom statuses;
 				// here the map key is the table id, so each id holds only one event.
-				SystemStatusUnit[i].nLeftTime2 += DataConvert.DateTimeToInt(System.DateTime.Now);
-				EventStatusMap.Add (SystemStatusUnit[i].nExcelID1, SystemStatusUnit[i]);
+				system_status_array[i].nLeftTime2 += DataConvert.DateTimeToInt(System.DateTime.Now);
+				EventStatusMap.Add (system_status_array[i].nExcelID1, system_status_array[i]);
 			}
 		}
 	}
@@ -113,21 +113,21 @@ public class KingdomStatusManager : MonoBehaviour {
 
 	// 新增状态
 	public void NewStatus ( byte[] buff ) {
-		GAMECMD.STC_GAMECMD_NEW_STATUS_T STC_GAMECMD_NEW_STATUS_T = DataConvert.ByteToStruct<GAMECMD.STC_GAMECMD_NEW_STATUS_T> (buff);
+		GAMECMD.STC_GAMECMD_NEW_STATUS_T rst = DataConvert.ByteToStruct<GAMECMD.STC_GAMECMD_NEW_STATUS_T> (buff);
 		{
 			int head_length = U3dCmn.GetSizeofSimpleStructure<GAMECMD.STC_GAMECMD_NEW_STATUS_T>();
 			int remain_length = buff.Length - head_length;
 			byte[] remain_buff = new byte[remain_length];
 			System.Array.Copy( buff, head_length, remain_buff, 0 ,remain_length);
-			GAMECMD.StatusUnit[] StatusUnit = DataConvert.ByteToStructArray<GAMECMD.StatusUnit> (remain_buff, (int)(STC_GAMECMD_NEW_STATUS_T.nNum1));
-			for ( int i = 0, imax = StatusUnit.Length; i < imax; i++ ) {
-				StatusUnit[i].nLeftTime3 += (uint)DataConvert.DateTimeToInt(System.DateTime.Now);
+			GAMECMD.StatusUnit[] status_array = DataConvert.ByteToStructArray<GAMECMD.StatusUnit> (remain_buff, (int)(rst.nNum1));
+			for ( int i = 0, imax = status_array.Length; i < imax; i++ ) {
+				status_array[i].nLeftTime3 += (uint)DataConvert.DateTimeToInt(System.DateTime.Now);
 				// An event id already held is overwritten instead of added, since Hashtable.Add
 				// throws on a duplicate key.
-				if ( KingdomStatusMap.Contains( StatusUnit[i].nEventID1 ) ) {
-					KingdomStatusMap[StatusUnit[i].nEventID1] = StatusUnit[i];
+				if ( KingdomStatusMap.Contains( status_array[i].nEventID1 ) ) {
+					KingdomStatusMap[status_array[i].nEventID1] = status_array[i];
 				} else {
-					KingdomStatusMap.Add(StatusUnit[i].nEventID1, StatusUnit[i]);
+					KingdomStatusMap.Add(status_array[i].nEventID1, status_array[i]);
 				}
 			}
 			BuildingManager.instance.CheckHalfTime();
@@ -136,11 +136,11 @@ public class KingdomStatusManager : MonoBehaviour {
 
 	// 移除状态
 	public void StatusFinish ( byte[] buff ) {
-		GAMECMD.STC_GAMECMD_STATUS_TE_T STC_GAMECMD_STATUS_TE_T = DataConvert.ByteToStruct<GAMECMD.STC_GAMECMD_STATUS_TE_T> (buff);
-		KingdomStatusMap.Remove(STC_GAMECMD_STATUS_TE_T.nEventID1);
+		GAMECMD.STC_GAMECMD_STATUS_TE_T rst = DataConvert.ByteToStruct<GAMECMD.STC_GAMECMD_STATUS_TE_T> (buff);
+		KingdomStatusMap.Remove(rst.nEventID1);
 
 		// Table id 5 is the protection status; when it ends, the map units are refreshed.
-		if ( STC_GAMECMD_STATUS_TE_T.nExcelID2 == 5 ) {
+		if ( rst.nExcelID2 == 5 ) {
 			TiledStorgeCacheData.instance.GPSRefreshAllUnit();
 		}
 

@@ -33,12 +33,12 @@ public class LoginRewardWin : MonoBehaviour
 
 	public static GameObject OpenWindow()
 	{
-		GameObject objFromPrefab = U3dCmn.GetObjFromPrefab("VIP/LoginRewardWin");
-		if (objFromPrefab != null)
+		GameObject win_obj = U3dCmn.GetObjFromPrefab("VIP/LoginRewardWin");
+		if (win_obj != null)
 		{
-			objFromPrefab.transform.localPosition = new Vector3(0f, 0f, -8f);
+			win_obj.transform.localPosition = new Vector3(0f, 0f, -8f);
 		}
-		return objFromPrefab;
+		return win_obj;
 	}
 
 	private void DismissPanel()
@@ -58,38 +58,38 @@ public class LoginRewardWin : MonoBehaviour
 		while (i < count)
 		{
 			ContinuesLoginReward continuesLoginReward = CommonMB.ContinuesLoginReward_List[i];
-			GameObject gameObject = NGUITools.AddChild(this.RewardGrid.gameObject, this.RewarLine);
-			gameObject.name = "reward" + i;
-			uint num = this.CheckClaim(i + 1);
-			gameObject.GetComponent<LoginRewardLine>().InitialData(continuesLoginReward.VipPoint, (uint)(i + 1), num);
-			GameObject childObjByName = U3dCmn.GetChildObjByName(gameObject, "Reward");
+			GameObject line_obj = NGUITools.AddChild(this.RewardGrid.gameObject, this.RewarLine);
+			line_obj.name = "reward" + i;
+			uint claim_state = this.CheckClaim(i + 1);
+			line_obj.GetComponent<LoginRewardLine>().InitialData(continuesLoginReward.VipPoint, (uint)(i + 1), claim_state);
+			GameObject reward_root = U3dCmn.GetChildObjByName(line_obj, "Reward");
 			LoginReward data = new LoginReward();
 			// ItemStr holds id*count pairs. For example, "101*2*205*1" gives item 101 x2 and item
 			// 205 x1. An odd trailing value is dropped by the halving.
-			string[] array = continuesLoginReward.ItemStr.Split(new char[]
+			string[] item_fields = continuesLoginReward.ItemStr.Split(new char[]
 			{
 				'*'
 			});
-			int num2 = array.Length / 2;
-			int num3 = 0;
-			while (num3 < num2)
+			int pair_count = item_fields.Length / 2;
+			int slot = 0;
+			while (slot < pair_count)
 			{
-				uint excelId = uint.Parse(array[num3 * 2]);
-				uint num5 = uint.Parse(array[num3 * 2 + 1]);
-				GameObject gameObject2 = NGUITools.AddChild(childObjByName, this.RewardItem);
+				uint excelId = uint.Parse(item_fields[slot * 2]);
+				uint item_count = uint.Parse(item_fields[slot * 2 + 1]);
+				GameObject item_obj = NGUITools.AddChild(reward_root, this.RewardItem);
 				// Icons sit 42 units apart. The gem icon takes the next free slot, so two items at
 				// 0 and 42 put gems at 84.
-				gameObject2.transform.localPosition = new Vector3((float)(num3 * 42), 0f, 0f);
+				item_obj.transform.localPosition = new Vector3(slot * 42, 0f, 0f);
 				data.ExcelId = excelId;
-				data.Num = num5;
-				gameObject2.GetComponent<LoginRewardItem>().InitialData(data);
-				num3++;
+				data.Num = item_count;
+				item_obj.GetComponent<LoginRewardItem>().InitialData(data);
+				slot++;
 			}
 			if (continuesLoginReward.GemReward > 0u)
 			{
-				GameObject gameObject3 = NGUITools.AddChild(childObjByName, this.RewardItem);
-				gameObject3.transform.localPosition = new Vector3((float)(num3 * 42), 0f, 0f);
-				gameObject3.GetComponent<LoginRewardItem>().InitialGemData(continuesLoginReward.GemReward);
+				GameObject gem_obj = NGUITools.AddChild(reward_root, this.RewardItem);
+				gem_obj.transform.localPosition = new Vector3(slot * 42, 0f, 0f);
+				gem_obj.GetComponent<LoginRewardItem>().InitialGemData(continuesLoginReward.GemReward);
 			}
 			i++;
 		}
@@ -100,10 +100,10 @@ public class LoginRewardWin : MonoBehaviour
 	/// Returns 2 for days past the streak in nVal2 and 1 for days listed in LoginQuestRewardList.
 	/// Otherwise it returns 0. A listed day gives 1 even if it is past the streak.
 	/// </summary>
-	private uint CheckClaim(int ComplexIndex)
+	private uint CheckClaim(int day)
 	{
 		uint result = 0u;
-		if ((long)((ulong)QuestManager.Instance.LoginQuestStatus.nVal2) < (long)ComplexIndex)
+		if ((long)QuestManager.Instance.LoginQuestStatus.nVal2 < day)
 		{
 			result = 2u;
 		}
@@ -111,7 +111,7 @@ public class LoginRewardWin : MonoBehaviour
 		int count = QuestManager.Instance.LoginQuestRewardList.Count;
 		while (i < count)
 		{
-			if (ComplexIndex == (long)((ulong)QuestManager.Instance.LoginQuestRewardList[i].nVal2))
+			if (day == (long)QuestManager.Instance.LoginQuestRewardList[i].nVal2)
 			{
 				result = 1u;
 			}

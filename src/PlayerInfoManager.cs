@@ -145,8 +145,8 @@ public class PlayerInfoManager : MonoBehaviour {
 			// request.
 			showad = false;
 			TaskManager.instance.CheckNewbie();
-			int velua = U3dCmn.GetCmnDefNum((UInt32)GameDefine_Globle_WORDPARAM.GD_APPSFLYER);
-			if(velua == 1)
+			int appsflyer_on = U3dCmn.GetCmnDefNum((UInt32)GameDefine_Globle_WORDPARAM.GD_APPSFLYER);
+			if(appsflyer_on == 1)
 			{
 				// Both config keys must be present; if either is missing, AppsFlyer is skipped
 				// without a message.
@@ -177,20 +177,20 @@ public class PlayerInfoManager : MonoBehaviour {
 				}
 			}
 			
-			int velua4 = U3dCmn.GetCmnDefNum((UInt32)GameDefine_Globle_WORDPARAM.GD_ADCOLONY_NOTIFY);
-			if(velua4 == 1) 
+			int adcolony_on = U3dCmn.GetCmnDefNum((UInt32)GameDefine_Globle_WORDPARAM.GD_ADCOLONY_NOTIFY);
+			if(adcolony_on == 1) 
 			{
 				AdColonyManager.InitialAdColony();
 			}
 			
-			int velua5 = U3dCmn.GetCmnDefNum((UInt32)GameDefine_Globle_WORDPARAM.GD_TAPJOY_NOTIFY);
-			if(velua5 == 1) 
+			int tapjoy_on = U3dCmn.GetCmnDefNum((UInt32)GameDefine_Globle_WORDPARAM.GD_TAPJOY_NOTIFY);
+			if(tapjoy_on == 1) 
 			{
 				GameObject tap_ob = U3dCmn.GetObjFromPrefab("TapjoyUnity");
 			}
 			
-			int velua6 = U3dCmn.GetCmnDefNum((UInt32)GameDefine_Globle_WORDPARAM.GD_TALNOTORFEEDBACK_NOTIFY);
-			if(velua6 == 1) 
+			int feedback_on = U3dCmn.GetCmnDefNum((UInt32)GameDefine_Globle_WORDPARAM.GD_TALNOTORFEEDBACK_NOTIFY);
+			if(feedback_on == 1) 
 			{
 			}
 		} 

@@ -31,16 +31,16 @@ public class ReLoginManager : MonoBehaviour
 
 	public void StartLoginCallBack()
 	{
-		TTY_CLIENT_LPGAMEPLAY_LOGIN_T tTY_CLIENT_LPGAMEPLAY_LOGIN_T = new TTY_CLIENT_LPGAMEPLAY_LOGIN_T();
-		tTY_CLIENT_LPGAMEPLAY_LOGIN_T.nCmd1 = 3;
-		tTY_CLIENT_LPGAMEPLAY_LOGIN_T.szAccount3 = DataConvert.StrToBytes(CommonData.player_online_info.AccountName);
-		byte[] array = DataConvert.StrToBytes(U3dCmn.CheckNullStr(CommonData.player_online_info.AccountPass));
-		tTY_CLIENT_LPGAMEPLAY_LOGIN_T.nAppID5 = (uint)CommonMB.AppID;
-		tTY_CLIENT_LPGAMEPLAY_LOGIN_T.szDeviceID7 = DataConvert.StrToBytes(CommonData.NowOpenUDID);
+		TTY_CLIENT_LPGAMEPLAY_LOGIN_T login_cmd = new TTY_CLIENT_LPGAMEPLAY_LOGIN_T();
+		login_cmd.nCmd1 = 3;
+		login_cmd.szAccount3 = DataConvert.StrToBytes(CommonData.player_online_info.AccountName);
+		byte[] pass_bytes = DataConvert.StrToBytes(U3dCmn.CheckNullStr(CommonData.player_online_info.AccountPass));
+		login_cmd.nAppID5 = (uint)CommonMB.AppID;
+		login_cmd.szDeviceID7 = DataConvert.StrToBytes(CommonData.NowOpenUDID);
 		// The length must equal the byte count of the password array sent next.
-		tTY_CLIENT_LPGAMEPLAY_LOGIN_T.nPassLen8 = array.Length;
-		tTY_CLIENT_LPGAMEPLAY_LOGIN_T.szPass9 = array;
-		TcpMsger.SendLogicData<TTY_CLIENT_LPGAMEPLAY_LOGIN_T>(tTY_CLIENT_LPGAMEPLAY_LOGIN_T);
+		login_cmd.nPassLen8 = pass_bytes.Length;
+		login_cmd.szPass9 = pass_bytes;
+		TcpMsger.SendLogicData<TTY_CLIENT_LPGAMEPLAY_LOGIN_T>(login_cmd);
 	}
 
 	private void ConnectServer()

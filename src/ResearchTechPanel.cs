@@ -92,8 +92,8 @@ public class ResearchTechPanel : MonoBehaviour
 		this.research_tech_panel.gameObject.SetActive(true);
 		this.research_tech_panel.GetComponent<UITweener>().Play(true);
 		this.tech_icon.spriteName = U3dCmn.GetTechDescFromMb(info.ExcelID).IconName;
-		TechDesc techDescFromMb = U3dCmn.GetTechDescFromMb(info.ExcelID);
-		if (techDescFromMb.ExcelID == 0u)
+		TechDesc desc_info = U3dCmn.GetTechDescFromMb(info.ExcelID);
+		if (desc_info.ExcelID == 0u)
 		{
 			this.tech_name.text = string.Empty;
 			this.tech_desc.text = string.Empty;
@@ -103,14 +103,14 @@ public class ResearchTechPanel : MonoBehaviour
 			if (info.TechLevel > 0u)
 			{
 				// The title shows the current level, one below the level being researched.
-				this.tech_name.text = techDescFromMb.Name + " Lv" + (info.TechLevel - 1u);
+				this.tech_name.text = desc_info.Name + " Lv" + (info.TechLevel - 1u);
 			}
 			else
 			{
 				GAMECMD.TechnologyUnit topTech = TechnologyManager.instance.GetTopTech(info.ExcelID);
-				this.tech_name.text = techDescFromMb.Name + " Lv" + topTech.nLevel2;
+				this.tech_name.text = desc_info.Name + " Lv" + topTech.nLevel2;
 			}
-			this.tech_desc.text = string.Format(techDescFromMb.Desc, info.Effect * 100f);
+			this.tech_desc.text = string.Format(desc_info.Desc, info.Effect * 100f);
 		}
 		// RefreshResource must stay on the left of the ||, or short-circuiting would skip
 		// refreshing the cost labels when TechLevel is 0.
@@ -182,43 +182,43 @@ public class ResearchTechPanel : MonoBehaviour
 		// 500 s.
 		int sec = (int)((float)info.ResearchTime / (1f + this.university_info.ResearchAcc));
 		this.time_label.text = U3dCmn.GetFullTimeStrFromSec(sec);
-		uint num = 0u;
-		uint num2 = 0u;
+		uint now_num = 0u;
+		uint need_num = 0u;
 		// When the level labels are not assigned, the university level plays no part in the
 		// result.
 		if (this.need_university_level_label != null)
 		{
-			num = BuildingManager.UniversityLevel;
-			num2 = info.UniversityLevel;
-			this.now_university_level_label.text = "Lv" + num;
-			this.need_university_level_label.text = "Lv" + num2;
-			result = (num >= num2 && result);
-			U3dCmn.ShowIsOkIcon(this.university_level_accord_icon, num >= num2);
+			now_num = BuildingManager.UniversityLevel;
+			need_num = info.UniversityLevel;
+			this.now_university_level_label.text = "Lv" + now_num;
+			this.need_university_level_label.text = "Lv" + need_num;
+			result = (now_num >= need_num && result);
+			U3dCmn.ShowIsOkIcon(this.university_level_accord_icon, now_num >= need_num);
 		}
-		num = CommonData.player_online_info.Gold;
-		num2 = info.Gold;
-		this.now_gold_label.text = U3dCmn.GetNumStr(num);
-		this.need_gold_label.text = U3dCmn.GetNumStr(num2);
-		result = (num >= num2 && result);
-		U3dCmn.ShowIsOkIcon(this.gold_accord_icon, num >= num2);
-		num = CommonData.player_online_info.Iron;
-		num2 = info.Iron;
-		this.now_iron_label.text = U3dCmn.GetNumStr(num);
-		this.need_iron_label.text = U3dCmn.GetNumStr(num2);
-		result = (num >= num2 && result);
-		U3dCmn.ShowIsOkIcon(this.iron_accord_icon, num >= num2);
-		num = CommonData.player_online_info.Oil;
-		num2 = info.Oil;
-		this.now_oil_label.text = U3dCmn.GetNumStr(num);
-		this.need_oil_label.text = U3dCmn.GetNumStr(num2);
-		result = (num >= num2 && result);
-		U3dCmn.ShowIsOkIcon(this.oil_accord_icon, num >= num2);
-		num = CommonData.player_online_info.Silicon;
-		num2 = info.Silicon;
-		this.now_silicon_label.text = U3dCmn.GetNumStr(num);
-		this.need_silicon_label.text = U3dCmn.GetNumStr(num2);
-		result = (num >= num2 && result);
-		U3dCmn.ShowIsOkIcon(this.silicon_accord_icon, num >= num2);
+		now_num = CommonData.player_online_info.Gold;
+		need_num = info.Gold;
+		this.now_gold_label.text = U3dCmn.GetNumStr(now_num);
+		this.need_gold_label.text = U3dCmn.GetNumStr(need_num);
+		result = (now_num >= need_num && result);
+		U3dCmn.ShowIsOkIcon(this.gold_accord_icon, now_num >= need_num);
+		now_num = CommonData.player_online_info.Iron;
+		need_num = info.Iron;
+		this.now_iron_label.text = U3dCmn.GetNumStr(now_num);
+		this.need_iron_label.text = U3dCmn.GetNumStr(need_num);
+		result = (now_num >= need_num && result);
+		U3dCmn.ShowIsOkIcon(this.iron_accord_icon, now_num >= need_num);
+		now_num = CommonData.player_online_info.Oil;
+		need_num = info.Oil;
+		this.now_oil_label.text = U3dCmn.GetNumStr(now_num);
+		this.need_oil_label.text = U3dCmn.GetNumStr(need_num);
+		result = (now_num >= need_num && result);
+		U3dCmn.ShowIsOkIcon(this.oil_accord_icon, now_num >= need_num);
+		now_num = CommonData.player_online_info.Silicon;
+		need_num = info.Silicon;
+		this.now_silicon_label.text = U3dCmn.GetNumStr(now_num);
+		this.need_silicon_label.text = U3dCmn.GetNumStr(need_num);
+		result = (now_num >= need_num && result);
+		U3dCmn.ShowIsOkIcon(this.silicon_accord_icon, now_num >= need_num);
 		// A level with no table row never counts as affordable, even if every cost reads as zero.
 		if (info.ExcelID == 0u)
 		{

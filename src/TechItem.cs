@@ -56,9 +56,9 @@ public class TechItem : MonoBehaviour
 	public void InitialTechData(TechDesc desc_info)
 	{
 		GAMECMD.TechnologyUnit topTech = TechnologyManager.instance.GetTopTech(desc_info.ExcelID);
-		TechInfo techInfoFromMb = U3dCmn.GetTechInfoFromMb(desc_info.ExcelID, topTech.nLevel2 + 1u);
-		TechInfo techInfoFromMb2 = U3dCmn.GetTechInfoFromMb(desc_info.ExcelID, 1u);
-		this.now_info = techInfoFromMb;
+		TechInfo next_level_info = U3dCmn.GetTechInfoFromMb(desc_info.ExcelID, topTech.nLevel2 + 1u);
+		TechInfo first_level_info = U3dCmn.GetTechInfoFromMb(desc_info.ExcelID, 1u);
+		this.now_info = next_level_info;
 		// When no row exists for the next level, the ExcelID is restored so the detail panel can
 		// still look up the tech.
 		if (this.now_info.ExcelID == 0u)
@@ -68,18 +68,18 @@ public class TechItem : MonoBehaviour
 		this.tech_icon.spriteName = desc_info.IconName;
 		this.tech_name.text = desc_info.Name + " Lv" + topTech.nLevel2;
 		this.research_obj.SetActive(false);
-		if (techInfoFromMb2.UniversityLevel > BuildingManager.UniversityLevel)
+		if (first_level_info.UniversityLevel > BuildingManager.UniversityLevel)
 		{
-			this.unlock_label.text = string.Format(U3dCmn.GetWarnErrTipFromMB(158), techInfoFromMb2.UniversityLevel);
+			this.unlock_label.text = string.Format(U3dCmn.GetWarnErrTipFromMB(158), first_level_info.UniversityLevel);
 			this.tech_desc.text = string.Empty;
 		}
 		else
 		{
 			// Effect is a fraction scaled to percent, so 0.15 shows as 15.
-			this.tech_desc.text = string.Format(desc_info.Desc, techInfoFromMb.Effect * 100f);
+			this.tech_desc.text = string.Format(desc_info.Desc, next_level_info.Effect * 100f);
 			this.unlock_label.text = string.Empty;
 		}
-		if (this.CheckStatus(techInfoFromMb))
+		if (this.CheckStatus(next_level_info))
 		{
 			this.tech_status_bg.spriteName = U3dCmn.GetTransparentPic();
 		}
@@ -98,11 +98,11 @@ public class TechItem : MonoBehaviour
 		this.research = true;
 		this.research_obj.SetActive(true);
 		this.tech_arrow.SetActive(false);
-		TechDesc techDescFromMb = U3dCmn.GetTechDescFromMb(time_event.nExcelID2);
+		TechDesc desc_info = U3dCmn.GetTechDescFromMb(time_event.nExcelID2);
 		this.tech_icon.spriteName = U3dCmn.GetTechDescFromMb(time_event.nExcelID2).IconName;
 		// The format shows the step from nLevel3 - 1 to nLevel3.
-		this.tech_name.text = string.Format(U3dCmn.GetWarnErrTipFromMB(78), techDescFromMb.Name, time_event.nLevel3 - 1u, time_event.nLevel3);
-		this.tech_desc.text = string.Format(techDescFromMb.Desc, U3dCmn.GetTechInfoFromMb(time_event.nExcelID2, time_event.nLevel3).Effect * 100f);
+		this.tech_name.text = string.Format(U3dCmn.GetWarnErrTipFromMB(78), desc_info.Name, time_event.nLevel3 - 1u, time_event.nLevel3);
+		this.tech_desc.text = string.Format(desc_info.Desc, U3dCmn.GetTechInfoFromMb(time_event.nExcelID2, time_event.nLevel3).Effect * 100f);
 		this.tech_status_bg.spriteName = U3dCmn.GetTransparentPic();
 		this.total_time = time_event.nTotalTime5;
 		// Rows can be reinitialised. Stopping first keeps two countdowns from writing the same
@@ -125,10 +125,10 @@ public class TechItem : MonoBehaviour
 		this.research = true;
 		this.research_obj.SetActive(true);
 		this.tech_arrow.SetActive(false);
-		TechDesc techDescFromMb = U3dCmn.GetTechDescFromMb(wait_unit.nExcelID2);
+		TechDesc desc_info = U3dCmn.GetTechDescFromMb(wait_unit.nExcelID2);
 		this.tech_icon.spriteName = U3dCmn.GetTechDescFromMb(wait_unit.nExcelID2).IconName;
-		this.tech_name.text = string.Format(U3dCmn.GetWarnErrTipFromMB(78), techDescFromMb.Name, wait_unit.nLevel3 - 1u, wait_unit.nLevel3);
-		this.tech_desc.text = string.Format(techDescFromMb.Desc, U3dCmn.GetTechInfoFromMb(wait_unit.nExcelID2, wait_unit.nLevel3).Effect * 100f);
+		this.tech_name.text = string.Format(U3dCmn.GetWarnErrTipFromMB(78), desc_info.Name, wait_unit.nLevel3 - 1u, wait_unit.nLevel3);
+		this.tech_desc.text = string.Format(desc_info.Desc, U3dCmn.GetTechInfoFromMb(wait_unit.nExcelID2, wait_unit.nLevel3).Effect * 100f);
 		this.tech_status_bg.spriteName = U3dCmn.GetTransparentPic();
 		base.StopCoroutine("Countdown");
 		// A queued item has no running timer, so the bar stays empty and speed-up is disabled.
@@ -167,23 +167,23 @@ public class TechItem : MonoBehaviour
 			return false;
 		}
 		bool result = true;
-		uint num = 0u;
-		uint num2 = 0u;
-		num = BuildingManager.UniversityLevel;
-		num2 = info.UniversityLevel;
-		result = (num >= num2 && result);
-		num = CommonData.player_online_info.Gold;
-		num2 = info.Gold;
-		result = (num >= num2 && result);
-		num = CommonData.player_online_info.Iron;
-		num2 = info.Iron;
-		result = (num >= num2 && result);
-		num = CommonData.player_online_info.Oil;
-		num2 = info.Oil;
-		result = (num >= num2 && result);
-		num = CommonData.player_online_info.Silicon;
-		num2 = info.Silicon;
-		result = (num >= num2 && result);
+		uint now_num = 0u;
+		uint need_num = 0u;
+		now_num = BuildingManager.UniversityLevel;
+		need_num = info.UniversityLevel;
+		result = (now_num >= need_num && result);
+		now_num = CommonData.player_online_info.Gold;
+		need_num = info.Gold;
+		result = (now_num >= need_num && result);
+		now_num = CommonData.player_online_info.Iron;
+		need_num = info.Iron;
+		result = (now_num >= need_num && result);
+		now_num = CommonData.player_online_info.Oil;
+		need_num = info.Oil;
+		result = (now_num >= need_num && result);
+		now_num = CommonData.player_online_info.Silicon;
+		need_num = info.Silicon;
+		result = (now_num >= need_num && result);
 		return result;
 	}
 
@@ -206,14 +206,14 @@ public class TechItem : MonoBehaviour
 				sec = 0;
 			}
 			this.research_time_label.text = U3dCmn.GetFullTimeStrFromSec(sec);
-			float num = 1f;
+			float progress = 1f;
 			// A zero total leaves the bar full instead of dividing by zero. For example, total 100
 			// with 25 s left gives 0.75.
 			if (this.total_time != 0u)
 			{
-				num = 1f - (float)sec / this.total_time;
+				progress = 1f - (float)sec / this.total_time;
 			}
-			this.research_time_slider.sliderValue = num;
+			this.research_time_slider.sliderValue = progress;
 			yield return new WaitForSeconds(1f);
 		}
 		this.research_time_slider.sliderValue = 1f;
@@ -245,10 +245,10 @@ public class TechItem : MonoBehaviour
 
 	private void SpeedUp()
 	{
-		GameObject gameObject = AccelerateWin.OpenWindow();
-		if (gameObject != null)
+		GameObject accelerate_win = AccelerateWin.OpenWindow();
+		if (accelerate_win != null)
 		{
-			gameObject.GetComponent<AccelerateWin>().InitialData(this.now_time_event.nLeftTime4, this.now_time_event.nTotalTime5, this.now_time_event.nEventID1, 4u);
+			accelerate_win.GetComponent<AccelerateWin>().InitialData(this.now_time_event.nLeftTime4, this.now_time_event.nTotalTime5, this.now_time_event.nEventID1, (uint)CMNCMD.TIME_EVENT.te_type_research);
 		}
 	}
 }

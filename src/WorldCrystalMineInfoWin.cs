@@ -48,13 +48,13 @@ public class WorldCrystalMineInfoWin : MonoBehaviour
 
 	public static GameObject OpenWindow()
 	{
-		GameObject objFromPrefab = U3dCmn.GetObjFromPrefab("WorldMap/WorldCrystalMineInfoWin");
-		if (objFromPrefab != null)
+		GameObject win_obj = U3dCmn.GetObjFromPrefab("WorldMap/WorldCrystalMineInfoWin");
+		if (win_obj != null)
 		{
 			// Takes a depth slot from CommonData; DismissPanel gives it back via SubDepth.
-			objFromPrefab.transform.localPosition = new Vector3(0f, 0f, CommonData.GetDepth());
+			win_obj.transform.localPosition = new Vector3(0f, 0f, CommonData.GetDepth());
 		}
-		return objFromPrefab;
+		return win_obj;
 	}
 
 	private void DismissPanel()
@@ -73,24 +73,24 @@ public class WorldCrystalMineInfoWin : MonoBehaviour
 		}
 		position_label.text = now_entry.nPosX + "," + now_entry.nPosY;
 		CrystalMineInfo crystalMineInfo = U3dCmn.GetCrystalMineInfo(now_entry.nExtData1);
-		string numStr = U3dCmn.GetNumStr(crystalMineInfo.Production);
-		production_label.text = U3dCmn.GetWarnErrTipFromMB(372) + " " + string.Format(U3dCmn.GetWarnErrTipFromMB(367), numStr);
+		string production_str = U3dCmn.GetNumStr(crystalMineInfo.Production);
+		production_label.text = U3dCmn.GetWarnErrTipFromMB(372) + " " + string.Format(U3dCmn.GetWarnErrTipFromMB(367), production_str);
 		capacity_label.text = U3dCmn.GetNumStr(crystalMineInfo.Capcity);
-		float cmnDefNum = U3dCmn.GetCmnDefNum(3u);
+		float march_speed = U3dCmn.GetCmnDefNum(3u);
 		// Straight-line tile distance, e.g. player (10,10) to mine (13,14) gives 5.
-		float num = Mathf.Sqrt((CommonData.player_online_info.PosX - crystal_card.nPosX) * (CommonData.player_online_info.PosX - crystal_card.nPosX) + (CommonData.player_online_info.PosY - crystal_card.nPosY) * (CommonData.player_online_info.PosY - crystal_card.nPosY));
+		float distance = Mathf.Sqrt((CommonData.player_online_info.PosX - crystal_card.nPosX) * (CommonData.player_online_info.PosX - crystal_card.nPosX) + (CommonData.player_online_info.PosY - crystal_card.nPosY) * (CommonData.player_online_info.PosY - crystal_card.nPosY));
 		float statusAddRate = KingdomStatusManager.Instance.GetStatusAddRate(9u);
 		float techAddRate = TechnologyManager.instance.GetTechAddRate(7u);
 		// Rounded-up seconds, e.g. value 60, distance 5, status rate 0.25, tech rate 0 gives 300 /
 		// 1.25 = 240.
-		int num2 = Mathf.CeilToInt(cmnDefNum * num / ((1f + statusAddRate) * (1f + techAddRate)));
-		string timeStrFromSec = U3dCmn.GetTimeStrFromSec(num2);
+		int march_time = Mathf.CeilToInt(march_speed * distance / ((1f + statusAddRate) * (1f + techAddRate)));
+		string march_time_str = U3dCmn.GetTimeStrFromSec(march_time);
 		// NGUI colour tags show marches of an hour or more in red.
-		if (num2 >= 3600)
+		if (march_time >= 3600)
 		{
-			timeStrFromSec = "[FF0000]" + timeStrFromSec + "[-]";
+			march_time_str = "[FF0000]" + march_time_str + "[-]";
 		}
-		arrival_time_label.text = string.Format(U3dCmn.GetWarnErrTipFromMB(122), timeStrFromSec);
+		arrival_time_label.text = string.Format(U3dCmn.GetWarnErrTipFromMB(122), march_time_str);
 		// When nExtData2 is 1, scouting and attacking are both blocked.
 		if (now_entry.nExtData2 == 1)
 		{
@@ -123,10 +123,10 @@ public class WorldCrystalMineInfoWin : MonoBehaviour
 		SoundManager.PlayClickSound();
 		// This window's depth is released before the deploy window takes one.
 		DismissPanel();
-		GameObject gameObject = SoldierDeployWin.OpenWindow();
-		if (gameObject != null)
+		GameObject deploy_win = SoldierDeployWin.OpenWindow();
+		if (deploy_win != null)
 		{
-			gameObject.GetComponent<SoldierDeployWin>().InitialMarchData(now_entry.nPosX, now_entry.nPosY, 106u);
+			deploy_win.GetComponent<SoldierDeployWin>().InitialMarchData(now_entry.nPosX, now_entry.nPosY, 106u);
 			// The callback only clears the static field, so it never touches this destroyed
 			// window.
 			SoldierDeployWin.StartBattleCallBack = StartBattleRst;
@@ -141,10 +141,10 @@ public class WorldCrystalMineInfoWin : MonoBehaviour
 	private void FavoritePos()
 	{
 		SoundManager.PlayClickSound();
-		GameObject gameObject = CollectPosWin.OpenWindow();
-		if (gameObject != null)
+		GameObject collect_win = CollectPosWin.OpenWindow();
+		if (collect_win != null)
 		{
-			gameObject.GetComponent<CollectPosWin>().InitialData(now_entry.nPosX, now_entry.nPosY, title_label.text);
+			collect_win.GetComponent<CollectPosWin>().InitialData(now_entry.nPosX, now_entry.nPosY, title_label.text);
 		}
 		DismissPanel();
 	}
@@ -158,8 +158,8 @@ public class WorldCrystalMineInfoWin : MonoBehaviour
 			U3dCmn.ShowWarnWindow(U3dCmn.GetWarnErrTipFromMB(33));
 			return;
 		}
-		string textStr = string.Format(U3dCmn.GetWarnErrTipFromMB(149), detectGold);
-		PopConfirmWin.instance.ShowPopWin(textStr, SureDetectRes);
+		string tip = string.Format(U3dCmn.GetWarnErrTipFromMB(149), detectGold);
+		PopConfirmWin.instance.ShowPopWin(tip, SureDetectRes);
 	}
 
 	private void SureDetectRes(GameObject obj)
