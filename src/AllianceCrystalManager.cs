@@ -295,23 +295,23 @@ public class AllianceCrystalManager : MonoBehaviour
     {
         // Hidden first on every path, because StartCombat showed it without a tracked command.
         LoadingManager.instance.HideLoading();
-        GAMECMD.STC_GAMECMD_COMBAT_RESULT_GLOBAL_MINE_T StcTmp1 = DataConvert.ByteToStruct<GAMECMD.STC_GAMECMD_COMBAT_RESULT_GLOBAL_MINE_T>(buff);
-        if (StcTmp1.nNoCombatReason1 == (int)GAMECMD.UI_RESULT_CODE.UI_RESULT_CODE_SUCCESSED)
+        GAMECMD.STC_GAMECMD_COMBAT_RESULT_GLOBAL_MINE_T StcTmp = DataConvert.ByteToStruct<GAMECMD.STC_GAMECMD_COMBAT_RESULT_GLOBAL_MINE_T>(buff);
+        if (StcTmp.nNoCombatReason1 == (int)GAMECMD.UI_RESULT_CODE.UI_RESULT_CODE_SUCCESSED)
         {
             // The combat data follows the fixed result header and is converted from the remaining
             // bytes.
-            int i = U3dCmn.GetSizeofSimpleStructure<GAMECMD.STC_GAMECMD_COMBAT_RESULT_GLOBAL_MINE_T>();
-            byte[] buff2 = new byte[buff.Length - i];
-            System.Array.Copy(buff, i, buff2, 0, buff2.Length);
+            int head = U3dCmn.GetSizeofSimpleStructure<GAMECMD.STC_GAMECMD_COMBAT_RESULT_GLOBAL_MINE_T>();
+            byte[] combat_bytes = new byte[buff.Length - head];
+            System.Array.Copy(buff, head, combat_bytes, 0, combat_bytes.Length);
 
 
-            CombatData combatData = BattleManager.Instance.CombatDataConvert(buff2);
+            CombatData combatData = BattleManager.Instance.CombatDataConvert(combat_bytes);
 
             BattleManager.Instance.LaunchAllianceCrystalBattleWin(combatData);
             Instance.GetCaveDefenderList(now_cave_id);//刷新防守矿洞队列
         }
         //部队数为0 进攻中断
-        else if (StcTmp1.nNoCombatReason1 == 2)
+        else if (StcTmp.nNoCombatReason1 == 2)
         {
             // This shows the same tip as the ARMY_EMPTY result in StartBattleRst.
             U3dCmn.ShowWarnWindow(U3dCmn.GetWarnErrTipFromMB(408));

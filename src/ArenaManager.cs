@@ -24,9 +24,9 @@ public class ArenaManager : MonoBehaviour
 
                 if (mInst == null)
                 {
-                    GameObject _mso = new GameObject("ArenaManager");
-                    DontDestroyOnLoad(_mso);
-                    mInst = _mso.AddComponent<ArenaManager>();
+                    GameObject go = new GameObject("ArenaManager");
+                    DontDestroyOnLoad(go);
+                    mInst = go.AddComponent<ArenaManager>();
                 }
             }
             return mInst;

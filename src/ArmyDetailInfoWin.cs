@@ -79,13 +79,13 @@ public class ArmyDetailInfoWin : MonoBehaviour {
 		SoldierDescInfo desc=U3dCmn.GetSoldierDescFromMb((int)soldier_unit.nExcelID1,(int)soldier_unit.nLevel2);
 		soldier_name.text =info.Name;
 		soldier_num.text=string.Format(U3dCmn.GetWarnErrTipFromMB(35),unit.nNum3);
-		int szone = 0;
-		int ctype = 0;
-		// GetCounterSoldier fills both refs. ctype is shown as strong-against and szone as
+		int weak_id = 0;
+		int strong_id = 0;
+		// GetCounterSoldier fills both refs. strong_id is shown as strong-against and weak_id as
 		// weak-against, both titled from their level-1 entry.
-		U3dCmn.GetCounterSoldier(info.ExcelID,ref szone,ref ctype);
-		soldier_strong.text=string.Format(U3dCmn.GetWarnErrTipFromMB(140),U3dCmn.GetSoldierDescFromMb(ctype,1).Title);
-		soldier_weak.text=string.Format(U3dCmn.GetWarnErrTipFromMB(141),U3dCmn.GetSoldierDescFromMb(szone,1).Title);
+		U3dCmn.GetCounterSoldier(info.ExcelID,ref weak_id,ref strong_id);
+		soldier_strong.text=string.Format(U3dCmn.GetWarnErrTipFromMB(140),U3dCmn.GetSoldierDescFromMb(strong_id,1).Title);
+		soldier_weak.text=string.Format(U3dCmn.GetWarnErrTipFromMB(141),U3dCmn.GetSoldierDescFromMb(weak_id,1).Title);
 		soldier_transport.text=string.Format(U3dCmn.GetWarnErrTipFromMB(121),info.Traffic);
 		soldier_talent.text=U3dCmn.GetSoldierTalentStr(info);
 		

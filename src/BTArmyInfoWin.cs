@@ -69,9 +69,9 @@ public class BTArmyInfoWin : MonoBehaviour
 			soldier_obj.name = obj_name;
 			// Slots are filled in blocks of MAX_COLUMN. Each block shares one x (145 further left
 			// per block) and steps 55 down inside it, so slot 0 sits at (183,10).
-			int col_num = i/BattleLogicManager.MAX_COLUMN;
-			int row_num = i%BattleLogicManager.MAX_COLUMN;
-			soldier_obj.transform.localPosition = new Vector3(-col_num*145+183,-row_num*55+10,0);
+			int row_num = i/BattleLogicManager.MAX_COLUMN;
+			int col_num = i%BattleLogicManager.MAX_COLUMN;
+			soldier_obj.transform.localPosition = new Vector3(-row_num*145+183,-col_num*55+10,0);
 			GameObject soldier_icon = U3dCmn.GetChildObjByName(soldier_obj,"SoldierIcon");
 			soldier_icon.SetActive(false);
 			soldier_list.Add(soldier_obj);

@@ -141,9 +141,9 @@ public class BattleManager : MonoBehaviour
 
 		if (CheckBattleRst(combat_data))
 		{
-			GuildInstanceInfo _gii = U3dCmn.GetGuildInstanceInfo(gi_stage);
-			GameObject obj_giLog = GIBattleLogWin.OpenWindow();
-			obj_giLog.GetComponent<GIBattleLogWin>().InitialData(_gii.Dev);
+			GuildInstanceInfo instance_info = U3dCmn.GetGuildInstanceInfo(gi_stage);
+			GameObject log_win = GIBattleLogWin.OpenWindow();
+			log_win.GetComponent<GIBattleLogWin>().InitialData(instance_info.Dev);
 		}
 		else
 		{

@@ -423,11 +423,11 @@ public class BattleScene : MonoBehaviour {
         }
         for (int i = 0; i < defense_matrix.Length; i++)
         {
-            BattleMatrixData left_matrix = defense_matrix[i];
-            GameObject cur_object = RightObjs[left_matrix.PosX, left_matrix.PosY];
+            BattleMatrixData right_matrix = defense_matrix[i];
+            GameObject cur_object = RightObjs[right_matrix.PosX, right_matrix.PosY];
             cur_object.SetActive(true);
             BattleMatrix battle_matrix = cur_object.GetComponent<BattleMatrix>();
-            battle_matrix.InitialMatrixData(left_matrix);
+            battle_matrix.InitialMatrixData(right_matrix);
         }
         // The logic manager is given the same arrays whose positions were used to activate cells
         // above, so the tick results line up with the objects on screen.

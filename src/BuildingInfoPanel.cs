@@ -169,9 +169,9 @@ public class BuildingInfoPanel : MonoBehaviour
 				// Speed-up cost is charged per started time unit, e.g. 250 s left with UnitTime 60
 				// and UnitCost 2 gives 5 × 2 = 10 before the discount.
 				int second = unit.BuildEndTime - DataConvert.DateTimeToInt(System.DateTime.Now);
-                int tmp_m = Mathf.CeilToInt(second / CommonMB.Accelerate_Info.UnitTime);
-                int tmp_sum_m = tmp_m * CommonMB.Accelerate_Info.UnitCost;
-                diamond_label.text = U3dCmn.GetAccelerateDiscount(tmp_sum_m).ToString();
+                int acc_units = Mathf.CeilToInt(second / CommonMB.Accelerate_Info.UnitTime);
+                int acc_diamond = acc_units * CommonMB.Accelerate_Info.UnitCost;
+                diamond_label.text = U3dCmn.GetAccelerateDiscount(acc_diamond).ToString();
 			}
 		}
 	}

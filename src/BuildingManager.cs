@@ -623,14 +623,14 @@ public class BuildingManager : MonoBehaviour
 				WareHouseObj.GetComponent<CityBuilding>().InitialTimeTe(magazen_te);
 				break;
 			case (int)BuildingDefine.BUILDING_LABORATORY:
-				TimeTeUnit sg_te = new TimeTeUnit();
-				sg_te.BuildState = time_list[i].nType7;
-				sg_te.LeftTime = time_list[i].nLeftTime2;
-				sg_te.TotalTime = time_list[i].nTotalTime3;
-				sg_te.ExcelID = time_list[i].nExcelID5;
-				sg_te.EventID = time_list[i].nEventID1;
-				sg_te.AutoID = time_list[i].nAutoID4;
-				WorkShopObj.GetComponent<CityBuilding>().InitialTimeTe(sg_te);
+				TimeTeUnit workshop_te = new TimeTeUnit();
+				workshop_te.BuildState = time_list[i].nType7;
+				workshop_te.LeftTime = time_list[i].nLeftTime2;
+				workshop_te.TotalTime = time_list[i].nTotalTime3;
+				workshop_te.ExcelID = time_list[i].nExcelID5;
+				workshop_te.EventID = time_list[i].nEventID1;
+				workshop_te.AutoID = time_list[i].nAutoID4;
+				WorkShopObj.GetComponent<CityBuilding>().InitialTimeTe(workshop_te);
 				break;
 			case (int)BuildingDefine.BUILDING_BARRACK:
 				TimeTeUnit armory_te = new TimeTeUnit();
@@ -646,14 +646,14 @@ public class BuildingManager : MonoBehaviour
 					BarrackObj2.GetComponent<CityBuilding>().InitialTimeTe(armory_te);
 				break;
 			case (int)BuildingDefine.BUILDING_TRADE_STATION:
-				TimeTeUnit dejping_te = new TimeTeUnit();
-				dejping_te.BuildState = time_list[i].nType7;
-				dejping_te.LeftTime = time_list[i].nLeftTime2;
-				dejping_te.TotalTime = time_list[i].nTotalTime3;
-				dejping_te.ExcelID = time_list[i].nExcelID5;
-				dejping_te.EventID = time_list[i].nEventID1;
-				dejping_te.AutoID = time_list[i].nAutoID4;
-				MarketObj.GetComponent<CityBuilding>().InitialTimeTe(dejping_te);
+				TimeTeUnit market_te = new TimeTeUnit();
+				market_te.BuildState = time_list[i].nType7;
+				market_te.LeftTime = time_list[i].nLeftTime2;
+				market_te.TotalTime = time_list[i].nTotalTime3;
+				market_te.ExcelID = time_list[i].nExcelID5;
+				market_te.EventID = time_list[i].nEventID1;
+				market_te.AutoID = time_list[i].nAutoID4;
+				MarketObj.GetComponent<CityBuilding>().InitialTimeTe(market_te);
 				break;
             case (int)BuildingDefine.BULIDING_MECH_PLANT:
 				TimeTeUnit mech_te = new TimeTeUnit();

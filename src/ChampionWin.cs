@@ -207,11 +207,11 @@ public class ChampionWin : MonoBehaviour {
 			U3dCmn.DeleteChildObj(score_panel.gameObject);
 			int score_count = CommonMB.ChampionSoldierScoreList.Count;
 			for (int i = 0; i < score_count; i++) {
-				int w = i / 4;
-				int h = i % 4;
+				int row = i / 4;
+				int col = i % 4;
 				ChampionSoldierScore score = CommonMB.ChampionSoldierScoreList[i];
 				GameObject obj = NGUITools.AddChild(score_panel.gameObject, score_item);
-				obj.transform.localPosition = new Vector3(h * xDis, -w * yDis, 0);
+				obj.transform.localPosition = new Vector3(col * xDis, -row * yDis, 0);
 				obj.name = string.Format("item{0:D2}", i);
 				obj.GetComponentInChildren<UISprite>().spriteName = U3dCmn.GetIconFromSoldierID(score.ExcelID, score.Level);
 				obj.GetComponentInChildren<UILabel>().text = "+" + score.Score;

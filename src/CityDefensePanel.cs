@@ -50,16 +50,16 @@ public class CityDefensePanel : MonoBehaviour {
         for (int i = 0; i < SoldierManager.MaxTroopNum; i++)
         {
             string go_name = string.Format("Pos{0}", i);
-            GameObject over = NGUITools.AddChild(position_obj, soldier_item);
-            over.name = go_name;
+            GameObject slot_obj = NGUITools.AddChild(position_obj, soldier_item);
+            slot_obj.name = go_name;
 
             int row = i / BattleLogicManager.MAX_COLUMN;
             int column = i % BattleLogicManager.MAX_COLUMN;
 
             // Rows step left by 110 from x = 115 and columns step down by 55; for example, row 1,
             // column 2 sits at (5, -110).
-            over.transform.localPosition = new Vector3(-row * 110 + 115, -column * 55, 0);
-            over.GetComponent<DefensePositionItem>().InitialData(i);
+            slot_obj.transform.localPosition = new Vector3(-row * 110 + 115, -column * 55, 0);
+            slot_obj.GetComponent<DefensePositionItem>().InitialData(i);
         }
     }
 

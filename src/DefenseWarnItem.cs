@@ -29,23 +29,23 @@ public class DefenseWarnItem : MonoBehaviour {
 		// Stays empty with EnemyID 0, so the besieged branch in LocateEnemy only runs if it is
 		// filled elsewhere.
 		now_besieged_info = new BesiegedInfo();
-		string nDstName = string.Empty;
+		string dst_name = string.Empty;
 
 		if( march_data.nCombatType2 == 1 ) 
 		{
 			warn_icon.spriteName = "defense_icon";
-			nDstName = CommonData.player_online_info.CharName;
+			dst_name = CommonData.player_online_info.CharName;
 		}
 		else if( march_data.nCombatType2 == 6 )
 		{
 			warn_icon.spriteName = "siege_icon";
-			nDstName = DataConvert.BytesToStr( march_data.szDstName13 );
+			dst_name = DataConvert.BytesToStr( march_data.szDstName13 );
 		}
 		else {
 			warn_icon.spriteName = "defense_icon";
-			nDstName = DataConvert.BytesToStr( march_data.szDstName13 );
+			dst_name = DataConvert.BytesToStr( march_data.szDstName13 );
 		}
-		target_name.text = nDstName + "  [" + march_data.nCombatPosX8 + "," + march_data.nCombatPosY9 + "]";
+		target_name.text = dst_name + "  [" + march_data.nCombatPosX8 + "," + march_data.nCombatPosY9 + "]";
 		now_march_data = march_data;
 		attacker_name.text = string.Format( U3dCmn.GetWarnErrTipFromMB(100),DataConvert.BytesToStr( march_data.szName11 ) );
 

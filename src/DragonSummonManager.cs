@@ -200,17 +200,17 @@ public class DragonSummonManager : MonoBehaviour
 			
 			Array.Copy(buff,base_len, dest,0, destlen);
 
-			CallBossCityDetail tmp_data = DataConvert.ByteToStruct<CallBossCityDetail> (dest) ;
+			CallBossCityDetail city_detail = DataConvert.ByteToStruct<CallBossCityDetail> (dest) ;
 
 			GameObject win = DragonInfoSummonWin.OpenWindow();
 			if (win != null)
 			{
-				win.GetComponent<DragonInfoSummonWin>().InitialData(tmp_data);
+				win.GetComponent<DragonInfoSummonWin>().InitialData(city_detail);
 			}
 
 			// The rank request uses the position from the reply, not from the request, and asks
 			// for the first page of 10 entries.
-			GetRankForDragon(tmp_data.nPosX3,tmp_data.nPosY4,0,10);
+			GetRankForDragon(city_detail.nPosX3,city_detail.nPosY4,0,10);
 		}else{
 			// On failure the map units are refreshed, since the tapped boss city may no longer be
 			// there.
@@ -246,13 +246,13 @@ public class DragonSummonManager : MonoBehaviour
 
 			// nNum2 sets how many entries are read from the tail; it has to agree with the tail
 			// length.
-			CallBossDonationRank[] tmp_data = DataConvert.ByteToStructArray<CallBossDonationRank> (dest,(int)result.nNum2) ;
+			CallBossDonationRank[] donation_ranks = DataConvert.ByteToStructArray<CallBossDonationRank> (dest,(int)result.nNum2) ;
 
 
 			// The list is cleared before it is filled, so it only ever holds the latest reply.
 			DragonDonationList.Clear();
-			for(int i=0;i<tmp_data.Length;i++){
-				DragonDonationList.Add(tmp_data[i]);
+			for(int i=0;i<donation_ranks.Length;i++){
+				DragonDonationList.Add(donation_ranks[i]);
 
 			}
 			
@@ -294,15 +294,15 @@ public class DragonSummonManager : MonoBehaviour
 			
 			Array.Copy(buff,base_len, dest,0, destlen);
 
-			CallBossCityRankPlayer[] tmp_data = DataConvert.ByteToStructArray<CallBossCityRankPlayer> (dest,(int)result.nNum3) ;
+			CallBossCityRankPlayer[] rank_players = DataConvert.ByteToStructArray<CallBossCityRankPlayer> (dest,(int)result.nNum3) ;
 
 
 
 			DragonRankList.Clear () ;
 
-			for(int i=0;i<tmp_data.Length; i++)
+			for(int i=0;i<rank_players.Length; i++)
 			{
-				DragonRankList.Add (tmp_data[i]) ;
+				DragonRankList.Add (rank_players[i]) ;
 			}
 			// nTotalNum2 is the full record count for paging, while nNum3 is only the number of
 			// entries in this page.

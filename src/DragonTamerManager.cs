@@ -73,16 +73,16 @@ public class DragonTamerManager : MonoBehaviour
             DragonList.Clear();
             // The total is kept apart from the page so the window can compute the page count.
             dragon_total_num = rev.nTotalNum2;
-            // The header size is the offset of the first unit; an empty payload leaves dataLen at
+            // The header size is the offset of the first unit; an empty payload leaves body_size at
             // zero.
-            int constSize = U3dCmn.GetSizeofSimpleStructure<GAMECMD.STC_GAMECMD_WORLD_BOSS_GET_CITY_LIST_T>();
-            int dataLen = buff.Length - constSize;
-            byte[] lvBuff = new byte[dataLen];
-            System.Array.Copy(buff, constSize, lvBuff, 0, dataLen);
-            GAMECMD.WorldBossCityListUnit[] listtmp = DataConvert.ByteToStructArray<GAMECMD.WorldBossCityListUnit>(lvBuff, (int)rev.nNum3);
-            for (int i = 0, imax = listtmp.Length; i < imax; i++)
+            int head_size = U3dCmn.GetSizeofSimpleStructure<GAMECMD.STC_GAMECMD_WORLD_BOSS_GET_CITY_LIST_T>();
+            int body_size = buff.Length - head_size;
+            byte[] body = new byte[body_size];
+            System.Array.Copy(buff, head_size, body, 0, body_size);
+            GAMECMD.WorldBossCityListUnit[] units = DataConvert.ByteToStructArray<GAMECMD.WorldBossCityListUnit>(body, (int)rev.nNum3);
+            for (int i = 0, imax = units.Length; i < imax; i++)
             {
-                DragonList.Add(listtmp[i]);
+                DragonList.Add(units[i]);
             }
             U3dCmn.SendMessage("DragonTamer/DragonTamerWin", "InitialData", null);
         }
@@ -112,22 +112,22 @@ public class DragonTamerManager : MonoBehaviour
             // Reset before parsing so a page without the player's own entry leaves an all-zero
             // record, whose rank of 0 DragonTamerRankItem shows as the local player.
             my_rank_data = new GAMECMD.WorldBossRankPlayer();
-            int constSize = U3dCmn.GetSizeofSimpleStructure<GAMECMD.STC_GAMECMD_WORLD_BOSS_GET_RANK_PLAYER_T>();
-            int dataLen = buff.Length - constSize;
-            byte[] lvBuff = new byte[dataLen];
-            System.Array.Copy(buff, constSize, lvBuff, 0, dataLen);
-            GAMECMD.WorldBossRankPlayer[] listtmp = DataConvert.ByteToStructArray<GAMECMD.WorldBossRankPlayer>(lvBuff, (int)rev.nNum3);
+            int head_size = U3dCmn.GetSizeofSimpleStructure<GAMECMD.STC_GAMECMD_WORLD_BOSS_GET_RANK_PLAYER_T>();
+            int body_size = buff.Length - head_size;
+            byte[] body = new byte[body_size];
+            System.Array.Copy(buff, head_size, body, 0, body_size);
+            GAMECMD.WorldBossRankPlayer[] units = DataConvert.ByteToStructArray<GAMECMD.WorldBossRankPlayer>(body, (int)rev.nNum3);
             int index = 0;
             // Only the first entry is checked, and it is compared against AccountID; a matching
             // entry elsewhere stays in RankList.
-            if (listtmp.Length > 0 && listtmp[0].nCharID2 == CommonData.player_online_info.AccountID)
+            if (units.Length > 0 && units[0].nCharID2 == CommonData.player_online_info.AccountID)
             {
                 index++;
-                my_rank_data = listtmp[0];
+                my_rank_data = units[0];
             }
-            for (; index < listtmp.Length; index++)
+            for (; index < units.Length; index++)
             {
-                RankList.Add(listtmp[index]);
+                RankList.Add(units[index]);
             }
             U3dCmn.SendMessage("DragonTamer/DragonTamerWin", "InitialData", null);
         }
@@ -155,20 +155,20 @@ public class DragonTamerManager : MonoBehaviour
         {
             RankList.Clear();
             my_rank_data = new GAMECMD.WorldBossRankPlayer();
-            int constSize = U3dCmn.GetSizeofSimpleStructure<GAMECMD.STC_GAMECMD_WORLD_BOSS_GET_RANK_PLAYER_LAST_T>();
-            int dataLen = buff.Length - constSize;
-            byte[] lvBuff = new byte[dataLen];
-            System.Array.Copy(buff, constSize, lvBuff, 0, dataLen);
-            GAMECMD.WorldBossRankPlayer[] listtmp = DataConvert.ByteToStructArray<GAMECMD.WorldBossRankPlayer>(lvBuff, (int)rev.nNum3);
+            int head_size = U3dCmn.GetSizeofSimpleStructure<GAMECMD.STC_GAMECMD_WORLD_BOSS_GET_RANK_PLAYER_LAST_T>();
+            int body_size = buff.Length - head_size;
+            byte[] body = new byte[body_size];
+            System.Array.Copy(buff, head_size, body, 0, body_size);
+            GAMECMD.WorldBossRankPlayer[] units = DataConvert.ByteToStructArray<GAMECMD.WorldBossRankPlayer>(body, (int)rev.nNum3);
             int index = 0;
-            if (listtmp.Length > 0 && listtmp[0].nCharID2 == CommonData.player_online_info.AccountID)
+            if (units.Length > 0 && units[0].nCharID2 == CommonData.player_online_info.AccountID)
             {
                 index++;
-                my_rank_data = listtmp[0];
+                my_rank_data = units[0];
             }
-            for (; index < listtmp.Length; index++)
+            for (; index < units.Length; index++)
             {
-                RankList.Add(listtmp[index]);
+                RankList.Add(units[index]);
             }
             U3dCmn.SendMessage("DragonTamer/DragonTamerWin", "InitialData", null);
         }
@@ -194,11 +194,11 @@ public class DragonTamerManager : MonoBehaviour
         GAMECMD.STC_GAMECMD_WORLD_BOSS_GET_CITY_T rev = DataConvert.ByteToStruct<GAMECMD.STC_GAMECMD_WORLD_BOSS_GET_CITY_T>(buff);
         if (rev.nRst1 == 0)
         {
-            int constSize = U3dCmn.GetSizeofSimpleStructure<GAMECMD.STC_GAMECMD_WORLD_BOSS_GET_CITY_T>();
-            int dataLen = buff.Length - constSize;
-            byte[] lvBuff = new byte[dataLen];
-            System.Array.Copy(buff, constSize, lvBuff, 0, dataLen);
-            GAMECMD.WorldBossCityDetail struct_city_detail = DataConvert.ByteToStruct<GAMECMD.WorldBossCityDetail>(lvBuff);
+            int head_size = U3dCmn.GetSizeofSimpleStructure<GAMECMD.STC_GAMECMD_WORLD_BOSS_GET_CITY_T>();
+            int body_size = buff.Length - head_size;
+            byte[] body = new byte[body_size];
+            System.Array.Copy(buff, head_size, body, 0, body_size);
+            GAMECMD.WorldBossCityDetail struct_city_detail = DataConvert.ByteToStruct<GAMECMD.WorldBossCityDetail>(body);
             GameObject window = DragonInfoWin.OpenWindow();
             if (window != null)
             {
@@ -232,15 +232,15 @@ public class DragonTamerManager : MonoBehaviour
         GAMECMD.STC_GAMECMD_WORLD_BOSS_CITY_GET_RANK_GUILD_T rev = DataConvert.ByteToStruct<GAMECMD.STC_GAMECMD_WORLD_BOSS_CITY_GET_RANK_GUILD_T>(buff);
         if (rev.nRst1 == 0)
         {
-            int constSize = U3dCmn.GetSizeofSimpleStructure<GAMECMD.STC_GAMECMD_WORLD_BOSS_CITY_GET_RANK_GUILD_T>();
-            int dataLen = buff.Length - constSize;
-            byte[] lvBuff = new byte[dataLen];
-            System.Array.Copy(buff, constSize, lvBuff, 0, dataLen);
-            GAMECMD.WorldBossCityRankGuild[] listtmp = DataConvert.ByteToStructArray<GAMECMD.WorldBossCityRankGuild>(lvBuff, (int)rev.nNum2);
+            int head_size = U3dCmn.GetSizeofSimpleStructure<GAMECMD.STC_GAMECMD_WORLD_BOSS_CITY_GET_RANK_GUILD_T>();
+            int body_size = buff.Length - head_size;
+            byte[] body = new byte[body_size];
+            System.Array.Copy(buff, head_size, body, 0, body_size);
+            GAMECMD.WorldBossCityRankGuild[] units = DataConvert.ByteToStructArray<GAMECMD.WorldBossCityRankGuild>(body, (int)rev.nNum2);
             DragonRankList.Clear();
-            for (int i = 0; i < listtmp.Length; i++)
+            for (int i = 0; i < units.Length; i++)
             {
-                DragonRankList.Add(listtmp[i]);
+                DragonRankList.Add(units[i]);
             }
             U3dCmn.SendMessage("DragonTamer/DragonInfoWin", "InitialRankData", null);
         }
@@ -268,14 +268,14 @@ public class DragonTamerManager : MonoBehaviour
         {
             ItemsManager.instance.SubItem(rev.nExcelID2, rev.nNum3);
 
-            int constSize = U3dCmn.GetSizeofSimpleStructure<GAMECMD.STC_GAMECMD_USE_ITEM_ARMY_WITH_COST_T>();
-            int dataLen = buff.Length - constSize;
-            byte[] lvBuff = new byte[dataLen];
-            System.Array.Copy(buff, constSize, lvBuff, 0, dataLen);
-            GAMECMD.ItemUnit[] listtmp = DataConvert.ByteToStructArray<GAMECMD.ItemUnit>(lvBuff, (int)rev.nExtCostItemUnitNum4);
-            for (int i = 0, imax = listtmp.Length; i < imax; i++)
+            int head_size = U3dCmn.GetSizeofSimpleStructure<GAMECMD.STC_GAMECMD_USE_ITEM_ARMY_WITH_COST_T>();
+            int body_size = buff.Length - head_size;
+            byte[] body = new byte[body_size];
+            System.Array.Copy(buff, head_size, body, 0, body_size);
+            GAMECMD.ItemUnit[] units = DataConvert.ByteToStructArray<GAMECMD.ItemUnit>(body, (int)rev.nExtCostItemUnitNum4);
+            for (int i = 0, imax = units.Length; i < imax; i++)
             {
-                ItemsManager.instance.SubItem(listtmp[i].nExcelID1, listtmp[i].nNum2);
+                ItemsManager.instance.SubItem(units[i].nExcelID1, units[i].nNum2);
             }
             U3dCmn.SendMessage("Items/ItemsWin", "InitialData", null);
             U3dCmn.SendMessage("Items/UseDragonEggWin", "DismissPanel", null);
@@ -300,17 +300,17 @@ public class DragonTamerManager : MonoBehaviour
         GAMECMD.STC_GAMECMD_WORLD_BOSS_CITY_GET_RANK_GUILD_MEMBER_T rev = DataConvert.ByteToStruct<GAMECMD.STC_GAMECMD_WORLD_BOSS_CITY_GET_RANK_GUILD_MEMBER_T>(buff);
         if (rev.nRst1 == 0)
         {
-            int constSize = U3dCmn.GetSizeofSimpleStructure<GAMECMD.STC_GAMECMD_WORLD_BOSS_CITY_GET_RANK_GUILD_MEMBER_T>();
-            int dataLen = buff.Length - constSize;
-            byte[] lvBuff = new byte[dataLen];
-            System.Array.Copy(buff, constSize, lvBuff, 0, dataLen);
+            int head_size = U3dCmn.GetSizeofSimpleStructure<GAMECMD.STC_GAMECMD_WORLD_BOSS_CITY_GET_RANK_GUILD_MEMBER_T>();
+            int body_size = buff.Length - head_size;
+            byte[] body = new byte[body_size];
+            System.Array.Copy(buff, head_size, body, 0, body_size);
             // Unlike the other handlers, nNum2 is passed without a cast, so its type must already
             // be int.
-            GAMECMD.WorldBossCityRankGuildMember[] listtmp = DataConvert.ByteToStructArray<GAMECMD.WorldBossCityRankGuildMember>(lvBuff, rev.nNum2);
+            GAMECMD.WorldBossCityRankGuildMember[] units = DataConvert.ByteToStructArray<GAMECMD.WorldBossCityRankGuildMember>(body, rev.nNum2);
             AllianceMemberRankList.Clear();
-            for (int i = 0; i < listtmp.Length; i++)
+            for (int i = 0; i < units.Length; i++)
             {
-                AllianceMemberRankList.Add(listtmp[i]);
+                AllianceMemberRankList.Add(units[i]);
             }
             U3dCmn.SendMessage("DragonTamer/DragonAllianceRecordWin", "InitialData", null);
         }

@@ -65,14 +65,14 @@ public class GuildDonateResItem : MonoBehaviour
         }
         uint res_need_num = donate_info.ResCost;
         uint own_num = U3dCmn.GetOwnResNumByType( res_type );
-        bool res_enough = false;
+        bool res_short = false;
         string res_str = string.Empty;
         // When the owned amount is below the cost, it is shown in red and the resource button is
         // disabled further down.
         if (res_need_num > own_num)
         {
             res_str += "[FF0000]" + U3dCmn.GetNumStr(own_num) + "[-]";
-            res_enough = true;
+            res_short = true;
         }
         else
         {
@@ -100,7 +100,7 @@ public class GuildDonateResItem : MonoBehaviour
             medal_obj.SetActive(false);
         }
         
-        if (!res_enough)
+        if (!res_short)
         {
             donate_btn.GetComponent<Collider>().enabled = true;
             donate_btn.target.spriteName = "button1";

@@ -74,11 +74,11 @@ public class GuildInstanceManager : MonoBehaviour {
 			
 			// The reply is a fixed header followed by nStageStatusNum4 stage records; the header
 			// size is stripped before the array is read.
-			int size = U3dCmn.GetSizeofSimpleStructure<STC_GAMECMD_GET_ELITE_CHALLENGE_STATUS_T>();
-			int size2 = buff.Length - size;
-			byte[] buff2 = new byte[size2];
-			System.Array.Copy(buff, size, buff2, 0, size2);
-			EliteChallengeStageStatus[] stage_data = DataConvert.ByteToStructArray<EliteChallengeStageStatus>(buff2, (int)rst.nStageStatusNum4);
+			int head_size = U3dCmn.GetSizeofSimpleStructure<STC_GAMECMD_GET_ELITE_CHALLENGE_STATUS_T>();
+			int body_size = buff.Length - head_size;
+			byte[] body = new byte[body_size];
+			System.Array.Copy(buff, head_size, body, 0, body_size);
+			EliteChallengeStageStatus[] stage_data = DataConvert.ByteToStructArray<EliteChallengeStageStatus>(body, (int)rst.nStageStatusNum4);
 
 			// If the scene is already closed when the reply comes, the data is dropped.
 			GameObject guildinstance_scene = GameObject.Find("Guild/GuildInstanceScene");
@@ -108,11 +108,11 @@ public class GuildInstanceManager : MonoBehaviour {
 		if(rst.nRst1 == 0)
 		{
 			
-			int size = U3dCmn.GetSizeofSimpleStructure<STC_GAMECMD_GET_ELITE_CHALLENGE_STAGE_INFO_T>();
-			int size2 = buff.Length - size;
-			byte[] buff2 = new byte[size2];
-			System.Array.Copy(buff, size, buff2, 0, size2);
-			CombatArmyUnit[] army_data = DataConvert.ByteToStructArray<CombatArmyUnit>(buff2, (int)rst.nNumCombatArmyInfo3);
+			int head_size = U3dCmn.GetSizeofSimpleStructure<STC_GAMECMD_GET_ELITE_CHALLENGE_STAGE_INFO_T>();
+			int body_size = buff.Length - head_size;
+			byte[] body = new byte[body_size];
+			System.Array.Copy(buff, head_size, body, 0, body_size);
+			CombatArmyUnit[] army_data = DataConvert.ByteToStructArray<CombatArmyUnit>(body, (int)rst.nNumCombatArmyInfo3);
 
 			GameObject obj = GuildInstanceStageWin.OpenWindow();
 			if(obj != null)
@@ -166,10 +166,10 @@ public class GuildInstanceManager : MonoBehaviour {
 		
 		// Everything after the result header is the combat log, which is converted and shown as a
 		// battle for now_stage.
-		int size = U3dCmn.GetSizeofSimpleStructure<STC_GAMECMD_COMBAT_RESULT_ELITECHALLENGE_T>();
-		int size2 = buff.Length - size;
-		byte[] log_data = new byte[size2];
-		System.Array.Copy(buff, size, log_data, 0, log_data.Length);
+		int head_size = U3dCmn.GetSizeofSimpleStructure<STC_GAMECMD_COMBAT_RESULT_ELITECHALLENGE_T>();
+		int body_size = buff.Length - head_size;
+		byte[] log_data = new byte[body_size];
+		System.Array.Copy(buff, head_size, log_data, 0, log_data.Length);
 		
 		CombatData combat_data = BattleManager.Instance.CombatDataConvert(log_data);
 		BattleManager.Instance.LaunchGIBattleWin(combat_data, now_stage);

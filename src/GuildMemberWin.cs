@@ -111,9 +111,9 @@ public class GuildMemberWin : MonoBehaviour {
 	/// Turns off tab colliders and buttons the viewer's guild rights do not allow; it only ever
 	/// disables, so it expects a freshly opened window.
 	/// </summary>
-	public void RefreshUI(GuildRight guild_info)
+	public void RefreshUI(GuildRight right)
 	{
-		if (guild_info.Abdicate == 0)
+		if (right.Abdicate == 0)
 		{
 			chief_tab.GetComponent<Collider>().enabled = false;
 			save_btn.SetActive(false);
@@ -123,7 +123,7 @@ public class GuildMemberWin : MonoBehaviour {
 			save_btn.SetActive(true);
 		}
 		
-		if (guild_info.AppointDeputy == 0)
+		if (right.AppointDeputy == 0)
 		{
 			deputy_tab.GetComponent<Collider>().enabled = false;
 			member_tab.GetComponent<Collider>().enabled = false;
@@ -143,7 +143,7 @@ public class GuildMemberWin : MonoBehaviour {
         
 		// Expelling needs the Fire right and a lower position number than the target, e.g. a chief
 		// (1) may expel a deputy (2) but not the reverse.
-		if ((guild_info.Fire == 1) && (GuildManager.instance.my_guild_info.nSelfPosition13 < now_member_unit.nPosition4))
+		if ((right.Fire == 1) && (GuildManager.instance.my_guild_info.nSelfPosition13 < now_member_unit.nPosition4))
 		{
 			return;
 		}
