@@ -229,8 +229,8 @@ public class HolyGrailWarWin : MonoBehaviour {
             U3dCmn.DeleteChildObj(personal_reward.gameObject);
             // Reward tables for both groups come from server event 9.
             ServerEventInfo one_info = EventManager.Instance.GetServerEventInfo((uint)CMNCMD.SERVER_EVENT_TYPE.HOLYGRAILWAR);
-            List<UniversalPersonalReward> data = U3dCmn.GetUniversalPersonalRewardList(one_info.PersonalRewardID);
-            int count = data.Count;
+            List<UniversalPersonalReward> personal_rewards = U3dCmn.GetUniversalPersonalRewardList(one_info.PersonalRewardID);
+            int count = personal_rewards.Count;
             for (int n = 0; n < count; ++n)
             {
                 GameObject line_obj = NGUITools.AddChild(personal_reward.gameObject, reward_line);
@@ -238,7 +238,7 @@ public class HolyGrailWarWin : MonoBehaviour {
                 // at y = -60.
                 line_obj.transform.localPosition = new Vector3(0, n * offset_height, 0);
                 line_obj.name = string.Format("line{0:D2}", n);
-                UniversalPersonalReward reward_data = data[n];
+                UniversalPersonalReward reward_data = personal_rewards[n];
                 if (reward_data.RankBegin == reward_data.RankEnd)
                 {
                     // A single rank prints padded to three digits, e.g. 7 as "007"; a range prints
@@ -276,14 +276,14 @@ public class HolyGrailWarWin : MonoBehaviour {
             U3dCmn.DeleteChildObj(alliance_reward.gameObject);
             // Event 9 is read again here for the alliance reward id.
             one_info = EventManager.Instance.GetServerEventInfo((uint)CMNCMD.SERVER_EVENT_TYPE.HOLYGRAILWAR);
-            List<UniversalAllianceReward> data2 = U3dCmn.GetUniversalAllianceRewardList(one_info.AllianceRewardID);
-            count = data2.Count;
+            List<UniversalAllianceReward> alliance_rewards = U3dCmn.GetUniversalAllianceRewardList(one_info.AllianceRewardID);
+            count = alliance_rewards.Count;
             for (int n = 0; n < count; ++n)
             {
                 GameObject line_obj = NGUITools.AddChild(alliance_reward.gameObject, reward_line);
                 line_obj.transform.localPosition = new Vector3(0, n * offset_height, 0);
                 line_obj.name = string.Format("line{0:D2}", n);
-                UniversalAllianceReward reward_data = data2[n];
+                UniversalAllianceReward reward_data = alliance_rewards[n];
                 if (reward_data.RankBegin == reward_data.RankEnd)
                 {
                     line_obj.GetComponentInChildren<UILabel>().text = string.Format("{0:D3}", reward_data.RankBegin);

@@ -63,8 +63,8 @@ public class MakePropsPanel : MonoBehaviour {
 		ItemInfo temp_props = U3dCmn.GetItemInfo(item_info.ExcelID);
 		props_icon.spriteName = temp_props.IconName;
 		props_name.text = temp_props.Name;
-        GAMECMD.ItemUnit temp_num = ItemsManager.instance.GetItem(item_info.ExcelID);
-		have_props_label.text = string.Format(U3dCmn.GetWarnErrTipFromMB(35),temp_num.nNum2);
+        GAMECMD.ItemUnit held_item = ItemsManager.instance.GetItem(item_info.ExcelID);
+		have_props_label.text = string.Format(U3dCmn.GetWarnErrTipFromMB(35),held_item.nNum2);
 		props_desc.text = temp_props.ItemDesc;
 		max_make_num = GetMaxMakeNum(item_info);
 		if(max_make_num > 0)
@@ -132,13 +132,11 @@ public class MakePropsPanel : MonoBehaviour {
 		uint max_gold = props_info.Gold == 0 ? uint.MaxValue : CommonData.player_online_info.Gold/props_info.Gold;
         // Divides by the item's gold and medal prices; a zero price puts no limit on the count.
         uint max_medal = props_info.Medal == 0 ? uint.MaxValue : ItemsManager.instance.GetItem((uint)CMNCMD.ItemExcelID.MEDAL).nNum2 / props_info.Medal;
-		uint temp_1 = System.Math.Min(max_gold,max_medal);
-		return temp_1;
+		return System.Math.Min(max_gold,max_medal);
 	}
 	private uint GetMaxMakeNum(WorkShopCrystalItem props_info)
 	{
-		uint max_gold = ItemsManager.instance.GetItem(props_info.CrystalID).nNum2/props_info.CrystalNum;
-		return max_gold;
+		return ItemsManager.instance.GetItem(props_info.CrystalID).nNum2/props_info.CrystalNum;
 	}
 	
 	private void CloseMakePropsWin()

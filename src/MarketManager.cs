@@ -120,11 +120,11 @@ public class MarketManager : MonoBehaviour {
 
 			// The list entries start right after the fixed header, so the header struct's size is
 			// the byte offset of the first entry.
-			int sizeoflist=U3dCmn.GetSizeofSimpleStructure<STC_GAMECMD_MARKET_RESOURCE_BROWSE_T>();
+			int header_size=U3dCmn.GetSizeofSimpleStructure<STC_GAMECMD_MARKET_RESOURCE_BROWSE_T>();
 
 			// nNum4 is the number of entries on this page; nTotalNum3 is the total used for
 			// paging.
-			MarketResourceDeal_Browse[] info_list=DataConvert.ByteToStructArrayByOffset<MarketResourceDeal_Browse>(buff,(int)result.nNum4,sizeoflist);
+			MarketResourceDeal_Browse[] info_list=DataConvert.ByteToStructArrayByOffset<MarketResourceDeal_Browse>(buff,(int)result.nNum4,header_size);
 
 			ressource_deal_total_num = result.nTotalNum3;
 
@@ -168,9 +168,9 @@ public class MarketManager : MonoBehaviour {
 			now_market_info = U3dCmn.GetMarketInfo(BuildingManager.MarketLevel);
 			left_caravan_num = result.nLeftToolNum2;
 
-			int sizeoflist=U3dCmn.GetSizeofSimpleStructure<STC_GAMECMD_GUILD_MARKET_RESOURCE_BROWSE_T>();
+			int header_size=U3dCmn.GetSizeofSimpleStructure<STC_GAMECMD_GUILD_MARKET_RESOURCE_BROWSE_T>();
 
-			GuildMarketResourceDeal_Browse[] info_list=DataConvert.ByteToStructArrayByOffset<GuildMarketResourceDeal_Browse>(buff,(int)result.nNum6,sizeoflist);
+			GuildMarketResourceDeal_Browse[] info_list=DataConvert.ByteToStructArrayByOffset<GuildMarketResourceDeal_Browse>(buff,(int)result.nNum6,header_size);
 
 			alliance_deal_total_num = result.nTotalNum5;
 			// Requests already finished are counted as those in progress plus those traded.
@@ -209,9 +209,9 @@ public class MarketManager : MonoBehaviour {
 
 		if(result.nRst1 == 0)
 		{
-			int sizeoflist=U3dCmn.GetSizeofSimpleStructure<STC_GAMECMD_MARKET_RESOURCE_GET_TRADE_T>();
+			int header_size=U3dCmn.GetSizeofSimpleStructure<STC_GAMECMD_MARKET_RESOURCE_GET_TRADE_T>();
 
-			MarketResourceTrade[] info_list=DataConvert.ByteToStructArrayByOffset<MarketResourceTrade>(buff,(int)result.nNum2,sizeoflist);
+			MarketResourceTrade[] info_list=DataConvert.ByteToStructArrayByOffset<MarketResourceTrade>(buff,(int)result.nNum2,header_size);
 
 			// Rebuilt from scratch on each reply; entries from earlier replies never survive.
 			resource_trading_map.Clear();
@@ -526,8 +526,8 @@ public class MarketManager : MonoBehaviour {
 		
 		if(result.nRst1 == 0)
 		{
-			int sizeoflist=U3dCmn.GetSizeofSimpleStructure<STC_GAMECMD_GUILD_MARKET_RESOURCE_GET_TRADE_T>();
-			GuildMarketResourceTrade[] info_list=DataConvert.ByteToStructArrayByOffset<GuildMarketResourceTrade>(buff,(int)result.nNum2,sizeoflist);
+			int header_size=U3dCmn.GetSizeofSimpleStructure<STC_GAMECMD_GUILD_MARKET_RESOURCE_GET_TRADE_T>();
+			GuildMarketResourceTrade[] info_list=DataConvert.ByteToStructArrayByOffset<GuildMarketResourceTrade>(buff,(int)result.nNum2,header_size);
             alliance_resource_trading_list.Clear();
 			for(int i=0;i<result.nNum2;i++)
 			{

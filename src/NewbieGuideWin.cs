@@ -40,15 +40,15 @@ public class NewbieGuideWin : MonoBehaviour
 
 	public void NextStep1(GameObject obj)
 	{
-		NewbieGuideMBInfo na_guide_info = GetGuildInfoByID(1);
-		guide_content.text = na_guide_info.Content;
+		NewbieGuideMBInfo guide_info = GetGuideInfoByID(1);
+		guide_content.text = guide_info.Content;
 		UIEventListener.Get(operate_btn.gameObject).onClick = NextStep2;
 	}
 
 	public void NextStep2(GameObject obj)
 	{
-		NewbieGuideMBInfo na_guide_info = GetGuildInfoByID(2);
-		guide_content.text = na_guide_info.Content;
+		NewbieGuideMBInfo guide_info = GetGuideInfoByID(2);
+		guide_content.text = guide_info.Content;
 		UIEventListener.Get(operate_btn.gameObject).onClick = NextStep3;
 	}
 
@@ -60,15 +60,15 @@ public class NewbieGuideWin : MonoBehaviour
 
 	public void OnBattleEnd()
 	{
-		NewbieGuideMBInfo na_guide_info = GetGuildInfoByID(3);
-		guide_content.text = na_guide_info.Content;
+		NewbieGuideMBInfo guide_info = GetGuideInfoByID(3);
+		guide_content.text = guide_info.Content;
 		UIEventListener.Get(operate_btn.gameObject).onClick = NextStep4;
 	}
 
 	public void NextStep4(GameObject obj)
 	{
-		NewbieGuideMBInfo na_guide_info = GetGuildInfoByID(4);
-		guide_content.text = na_guide_info.Content;
+		NewbieGuideMBInfo guide_info = GetGuideInfoByID(4);
+		guide_content.text = guide_info.Content;
 		UIEventListener.Get(operate_btn.gameObject).onClick = NextStep5;
 	}
 
@@ -84,8 +84,8 @@ public class NewbieGuideWin : MonoBehaviour
 
 	public void LastStep(GameObject obj)
 	{
-		NewbieGuideMBInfo na_guide_info = GetGuildInfoByID(5);
-		guide_content.text = na_guide_info.Content;
+		NewbieGuideMBInfo guide_info = GetGuideInfoByID(5);
+		guide_content.text = guide_info.Content;
 		UIEventListener.Get(operate_btn.gameObject).onClick = FinishNewbieGuide;
 	}
 
@@ -107,14 +107,14 @@ public class NewbieGuideWin : MonoBehaviour
 	/// Returns an empty info object when the ID is missing, so Content falls back to its default
 	/// rather than throwing.
 	/// </summary>
-	NewbieGuideMBInfo GetGuildInfoByID(uint ID)
+	NewbieGuideMBInfo GetGuideInfoByID(uint ID)
 	{
-		NewbieGuideMBInfo na_guide_info = new NewbieGuideMBInfo();
+		NewbieGuideMBInfo guide_info = new NewbieGuideMBInfo();
 
 		if (CommonMB.NewbieGuideMBInfo_Map.Contains(ID)) {
-			na_guide_info = (NewbieGuideMBInfo)CommonMB.NewbieGuideMBInfo_Map[ID];
+			guide_info = (NewbieGuideMBInfo)CommonMB.NewbieGuideMBInfo_Map[ID];
 		}
 
-		return na_guide_info;
+		return guide_info;
 	}
 }

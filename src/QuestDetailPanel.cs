@@ -188,10 +188,10 @@ public class QuestDetailPanel : MonoBehaviour {
         int reward_num = 0;
         if (quest_info.CharExp != 0)
         {
-            int rest_num = reward_num % 5;
-            int colum_num = reward_num / 5;
-            px_x = rest_num * px_offset;
-            px_y = colum_num * px_offset_y;
+            int column = reward_num % 5;
+            int row = reward_num / 5;
+            px_x = column * px_offset;
+            px_y = row * px_offset_y;
             var item = NGUITools.AddChild(reward_obj, reward_item);
             item.transform.localPosition = new Vector3(px_x, px_y, 0);
             item.GetComponentInChildren<UISprite>().spriteName = U3dCmn.GetExpIconName();
@@ -201,10 +201,10 @@ public class QuestDetailPanel : MonoBehaviour {
         }
         if (quest_info.Iron != 0)
         {
-            int rest_num = reward_num % 5;
-            int colum_num = reward_num / 5;
-            px_x = rest_num * px_offset;
-            px_y = colum_num * px_offset_y;
+            int column = reward_num % 5;
+            int row = reward_num / 5;
+            px_x = column * px_offset;
+            px_y = row * px_offset_y;
             var item = NGUITools.AddChild(reward_obj, reward_item);
             item.transform.localPosition = new Vector3(px_x, px_y, 0);
             item.GetComponentInChildren<UISprite>().spriteName = U3dCmn.GetIronIconName();
@@ -214,10 +214,10 @@ public class QuestDetailPanel : MonoBehaviour {
         }
         if (quest_info.Oil != 0)
         {
-            int rest_num = reward_num % 5;
-            int colum_num = reward_num / 5;
-            px_x = rest_num * px_offset;
-            px_y = colum_num * px_offset_y;
+            int column = reward_num % 5;
+            int row = reward_num / 5;
+            px_x = column * px_offset;
+            px_y = row * px_offset_y;
             var item = NGUITools.AddChild(reward_obj, reward_item);
             item.transform.localPosition = new Vector3(px_x, px_y, 0);
             item.GetComponentInChildren<UISprite>().spriteName = U3dCmn.GetOilIconName();
@@ -227,10 +227,10 @@ public class QuestDetailPanel : MonoBehaviour {
         }
         if (quest_info.Silicon != 0)
         {
-            int rest_num = reward_num % 5;
-            int colum_num = reward_num / 5;
-            px_x = rest_num * px_offset;
-            px_y = colum_num * px_offset_y;
+            int column = reward_num % 5;
+            int row = reward_num / 5;
+            px_x = column * px_offset;
+            px_y = row * px_offset_y;
             var item = NGUITools.AddChild(reward_obj, reward_item);
             item.transform.localPosition = new Vector3(px_x, px_y, 0);
             item.GetComponentInChildren<UISprite>().spriteName = U3dCmn.GetSiliconIconName();
@@ -242,10 +242,10 @@ public class QuestDetailPanel : MonoBehaviour {
 
         if (quest_info.Gold != 0)
         {
-            int rest_num = reward_num % 5;
-            int colum_num = reward_num / 5;
-            px_x = rest_num * px_offset;
-            px_y = colum_num * px_offset_y;
+            int column = reward_num % 5;
+            int row = reward_num / 5;
+            px_x = column * px_offset;
+            px_y = row * px_offset_y;
             var item = NGUITools.AddChild(reward_obj, reward_item);
             item.transform.localPosition = new Vector3(px_x, px_y, 0);
             item.GetComponentInChildren<UISprite>().spriteName = U3dCmn.GetGoldIconName();
@@ -256,10 +256,10 @@ public class QuestDetailPanel : MonoBehaviour {
 
         if (quest_info.Diamond != 0)
         {
-            int rest_num = reward_num % 5;
-            int colum_num = reward_num / 5;
-            px_x = rest_num * px_offset;
-            px_y = colum_num * px_offset_y;
+            int column = reward_num % 5;
+            int row = reward_num / 5;
+            px_x = column * px_offset;
+            px_y = row * px_offset_y;
             var item = NGUITools.AddChild(reward_obj, reward_item);
             item.transform.localPosition = new Vector3(px_x, px_y, 0);
             item.GetComponentInChildren<UISprite>().spriteName = U3dCmn.GetDiamondIconName();
@@ -278,10 +278,10 @@ public class QuestDetailPanel : MonoBehaviour {
             {
                 uint item_id = uint.Parse(tmp_item_list[i * 2]);
                 uint item_num = uint.Parse(tmp_item_list[i * 2 + 1]);
-                int rest_num = reward_num % 5;
-                int colum_num = reward_num / 5;
-                px_x = rest_num * px_offset;
-                px_y = colum_num * px_offset_y;
+                int column = reward_num % 5;
+                int row = reward_num / 5;
+                px_x = column * px_offset;
+                px_y = row * px_offset_y;
                 var item = NGUITools.AddChild(reward_obj, reward_item);
                 item.transform.localPosition = new Vector3(px_x, px_y, 0);
                 ItemInfo tmp_item_info = U3dCmn.GetItemInfo(item_id);
@@ -304,10 +304,10 @@ public class QuestDetailPanel : MonoBehaviour {
                 uint soldier_lv = uint.Parse(io_SoldierList[i * 3 + 1]);
                 uint soldier_num = uint.Parse(io_SoldierList[i * 3 + 2]);
 
-                int rest_num = reward_num % 5;
-                int colum_num = reward_num / 5;
-                px_x = rest_num * px_offset;
-                px_y = colum_num * px_offset_y;
+                int column = reward_num % 5;
+                int row = reward_num / 5;
+                px_x = column * px_offset;
+                px_y = row * px_offset_y;
                 var item = NGUITools.AddChild(reward_obj, reward_item);
                 item.transform.localPosition = new Vector3(px_x, px_y, 0);
                 SoldierDescInfo io_SoldierInfo = U3dCmn.GetSoldierDescFromMb((int)soldier_id, (int)soldier_lv);
@@ -327,10 +327,10 @@ public class QuestDetailPanel : MonoBehaviour {
             {
                 uint equip_id = uint.Parse(io_EquipList[i * 2]);
                 uint equip_num = uint.Parse(io_EquipList[i * 2 + 1]);
-                int rest_num = reward_num % 5;
-                int colum_num = reward_num / 5;
-                px_x = rest_num * px_offset;
-                px_y = colum_num * px_offset_y;
+                int column = reward_num % 5;
+                int row = reward_num / 5;
+                px_x = column * px_offset;
+                px_y = row * px_offset_y;
                 var item = NGUITools.AddChild(reward_obj, reward_item);
                 item.transform.localPosition = new Vector3(px_x, px_y, 0);
                 EquipDescInfo io_equipInfo = U3dCmn.GetEquipDesc(equip_id);

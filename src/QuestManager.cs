@@ -287,7 +287,7 @@ public class QuestManager : MonoBehaviour {
         if (quest_rst.nRst1 == 0)
         {
             int size = U3dCmn.GetSizeofSimpleStructure<GAMECMD.STC_GAMECMD_GET_BUILDING_QUEST_T>();
-            GAMECMD.BuildingQuest[] char_quest_array = DataConvert.ByteToStructArrayByOffset<GAMECMD.BuildingQuest>(buff, (int)quest_rst.nNum3, size);
+            GAMECMD.BuildingQuest[] build_quest_array = DataConvert.ByteToStructArrayByOffset<GAMECMD.BuildingQuest>(buff, (int)quest_rst.nNum3, size);
 
             BuildQuestList.Clear();
             BuildFinishNum = 0;
@@ -301,13 +301,13 @@ public class QuestManager : MonoBehaviour {
                 can_claim_quest = false;
             }
 
-            for (int i = 0, max = char_quest_array.Length; i < max; i++)
+            for (int i = 0, max = build_quest_array.Length; i < max; i++)
             {
-                if (char_quest_array[i].bFinished3 == 1)
+                if (build_quest_array[i].bFinished3 == 1)
                 {
                     BuildFinishNum++;
                 }
-                BuildQuestList.Add(char_quest_array[i]);
+                BuildQuestList.Add(build_quest_array[i]);
             }
             // The only sort key is the finished flag, so the order among quests with equal flags
             // is not fixed; List.Sort is not stable.
@@ -409,7 +409,7 @@ public class QuestManager : MonoBehaviour {
         if (quest_rst.nRst1 == 0)
         {
             int size = U3dCmn.GetSizeofSimpleStructure<GAMECMD.STC_GAMECMD_GET_DAILY_QUEST_T>();
-            GAMECMD.DailyQuest[] char_quest_array = DataConvert.ByteToStructArrayByOffset<GAMECMD.DailyQuest>(buff, (int)quest_rst.nNum5, size);
+            GAMECMD.DailyQuest[] daily_quest_array = DataConvert.ByteToStructArrayByOffset<GAMECMD.DailyQuest>(buff, (int)quest_rst.nNum5, size);
 
             DailyQuestList.Clear();
 			// The used count comes from the server on every successful reply and is not tracked
@@ -429,21 +429,21 @@ public class QuestManager : MonoBehaviour {
                 can_claim_quest = false;
             }
 
-            for (int i = 0, max = char_quest_array.Length; i < max; i++)
+            for (int i = 0, max = daily_quest_array.Length; i < max; i++)
             {
-                if (char_quest_array[i].bFinished4 == 1)
+                if (daily_quest_array[i].bFinished4 == 1)
                 {
                     DailyFinishNum++;
                 }
 
 				// If more than one record has bAccepted5 set, the last one in the array wins.
-				if (char_quest_array[i].bAccepted5 == 1)
+				if (daily_quest_array[i].bAccepted5 == 1)
 				{
 					IsAcceptDailyQuest = true;
-					AcceptedDailyQuest = char_quest_array[i];
+					AcceptedDailyQuest = daily_quest_array[i];
 				}
 
-                DailyQuestList.Add(char_quest_array[i]);
+                DailyQuestList.Add(daily_quest_array[i]);
             }
         }
 
@@ -520,10 +520,10 @@ public class QuestManager : MonoBehaviour {
 		}
 		else
 		{
-			GAMECMD.CTS_GAMECMD_DIRECT_FINISH_DAILY_QUEST_T ReqMsg1;
-			ReqMsg1.nCmd1 = (byte)GAMECMD.CLIENT_REQUEST_COMMAND.C_GAMECMD_STATE_START;
-			ReqMsg1.nGameCmd2 = (uint)GAMECMD.GAME_REQUEST_COMMAND.GAMECMD_DIRECT_FINISH_DAILY_QUEST;
-			TcpMsger.SendLogicData(ReqMsg1);
+			GAMECMD.CTS_GAMECMD_DIRECT_FINISH_DAILY_QUEST_T ReqMsg;
+			ReqMsg.nCmd1 = (byte)GAMECMD.CLIENT_REQUEST_COMMAND.C_GAMECMD_STATE_START;
+			ReqMsg.nGameCmd2 = (uint)GAMECMD.GAME_REQUEST_COMMAND.GAMECMD_DIRECT_FINISH_DAILY_QUEST;
+			TcpMsger.SendLogicData(ReqMsg);
 			LoadingManager.instance.AddLoadingCmd((int)GAMECMD.GAME_REQUEST_COMMAND.GAMECMD_DIRECT_FINISH_DAILY_QUEST);
 		}
 	}
@@ -833,14 +833,14 @@ public class QuestManager : MonoBehaviour {
 
 			if (quest_size + record_size == basic_msg_size)
 			{
-				byte[] buff1 = new byte[quest_size];
-				System.Array.Copy(buff, basic_size, buff1, 0, quest_size);
-				GAMECMD.OnlineQuest[] online_quest_list = DataConvert.ByteToStructArray<GAMECMD.OnlineQuest>(buff1, (int)quest_rst.nNum2);
+				byte[] quest_buff = new byte[quest_size];
+				System.Array.Copy(buff, basic_size, quest_buff, 0, quest_size);
+				GAMECMD.OnlineQuest[] online_quest_list = DataConvert.ByteToStructArray<GAMECMD.OnlineQuest>(quest_buff, (int)quest_rst.nNum2);
 
 
-				byte[] buff2 = new byte[record_size];
-				System.Array.Copy(buff, basic_size + quest_size, buff2, 0, record_size);
-				GAMECMD.OnlineQuestRecord[] online_record_list = DataConvert.ByteToStructArray<GAMECMD.OnlineQuestRecord>(buff2, (int)quest_rst.nRecordNum3);
+				byte[] record_buff = new byte[record_size];
+				System.Array.Copy(buff, basic_size + quest_size, record_buff, 0, record_size);
+				GAMECMD.OnlineQuestRecord[] online_record_list = DataConvert.ByteToStructArray<GAMECMD.OnlineQuestRecord>(record_buff, (int)quest_rst.nRecordNum3);
 
 
 				// The login status is only replaced when exactly one online quest is sent;
@@ -974,19 +974,19 @@ public class QuestManager : MonoBehaviour {
     /// </summary>
     public GAMECMD.BuildingQuest GetBuildingQuest(uint type, uint target)
     {
-        GAMECMD.BuildingQuest char_quest = new GAMECMD.BuildingQuest();
+        GAMECMD.BuildingQuest build_quest = new GAMECMD.BuildingQuest();
         for (int i = 0; i < BuildQuestList.Count; i++)
         {
             if (BuildQuestList[i].nBuildingID1 == type)
             {
                 if (BuildQuestList[i].nVal2 == target)
                 {
-                    char_quest = BuildQuestList[i];
+                    build_quest = BuildQuestList[i];
                 }
             }
         }
 
-        return char_quest;
+        return build_quest;
     }
 
 

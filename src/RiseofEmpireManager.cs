@@ -48,7 +48,7 @@ public class RiseofEmpireManager : MonoBehaviour
 		send_info.nGameCmd2 = (uint)ACTIVITY_GAMECMD.GAMECMD_ACTIVITY_DEVELOP_GET_STATUS_C;
 		
 		TcpMsger.SendLogicData<CTS_GAMECMD_ACTIVITY_DEVELOP_GET_STATUS_T> (send_info);
-		LoadingManager.instance.AddLoadingCmd(26103);
+		LoadingManager.instance.AddLoadingCmd((int)ACTIVITY_GAMECMD.GAMECMD_ACTIVITY_DEVELOP_GET_STATUS_C);
 		show_win = show;
 	}
 	
@@ -83,7 +83,7 @@ public class RiseofEmpireManager : MonoBehaviour
 		send_info.nPageSize4 = pagesize;
 		
 		TcpMsger.SendLogicData<CTS_GAMECMD_ACTIVITY_DEVELOP_GET_RANK_PLAYER_T> (send_info);
-		LoadingManager.instance.AddLoadingCmd(26101);
+		LoadingManager.instance.AddLoadingCmd((int)ACTIVITY_GAMECMD.GAMECMD_ACTIVITY_DEVELOP_GET_RANK_PLAYER_C);
 	}
 	
 	/// <summary>
@@ -131,7 +131,7 @@ public class RiseofEmpireManager : MonoBehaviour
 		send_info.nPageSize4 = pagesize;
 		
 		TcpMsger.SendLogicData<CTS_GAMECMD_ACTIVITY_DEVELOP_GET_RANK_PLAYER_LAST_T> (send_info);
-		LoadingManager.instance.AddLoadingCmd(26102);
+		LoadingManager.instance.AddLoadingCmd((int)ACTIVITY_GAMECMD.GAMECMD_ACTIVITY_DEVELOP_GET_RANK_PLAYER_LAST_C);
 	}
 	/// <summary>
 	/// Same parsing as GetCurrentRankRst, for the previous ranking.

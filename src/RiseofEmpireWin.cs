@@ -112,15 +112,15 @@ public class RiseofEmpireWin : MonoBehaviour{
 		int sec = RiseofEmpireManager.Instance.endtime - DataConvert.DateTimeToInt(System.DateTime.Now);
 		// Page size comes from setting 61 and falls back to item_num_max (10) when that is zero or
 		// negative.
-		int cmd_item = U3dCmn.GetCmnDefNum(61);
-		if(cmd_item <= 0){
-			cmd_item = item_num_max;
+		int page_size = U3dCmn.GetCmnDefNum(61);
+		if(page_size <= 0){
+			page_size = item_num_max;
 		}
 		
 		if(sec > 0){
-			RiseofEmpireManager.Instance.GetCurrentRank(0, (uint)cmd_item);
+			RiseofEmpireManager.Instance.GetCurrentRank(0, (uint)page_size);
 		}else{
-			RiseofEmpireManager.Instance.GetHistoryRank(0, (uint)cmd_item);
+			RiseofEmpireManager.Instance.GetHistoryRank(0, (uint)page_size);
 		}
 	}
 	
@@ -154,18 +154,18 @@ public class RiseofEmpireWin : MonoBehaviour{
 			
 			// EventStr holds '*'-separated channel ids. An empty or non-numeric part makes
 			// uint.Parse throw.
-			string[] descary = info.EventStr.Split(new char[]{'*'});
+			string[] channel_ids = info.EventStr.Split(new char[]{'*'});
 			U3dCmn.DeleteChildObj(chanel_grid.gameObject);
-			for(int i = 0; i < descary.Length; i++)
+			for(int i = 0; i < channel_ids.Length; i++)
 			{
-				uint desc = uint.Parse(descary[i]);
-				if(desc == 6){//6内政包括阻止移动和搬迁,这两个都是能关掉不统计的,这段的意思是如果内政是被关掉的,就不统计
+				uint channel_id = uint.Parse(channel_ids[i]);
+				if(channel_id == 6){//6内政包括阻止移动和搬迁,这两个都是能关掉不统计的,这段的意思是如果内政是被关掉的,就不统计
 					uint stop_move = U3dCmn.GetServerControl((uint)ServerClose.CLOSEREVEAL_STOPMOVE).Value;
 					if(stop_move == 0){
 						continue;
 					}
 				}
-				DevelopPointDesc point_desc = U3dCmn.GetDevelopPointDesc(desc);
+				DevelopPointDesc point_desc = U3dCmn.GetDevelopPointDesc(channel_id);
 				
 				GameObject bg = NGUITools.AddChild(chanel_grid.gameObject, chanel_item);
 				bg.name = string.Format("item{0:D2}",i);

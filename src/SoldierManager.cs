@@ -137,19 +137,18 @@ public class SoldierManager : MonoBehaviour
 	/// </summary>
     public int GetBingYingCapacity()
     {
-		int sum1 = 0;
-        return sum1;
+        return 0;
     }
 
     public int GetSoldierNum()
     {
-        int sum2 = 0;
+        int total = 0;
         foreach (DictionaryEntry de in SoldierMap)
         {
             GAMECMD.ArmyUnit unit = (GAMECMD.ArmyUnit)de.Value;
-            sum2 += (int)unit.nNum3;
+            total += (int)unit.nNum3;
         }
-        return sum2;
+        return total;
     }
 	
 	
@@ -222,7 +221,7 @@ public class SoldierManager : MonoBehaviour
     {
         GAMECMD.CTS_GAMECMD_CONSCRIPT_ARMY_T SendData;
         SendData.nCmd1 = 6;
-        SendData.nGameCmd2 = 3001;
+        SendData.nGameCmd2 = GAMECMD.GameCmd.GAMECMD_CONSCRIPT_ARMY_C;
         SendData.nExcelID3 = soldier_type;
         SendData.nLevel4 = level;
         SendData.nNum5 = num;
@@ -311,7 +310,7 @@ public class SoldierManager : MonoBehaviour
     {
         GAMECMD.CTS_GAMECMD_DIRECT_CONSCRIPT_ARMY_T SendData;
         SendData.nCmd1 = 6;
-        SendData.nGameCmd2 = 3007;
+        SendData.nGameCmd2 = GAMECMD.GameCmd.GAMECMD_DIRECT_CONSCRIPT_ARMY_C;
         SendData.nExcelID3 = now_soldier_type;
         SendData.nLevel4 = now_level;
         SendData.nNum5 = now_num;
@@ -357,7 +356,7 @@ public class SoldierManager : MonoBehaviour
     {
         GAMECMD.CTS_GAMECMD_CANCEL_TE_TRAIN_ARMY_T SendData;
         SendData.nCmd1 = 6;
-        SendData.nGameCmd2 = 3009;
+        SendData.nGameCmd2 = GAMECMD.GameCmd.GAMECMD_CANCEL_TE_TRAIN_ARMY_C;
         SendData.nEventID3 = event_id;
         TcpMsger.SendLogicData(SendData);
 		
@@ -409,7 +408,7 @@ public class SoldierManager : MonoBehaviour
     {
         GAMECMD.CTS_GAMECMD_CANCEL_ARMY_WAIT_QUEUE_T SendData;
         SendData.nCmd1 = 6;
-        SendData.nGameCmd2 = 3010;
+        SendData.nGameCmd2 = GAMECMD.GameCmd.GAMECMD_CANCEL_ARMY_WAIT_QUEUE_C;
         SendData.nQueueID3 = queue_id;
         SendData.nAutoID4 = auto_id;
         TcpMsger.SendLogicData(SendData);
@@ -521,7 +520,7 @@ public class SoldierManager : MonoBehaviour
     {
         GAMECMD.CTS_GAMECMD_UPGRADE_ARMY_T SendData;
         SendData.nCmd1 = 6;
-        SendData.nGameCmd2 = 3002;
+        SendData.nGameCmd2 = GAMECMD.GameCmd.GAMECMD_UPGRADE_ARMY_C;
         SendData.nExcelID3 = soldier_type;
         SendData.nFromLevel4 = from_level;
         SendData.nToLevel5 = to_level;
@@ -590,7 +589,7 @@ public class SoldierManager : MonoBehaviour
     {
         GAMECMD.CTS_GAMECMD_DIRECT_UPGRADE_ARMY_T SendData;
         SendData.nCmd1 = 6;
-        SendData.nGameCmd2 = 3008;
+        SendData.nGameCmd2 = GAMECMD.GameCmd.GAMECMD_DIRECT_UPGRADE_ARMY_C;
         SendData.nExcelID3 = excel_id;
         SendData.nLevel4 = level;
         SendData.nNum5 = num;
@@ -628,7 +627,7 @@ public class SoldierManager : MonoBehaviour
     {
         GAMECMD.CTS_GAMECMD_HEAL_ARMY_T SendData;
         SendData.nCmd1 = 6;
-        SendData.nGameCmd2 = 3006;
+        SendData.nGameCmd2 = GAMECMD.GameCmd.GAMECMD_HEAL_ARMY_C;
         SendData.nExcelID3 = soldier_type;
         SendData.nLevel4 = level;
         SendData.nNum5 = num;

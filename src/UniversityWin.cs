@@ -339,35 +339,35 @@ public class TechCompare: MonoBehaviour, System.Collections.IComparer
 		uint tech_a = (uint) a;
 		uint tech_b = (uint)b;
 
-		bool A = UniversityWin.CheckStatus(tech_a);
-		bool B = UniversityWin.CheckStatus(tech_b);
+		bool a_ready = UniversityWin.CheckStatus(tech_a);
+		bool b_ready = UniversityWin.CheckStatus(tech_b);
 
-		int rtn = 0; 
+		int result = 0; 
 		
-		if(A && !B)
+		if(a_ready && !b_ready)
 		{
-			rtn = -1;
+			result = -1;
 		}
-		else if(!A && B)
+		else if(!a_ready && b_ready)
 		{
-			rtn = 1;
+			result = 1;
 		}
 		else
 		{		
 			if(tech_a < tech_b )
 			{	
-				rtn = -1;
+				result = -1;
 				
 			}
 			else if(tech_a > tech_b )
 			{	
-				rtn = 1;
+				result = 1;
 			}
 			else
 			{
-				rtn = 0;
+				result = 0;
 			}
 		}
-		return rtn;
+		return result;
 	}
 }

@@ -64,12 +64,12 @@ public class UseDragonEggWin : MonoBehaviour {
         int have_num = (int)iu.nNum2;
 
         // The first comma entry of ItemStr is read as "id*price"; only the price is used.
-        string[] si = item_info.ItemStr.Split(',');
-        if (si.Length > 0)
+        string[] entries = item_info.ItemStr.Split(',');
+        if (entries.Length > 0)
         {
-            string[] sii = si[0].Split('*');
-            uint excel_id = uint.Parse(CommonMB.CheckNullStr(sii[0]));
-            price = int.Parse(CommonMB.CheckNullStr(sii[1]));
+            string[] fields = entries[0].Split('*');
+            uint excel_id = uint.Parse(CommonMB.CheckNullStr(fields[0]));
+            price = int.Parse(CommonMB.CheckNullStr(fields[1]));
         }
 
         now_item = item_info;

@@ -158,13 +158,13 @@ public class VPManager : MonoBehaviour
 
 	public void StartBattleRst (byte[] buff)
 	{
-		STC_GAMECMD_START_COMBAT_VICTORPATH_T buy_data = DataConvert.ByteToStruct<STC_GAMECMD_START_COMBAT_VICTORPATH_T>( buff );
-		if( buy_data.nRst1 != 0 )
+		STC_GAMECMD_START_COMBAT_VICTORPATH_T rst = DataConvert.ByteToStruct<STC_GAMECMD_START_COMBAT_VICTORPATH_T>( buff );
+		if( rst.nRst1 != 0 )
 		{
 			LoadingManager.instance.HideLoading();
 			// -3 is answered by offering the reset window; other failures only hide the loading
 			// indicator.
-			if( buy_data.nRst1 == -3 )
+			if( rst.nRst1 == -3 )
 			{
 				string str = U3dCmn.GetWarnErrTipFromMB( 218 );
 				PopConfirmWin.instance.ShowPopWin(str, SureResetTryNum );

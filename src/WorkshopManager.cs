@@ -201,13 +201,13 @@ public class WorkshopManager : MonoBehaviour
         MakingPropsMap.Remove(rst.nEventID1);
         if (rst.nNewEventID7 > 0 && rst.nNewQueueID4 > 0)
         {
-            GAMECMD.TEMakeItemUnit _TEmp = new GAMECMD.TEMakeItemUnit();
-            _TEmp.nEventID1 = rst.nNewEventID7;
-            _TEmp.nLeftTime4 = rst.nNewTime8 + (uint)DataConvert.DateTimeToInt(System.DateTime.Now);
-            _TEmp.nTotalTime5 = rst.nNewTime8;
-            _TEmp.nExcelID2 = rst.nNewExcelID5;
-            _TEmp.nNum3 = rst.nNewNum6;
-            MakingPropsMap.Add(_TEmp.nEventID1, _TEmp);
+            GAMECMD.TEMakeItemUnit promoted_unit = new GAMECMD.TEMakeItemUnit();
+            promoted_unit.nEventID1 = rst.nNewEventID7;
+            promoted_unit.nLeftTime4 = rst.nNewTime8 + (uint)DataConvert.DateTimeToInt(System.DateTime.Now);
+            promoted_unit.nTotalTime5 = rst.nNewTime8;
+            promoted_unit.nExcelID2 = rst.nNewExcelID5;
+            promoted_unit.nNum3 = rst.nNewNum6;
+            MakingPropsMap.Add(promoted_unit.nEventID1, promoted_unit);
             MakingWaitPropsMap.Remove(rst.nNewQueueID4);
         }
 
@@ -244,13 +244,13 @@ public class WorkshopManager : MonoBehaviour
             // way as on completion.
             if (rst.nNewEventID3 > 0 && rst.nNewQueueID4 > 0)
             {
-                GAMECMD.TEMakeItemUnit _TEmp = new GAMECMD.TEMakeItemUnit();
-                _TEmp.nEventID1 = rst.nNewEventID3;
-                _TEmp.nLeftTime4 = rst.nNewTime5 + (uint)DataConvert.DateTimeToInt(System.DateTime.Now);
-                _TEmp.nTotalTime5 = rst.nNewTime5;
-                _TEmp.nExcelID2 = rst.nNewExcelID6;
-                _TEmp.nNum3 = rst.nNewNum7;
-                MakingPropsMap.Add(_TEmp.nEventID1, _TEmp);
+                GAMECMD.TEMakeItemUnit promoted_unit = new GAMECMD.TEMakeItemUnit();
+                promoted_unit.nEventID1 = rst.nNewEventID3;
+                promoted_unit.nLeftTime4 = rst.nNewTime5 + (uint)DataConvert.DateTimeToInt(System.DateTime.Now);
+                promoted_unit.nTotalTime5 = rst.nNewTime5;
+                promoted_unit.nExcelID2 = rst.nNewExcelID6;
+                promoted_unit.nNum3 = rst.nNewNum7;
+                MakingPropsMap.Add(promoted_unit.nEventID1, promoted_unit);
                 MakingWaitPropsMap.Remove(rst.nNewQueueID4);
             }
 
