@@ -247,7 +247,6 @@ public class MakeEquipPanel : MonoBehaviour {
 		material_list.Clear();
 		if(equip_info.ItemStr != string.Empty && equip_info.ItemStr != null)
 		{
-			material_list.Clear();
 			string[] temp = equip_info.ItemStr.Split(new char[]{'*'});
 			int num = temp.Length/2;
 			for(int i = 0;i<num;i++)

@@ -181,12 +181,7 @@ public class UpgradeSoldierWin : MonoBehaviour
         uint need_silicon = (uint)(next_soldier_info.Silicon - now_soldier_info.Silicon);
         uint need_gold = (uint)(next_soldier_info.Gold - now_soldier_info.Gold);
 
-        // A resource whose step is zero does not limit the count; this also keeps the divisions
-        // below from dividing by zero.
-        if (need_iron == 0 && need_oil == 0 && need_silicon == 0 && need_gold == 0)
-        {
-            return uint.MaxValue;
-        }
+        // A resource whose step is zero does not limit the count, and is never divided by.
         uint max_iron = need_iron == 0 ? uint.MaxValue : CommonData.player_online_info.Iron / need_iron;
         uint max_oil = need_oil == 0 ? uint.MaxValue : CommonData.player_online_info.Oil / need_oil;
         uint max_silicon = need_silicon == 0 ? uint.MaxValue : CommonData.player_online_info.Silicon / need_silicon;

@@ -37,13 +37,12 @@ public class tk2dAnimatedSprite : tk2dSprite
 
 	public delegate void AnimationEventDelegate(tk2dAnimatedSprite sprite, tk2dSpriteAnimationClip clip, tk2dSpriteAnimationFrame frame, int frameNum);
 
-	/// <summary>Called for each frame the clip passes that carries an event (eventInfo set).</summary>
+	/// <summary>Called for a frame that carries an event; the clips here are blank, so no frame carries one.</summary>
 	public AnimationEventDelegate animationEventDelegate;
 
 	// The animation library is not here: a clip is made, with blank frames, the first time its name is played.
 	readonly List<tk2dSpriteAnimationClip> clips = new List<tk2dSpriteAnimationClip> { new tk2dSpriteAnimationClip("") };
 	int clipId;
-	int framesPassed;
 	bool playing;
 	float time;
 
@@ -59,7 +58,6 @@ public class tk2dAnimatedSprite : tk2dSprite
 		if (clipId < 0) { clipId = clips.Count; clips.Add(new tk2dSpriteAnimationClip(name)); }
 		playing = true;
 		time = 0f;
-		framesPassed = 0;
 	}
 
 	public void Stop()
@@ -72,10 +70,6 @@ public class tk2dAnimatedSprite : tk2dSprite
 		if (!playing) return;
 		tk2dSpriteAnimationClip clip = clips[clipId];
 		time += Time.deltaTime;
-		for (int reached = Mathf.Min((int)(time * clip.fps) + 1, clip.frames.Length); framesPassed < reached; framesPassed++)
-		{
-			if (animationEventDelegate != null && clip.frames[framesPassed].eventInfo != "") animationEventDelegate(this, clip, clip.frames[framesPassed], framesPassed);
-		}
 		if (time * clip.fps < clip.frames.Length) return;
 		playing = false;
 		if (animationCompleteDelegate != null) animationCompleteDelegate(this, clipId);
