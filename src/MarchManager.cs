@@ -76,10 +76,7 @@ public class MarchManager : MonoBehaviour
     public void GetAtkWarSituationRst (byte[] buff) {
         GAMECMD.STC_GAMECMD_GET_ATTACK_MARCH_STATUS_T rst = DataConvert.ByteToStruct<GAMECMD.STC_GAMECMD_GET_ATTACK_MARCH_STATUS_T> (buff);
         if (rst.nRst1 == (uint)GAMECMD.RST_ID_ENUM.RST_OK) {
-            // The header size is taken from the START_COMBAT_WORLDRES result struct, not from the
-            // attack-march status struct decoded above; the payload split depends on those two
-            // sizes matching.
-            int header_size = U3dCmn.GetSizeofSimpleStructure<GAMECMD.STC_GAMECMD_START_COMBAT_WORLDRES_T>();
+            int header_size = U3dCmn.GetSizeofSimpleStructure<GAMECMD.STC_GAMECMD_GET_ATTACK_MARCH_STATUS_T>();
             int data_size = buff.Length - header_size;
             byte[] buff2 = new byte[data_size];
             System.Array.Copy(buff, header_size, buff2, 0, data_size);
@@ -1212,6 +1209,10 @@ public class MarchManager : MonoBehaviour
             {
                 GetReceiveAssistSituation();
             }
+        }
+        else
+        {
+            LoadingManager.instance.HideLoading();
         }
         SoldierManager.instance.UploadArmyShadow();
     }

@@ -224,7 +224,10 @@ public class WorldTests
 			g.Do("click March/AssistCounterSiegeWin CounterSiege");
 			g.Do("click March/BesiegedWarnWin BeatBack");
 			g.Do("click March/SoldierDeployWin MaxForce");
-			g.Do("click March/SoldierDeployWin StartBattle");
+			g.Host.Command("click March/SoldierDeployWin StartBattle");
+			g.Server.Push(GameServer.ReplyFile.Packet(GameServer.ReplyFile.Tokens("13301 GAMECMD.STC_GAMECMD_COMBAT_RESULT_COUNTER_T nNoCombatReason1=1")));
+			Assert.True(g.Host.StepUntil(() => !LoadingManager.instance.IsLoading, 0.5f));
+			g.Idle();
 			Push(g, "13301 GAMECMD.STC_GAMECMD_COMBAT_RESULT_COUNTER_T nNoCombatReason1=0 + GAMECMD.CombatLog nRand1=7 bAttackerFirst2=1 nCombatType3=10 nCombatResult4=1 AttackerAccountID5=10001 AttackerName9=Commander DefenderAccountID14=9 DefenderName18=Dan nAttackerUnitNum51=1 nDefenderUnitNum52=1 + GAMECMD.CombatLogArmyUnit nExcelID3=1 nLevel4=1 fAtk5=12 fDef6=9 nNum7=100 + GAMECMD.CombatLogArmyUnit nExcelID3=2 nLevel4=1 fAtk5=14 fDef6=8 nNum7=50");
 			g.Host.StepUntil(() => GameObject.Find("Battle/BattleLogWin") != null, 10);
 			Assert.Equal("Beat back Dan!", TestGame.Label("Battle/BattleLogWin/battle_title"));
